@@ -1,0 +1,9 @@
+namespace FenvaLix
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class ConicSection
+    {
+    }
+}
