@@ -124,9 +124,9 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring = "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Given string has total " + iArraySize.ToString() + " items as follow", iArraySize, "INFO4");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(iHeapArray, 0, -1, -1, "SortingValueSwap", "SortingValue");
+                Matrixstring += cMatrixDesign.GenerateText("Given string has total " + iArraySize.ToString() + " items as follow", iArraySize, "INFO4");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, 0, -1, -1, "SortingValueSwap", "SortingValue");
 
                 Matrixstring += "</ table >";
             }
@@ -165,9 +165,9 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring += "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Final Sorted Answer ", iArraySize, "FinalAnswerHeading");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(iHeapArray, 0, -1, -1, "FinalAnswer", "FinalAnswer");
+                Matrixstring += cMatrixDesign.GenerateText("Final Sorted Answer ", iArraySize, "FinalAnswerHeading");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, 0, -1, -1, "FinalAnswer", "FinalAnswer");
                 Matrixstring += "</ table >";
             }
             ResetElementClass();
@@ -219,9 +219,9 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring += "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Following are the Interal Nodes items as follow", iArraySize, "INFO4");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
+                Matrixstring += cMatrixDesign.GenerateText("Following are the Interal Nodes items as follow", iArraySize, "INFO4");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
 
                 Matrixstring += "</ table >";
             }
@@ -231,9 +231,9 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring += "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Following are the Leaf Nodes items as follow", iArraySize, "INFO4");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
+                Matrixstring += cMatrixDesign.GenerateText("Following are the Leaf Nodes items as follow", iArraySize, "INFO4");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
 
                 Matrixstring += "</ table >";
             }
@@ -275,10 +275,10 @@ namespace DesignAndAlgorithms
                 if (bFullSolution)
                 {
                     Matrixstring += "<table class=\"SolutionTable\">";
-                    Matrixstring += Utility.cMatrixDesign.GenerateText("Start Traversing the Interal Nodes items from right to left as follow", iArraySize, "INFO4");
-                    Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
-                    Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
-                    Matrixstring += Utility.cMatrixDesign.GenerateText(Utility.cMatrixDesign.Position(iCounter) + " Item Traversed is " + iValue.ToString(), iArraySize, "INFO3");
+                    Matrixstring += cMatrixDesign.GenerateText("Start Traversing the Interal Nodes items from right to left as follow", iArraySize, "INFO4");
+                    Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
+                    Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
+                    Matrixstring += cMatrixDesign.GenerateText(cMatrixDesign.Position(iCounter) + " Item Traversed is " + iValue.ToString(), iArraySize, "INFO3");
                     
                     Matrixstring += "</ table >";
                 }
@@ -380,7 +380,7 @@ namespace DesignAndAlgorithms
                                 if (bFullSolution)
                                 {
                                     Matrixstring += "<table class=\"SolutionTable\">";
-                                    Matrixstring += Utility.cMatrixDesign.GenerateText("Both left and right Node maintain Heap Property", iArraySize, "TextInfo");
+                                    Matrixstring += cMatrixDesign.GenerateText("Both left and right Node maintain Heap Property", iArraySize, "TextInfo");
                                     Matrixstring += "</table >";
                                 }
                                 ResetElementClass();
@@ -393,7 +393,7 @@ namespace DesignAndAlgorithms
                                 if (bFullSolution)
                                 {
                                     Matrixstring += "<table class=\"SolutionTable\">";
-                                    Matrixstring += Utility.cMatrixDesign.GenerateText(" Node maintains Heap Property ", iArraySize, "TextInfo");
+                                    Matrixstring += cMatrixDesign.GenerateText(" Node maintains Heap Property ", iArraySize, "TextInfo");
                                     Matrixstring += "</ table >";
                                 }
                                 ResetElementClass();
@@ -419,8 +419,8 @@ namespace DesignAndAlgorithms
                         {
                             Matrixstring += "<table class=\"SolutionTable\">";
                             if (IsHeapifing)
-                                Matrixstring += Utility.cMatrixDesign.GenerateText(" Sub Tree Not mantaning Heap Property ", iArraySize, "TextInfo");
-                            Matrixstring += Utility.cMatrixDesign.GenerateText(" Left Node is " + sHeapProperty + " than Parent So Swap It ", iArraySize, "TextInfo");
+                                Matrixstring += cMatrixDesign.GenerateText(" Sub Tree Not mantaning Heap Property ", iArraySize, "TextInfo");
+                            Matrixstring += cMatrixDesign.GenerateText(" Left Node is " + sHeapProperty + " than Parent So Swap It ", iArraySize, "TextInfo");
                             Matrixstring += "</ table >";
                         }
                         DrawTree();
@@ -445,8 +445,8 @@ namespace DesignAndAlgorithms
                         {
                             Matrixstring += "<table class=\"SolutionTable\">";
                             if (IsHeapifing)
-                                Matrixstring += Utility.cMatrixDesign.GenerateText(" Sub Tree Not mantaning Heap Property ", iArraySize, "TextInfo");
-                            Matrixstring += Utility.cMatrixDesign.GenerateText(" Right Node is " + sHeapProperty + " than Parent So Swap It ", iArraySize, "TextInfo");
+                                Matrixstring += cMatrixDesign.GenerateText(" Sub Tree Not mantaning Heap Property ", iArraySize, "TextInfo");
+                            Matrixstring += cMatrixDesign.GenerateText(" Right Node is " + sHeapProperty + " than Parent So Swap It ", iArraySize, "TextInfo");
                             Matrixstring += "</table >";
                         }
                         DrawTree();
@@ -720,7 +720,7 @@ namespace DesignAndAlgorithms
                         if (bFullSolution)
                         {
                             Matrixstring += "<table class=\"SolutionTable\">";
-                            Matrixstring += Utility.cMatrixDesign.GenerateText(" Parent Node is smaller <b>" + iTempParent.ToString() + "</b> than child <b>" + iTempchild.ToString() + "</b> So Swap them ", iArraySize, "TextInfo");
+                            Matrixstring += cMatrixDesign.GenerateText(" Parent Node is smaller <b>" + iTempParent.ToString() + "</b> than child <b>" + iTempchild.ToString() + "</b> So Swap them ", iArraySize, "TextInfo");
                             Matrixstring += "</ table >";
 
                         }
@@ -747,7 +747,7 @@ namespace DesignAndAlgorithms
                         if (bFullSolution)
                         {
                             Matrixstring += "<table class=\"SolutionTable\">";
-                            Matrixstring += Utility.cMatrixDesign.GenerateText(" Parent Node is larger <b>" + iTempParent.ToString() + "</b> than child <b>" + iTempchild.ToString() + "</b>  So Swap them ", iArraySize, "TextInfo");
+                            Matrixstring += cMatrixDesign.GenerateText(" Parent Node is larger <b>" + iTempParent.ToString() + "</b> than child <b>" + iTempchild.ToString() + "</b>  So Swap them ", iArraySize, "TextInfo");
                             Matrixstring += "</ table >";
                         }
                         DrawTree();
@@ -771,7 +771,7 @@ namespace DesignAndAlgorithms
             {
                 Matrixstring = "<table class=\"SolutionTable\">";
                 String trySolutionType = sSolutionType ? "Max" : "Min";
-                Matrixstring += Utility.cMatrixDesign.GenerateText(trySolutionType + " element of Heap is : " + MyHeapInfo.value.ToString(), iArraySize, "INFO3");
+                Matrixstring += cMatrixDesign.GenerateText(trySolutionType + " element of Heap is : " + MyHeapInfo.value.ToString(), iArraySize, "INFO3");
             }
 
             return DeleteElement(MyHeapInfo);
@@ -799,10 +799,10 @@ namespace DesignAndAlgorithms
                 String SolType1 = sSolutionType ? "Max" : "Min";
                 String SolTypePara1 = sSolutionType ? "1" : "2";
                 Matrixstring = "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Given string has total " + iArraySize.ToString() + " items as follow", iArraySize, "INFO4");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
-                Matrixstring += Utility.cMatrixDesign.GenerateNumRow<int>(iHeapArrayOriginal, 0, -1, -1, "SortingValueSwap", "SortingValue");
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Given Tree is " + SolType1 + " heap tree. <a  class = \"INFO5\" href = \"HeapSort.aspx?HeapSort=" + sHeapArray + "_" + SolTypePara1 + "\" target =\"_blank\" > Full Solution</a>", iArraySize, "INFO3");
+                Matrixstring += cMatrixDesign.GenerateText("Given string has total " + iArraySize.ToString() + " items as follow", iArraySize, "INFO4");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
+                Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArrayOriginal, 0, -1, -1, "SortingValueSwap", "SortingValue");
+                Matrixstring += cMatrixDesign.GenerateText("Given Tree is " + SolType1 + " heap tree. <a  class = \"INFO5\" href = \"HeapSort.aspx?HeapSort=" + sHeapArray + "_" + SolTypePara1 + "\" target =\"_blank\" > Full Solution</a>", iArraySize, "INFO3");
                 Matrixstring += "</ table >";
             }
             DrawTree();
@@ -821,7 +821,7 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring = "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Below Tree show element to modify :" + CElement.ToString(), iArraySize, "INFO3");
+                Matrixstring += cMatrixDesign.GenerateText("Below Tree show element to modify :" + CElement.ToString(), iArraySize, "INFO3");
                 Matrixstring += "</ table >";
             }
 
@@ -839,7 +839,7 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring += "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Below Tree show element New Element:" + MElement.ToString(), iArraySize, "INFO3");
+                Matrixstring += cMatrixDesign.GenerateText("Below Tree show element New Element:" + MElement.ToString(), iArraySize, "INFO3");
                 Matrixstring += "</ table >";
             }
             iElementClass[GetHeapElement.position] = "SVGMODNEW1";
@@ -868,7 +868,7 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring += "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
+                Matrixstring += cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
 
                 Matrixstring += "</ table >";
             }
@@ -957,7 +957,7 @@ namespace DesignAndAlgorithms
                 if (bFullSolution)
                 {
                     Matrixstring += "<table class=\"SolutionTable\">";
-                    Matrixstring += Utility.cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
+                    Matrixstring += cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
 
                     Matrixstring += "</ table >";
                 }
@@ -970,7 +970,7 @@ namespace DesignAndAlgorithms
         static public String ErrorMessage(int CElement)
         {
             Matrixstring = "<table class=\"SolutionTable\">";
-            Matrixstring += Utility.cMatrixDesign.GenerateText("Element <b>" + CElement.ToString() + " </b> not present in the Heap .", iArraySize, "ErrorElement");
+            Matrixstring += cMatrixDesign.GenerateText("Element <b>" + CElement.ToString() + " </b> not present in the Heap .", iArraySize, "ErrorElement");
 
             Matrixstring += "</ table >";
 
@@ -995,7 +995,7 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring = "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Element to be delete from  Heap is : " + CElement.ToString(), iArraySize, "INFO3");
+                Matrixstring += cMatrixDesign.GenerateText("Element to be delete from  Heap is : " + CElement.ToString(), iArraySize, "INFO3");
             }
 
             return DeleteElement(GetHeapElement);
@@ -1006,7 +1006,7 @@ namespace DesignAndAlgorithms
 
             if (bFullSolution)
             {
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Last leaf of the Heap is : " + LastValue.ToString(), iArraySize, "INFO2");
+                Matrixstring += cMatrixDesign.GenerateText("Last leaf of the Heap is : " + LastValue.ToString(), iArraySize, "INFO2");
                 Matrixstring += "</ table >";
 
             }
@@ -1023,11 +1023,11 @@ namespace DesignAndAlgorithms
                 Matrixstring += "<table class=\"SolutionTable\">";
                 if (RemoveTopElemet)
                 {
-                    Matrixstring += Utility.cMatrixDesign.GenerateText("Move last leaf to the top of the heap", iArraySize, "INFO4");
+                    Matrixstring += cMatrixDesign.GenerateText("Move last leaf to the top of the heap", iArraySize, "INFO4");
                 }
                 else
                 {
-                    Matrixstring += Utility.cMatrixDesign.GenerateText("Move last leaf to the position of deleted element. ", iArraySize, "INFO4");
+                    Matrixstring += cMatrixDesign.GenerateText("Move last leaf to the position of deleted element. ", iArraySize, "INFO4");
                 }
                 Matrixstring += "</ table >";
 
@@ -1046,7 +1046,7 @@ namespace DesignAndAlgorithms
                 if (bFullSolution)
                 {
                     Matrixstring += "<table class=\"SolutionTable\">";
-                    Matrixstring += Utility.cMatrixDesign.GenerateText("all elements are deleted from heap.", iArraySize, "INFO4");
+                    Matrixstring += cMatrixDesign.GenerateText("all elements are deleted from heap.", iArraySize, "INFO4");
                     Matrixstring += "</ table >";
                 }
                 return Matrixstring;
@@ -1073,12 +1073,12 @@ namespace DesignAndAlgorithms
 
                 if (RemoveTopElemet)
                 {
-                    Matrixstring += Utility.cMatrixDesign.GenerateText("Heapify  top most element", iArraySize, "FinalAnswerHeading");
+                    Matrixstring += cMatrixDesign.GenerateText("Heapify  top most element", iArraySize, "FinalAnswerHeading");
                 }
 
                 else
                 {
-                    Matrixstring += Utility.cMatrixDesign.GenerateText("Heapify at Deleted element position", iArraySize, "FinalAnswerHeading");
+                    Matrixstring += cMatrixDesign.GenerateText("Heapify at Deleted element position", iArraySize, "FinalAnswerHeading");
                 }
                 Matrixstring += "</ table >";
 
@@ -1089,7 +1089,7 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring += "<table class=\"SolutionTable\">";
-                Matrixstring += Utility.cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
+                Matrixstring += cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
 
                 Matrixstring += "</ table >";
             }

@@ -64,7 +64,7 @@ namespace DesignAndAlgorithms
                             iSwapValue = true;
 
                         }
-                        else if (sortingOrder == eSortingOrder_.eDescending_ && iUnSortedArray[j] < key)
+                        else if (sortingOrder == eSortingOrder_.EDescending_ && iUnSortedArray[j] < key)
                         {
                             iSwapValue = true;
 
@@ -183,13 +183,16 @@ namespace DesignAndAlgorithms
                 iCounter++;
 
             }
-            // Marks every cell as sorted so the final table is styled uniformly; this runs even
-            // when no walkthrough is built.
+            // Marks every cell as sorted so the final table is styled uniformly; the answer-only
+            // form builds no table and leaves the renderer's flags to its caller.
             for (int i = 0; i < iTotalLength; i++)
             {
+                if (onlyFinalSolution == false)
+                {
                 MathWebsiteDll.NewTableMatrix.CMatrixNewDesign.bZeroMatrix[0, i] = true;
 
                 MathWebsiteDll.NewTableMatrix.CMatrixNewDesign.sClassName[0, i] = "NumberSorted";
+                }
 
                 sFinalSolution = sFinalSolution + iUnSortedArray[i] + ",";
 

@@ -43,13 +43,13 @@ namespace DesignAndAlgorithms
 
 
         /// <summary>
-        /// Makes a single-cell row spanning iColspan columns; the colspan value is written as a
+        /// Makes a single-cell row spanning GreaterOfColumnCount columns; the colspan value is written as a
         /// bare number.
         /// </summary>
-        public static string GenerateText(string TextValue, int iColspan ,string className = "TextInfo")
+        public static string GenerateText(string TextValue, int GreaterOfColumnCount ,string sClass = "TextInfo")
         {
             string sReturnValue = "<tr>";
-            sReturnValue += "<td colspan="+ iColspan + " class = "+className+"  >"+ TextValue + "</td>";
+            sReturnValue += "<td colspan="+ GreaterOfColumnCount + " class = "+sClass+"  >"+ TextValue + "</td>";
             sReturnValue += "</tr>";
 
             return sReturnValue;

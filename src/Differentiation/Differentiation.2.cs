@@ -1,17 +1,5 @@
 namespace Differentiation
 {
-    public enum TokenType
-    {
-        eConstant = 0,
-        ePower = 1,
-        eTrigo = 2,
-        eSpecial = 3,
-        ePowerTrigo = 4,
-        ePowerSpecial = 5
-
-    }
-
-
     public enum eExpressionType
     {
         eParent = 0,

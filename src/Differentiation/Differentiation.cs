@@ -84,7 +84,7 @@ namespace Differentiation
         /// All state is static, so this is not reentrant and each call resets the list and the cos
         /// flag.
         /// </summary>
-        public static List<cTokenValue> Token(string sValue, string variable)
+        public static List<cTokenValue> Token(string sValue, string variable = "x")
         {
             // OpenBracketCount and FirstCharMinus are not reset here, so an unbalanced bracket or
             // a leading minus carries into the next call.
@@ -557,7 +557,7 @@ namespace Differentiation
             }
             return CombinationHappen;
         }
-        public static string GetExpression2(cTokenValue exp,char sign, int Coefficient = int.MinValue)
+        public static string GetExpression2(cTokenValue exp,char sign = '*', int Coefficient = int.MinValue)
         {
             string myanswer = "";
             Coefficient = Coefficient == int.MinValue ? exp.Coefficient : Coefficient;

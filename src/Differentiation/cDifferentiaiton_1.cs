@@ -17,7 +17,8 @@ namespace Differentiation
         ePowerSpecial,
         eTrigo,
         ePowerTrigo,
-        eSymbol
+        eSymbol,
+        eConstant = eVariable
     }
     /// <summary>
     /// Carries one differentiated level back to its parent: the derivative text, the original

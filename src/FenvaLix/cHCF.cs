@@ -1,4 +1,3 @@
-using ElementaryNS;
 using MathAlgoLibrary;
 using System;
 using System.Linq;

@@ -1,5 +1,3 @@
-using MathContent;
-using MathJaxCommon;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using FenvaLix;
-using MyMathsDotNet;
 using System;
 using System.Web.UI.WebControls;
 namespace MathAlgoLibrary
@@ -148,7 +147,7 @@ namespace MathAlgoLibrary
             /// A coefficient of exactly 1 is written as nothing so "1x" prints as "x"; -1 is still
             /// printed in full.
             /// </summary>
-            public static string GetCofficient(double dValue)
+            public static string GetCofficient(this double dValue)
             {
                 if (dValue == 1)
                 {
@@ -162,7 +161,7 @@ namespace MathAlgoLibrary
             /// term becomes "1"; an empty first term gives no leading '+'. Example: ("2x","-3")
             /// gives "2x-3".
             /// </summary>
-            public static string JoinTwoString(string One, string two)
+            public static string JoinTwoString(this string One, string two)
             {
                 two = (two == "") ? "1" : two;
                 string oper = "+";
@@ -176,7 +175,7 @@ namespace MathAlgoLibrary
             /// Same as JoinTwoString but bracketed, and an empty first term becomes "1", so
             /// ("","5") gives "(15)".
             /// </summary>
-            public static string JoinTwoStringWithBracket(string One, string two)
+            public static string JoinTwoStringWithBracket(this string One, string two)
             {
                 two = (two == "") ? "1" : two;
                 string oper = "+";
@@ -187,7 +186,7 @@ namespace MathAlgoLibrary
                 }
                 return "(" + One + ((two.StartsWith("-")) ? two : (oper + two)) + ")";
             }
-            public static string JoinTwoStringWithMultiply(string One, string two)
+            public static string JoinTwoStringWithMultiply(this string One, string two)
             {
                 return One + (two);
             }
@@ -320,7 +319,7 @@ namespace MathAlgoLibrary
                 }
                 return svalue.Length;
             }
-            public static string AddStringToFinalStringOneLine(int iMatrixOrder, string Header = "OneLiner")
+            public static string AddStringToFinalStringOneLine(int iMatrixOrder = 1, string Header = "OneLiner")
             {
                 string sReturn = "";
                 sReturn = AddStartingTable("");
@@ -363,7 +362,7 @@ namespace MathAlgoLibrary
                 return sReturn;
             }
 
-            public static string AddStringToFinalString(int iMatrixOrder, string Header = "OneLiner")
+            public static string AddStringToFinalString(int iMatrixOrder = 1, string Header = "OneLiner")
             {
                 string sReturn = "";
                 sReturn +="<tr class=" + Header + ">";
@@ -429,7 +428,7 @@ namespace MathAlgoLibrary
                 Array.Resize(ref sstringInfo, iMyStringCount);
                 return sReturn;
             }
-            public static string AddStringToFinalStringNoheading(int iMatrixOrder, string Header = "OneLiner")
+            public static string AddStringToFinalStringNoheading(int iMatrixOrder = 1, string Header = "OneLiner")
             {
                 int iSetCount = iMatrixOrder;
                 string sReturn = "";

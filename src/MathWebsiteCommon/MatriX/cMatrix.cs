@@ -103,13 +103,13 @@ namespace MathWebsiteCommon.MatriX
         /// <summary>
         /// Builds a one-term cNumDeno.
         /// </summary>
-        public static cNumDeno GenerateDenoNum(string sNume, EColorName ecolor, string sDeno = "",BracketType_ eBracket = BracketType_.eNone_)
+        public static cNumDeno GenerateDenoNum(string sNume, EColorName EColorName_, string HighLightString = "",BracketType_ eBracket = BracketType_.eNone_)
         {
             // A denominator of "1" or null is treated as no denominator, so the term renders as a
             // bare numerator.
-            if(sDeno =="1" || sDeno==null)
+            if(HighLightString =="1" || HighLightString==null)
             {
-                sDeno = "";
+                HighLightString = "";
             }
 
             // A null numerator becomes "1". For example, null over "x" renders as 1/x.
@@ -120,12 +120,12 @@ namespace MathWebsiteCommon.MatriX
 
             cNumDeno cdn = new cNumDeno();
             cdn.BracketType.Add(eBracket);
-            cdn.MyFontColor.Add(ecolor);
+            cdn.MyFontColor.Add(EColorName_);
             cdn.MyNValues.Add(sNume);
-            cdn.MyDValues.Add(sDeno);
+            cdn.MyDValues.Add(HighLightString);
             // Tag rule: an empty denominator gets "DivisionDTD", otherwise the term gets
             // "DivisionNTD".
-            if (sDeno == "")
+            if (HighLightString == "")
             {
                 cdn.MyTAG.Add(sDenoNum_[1]);
             }
@@ -335,7 +335,7 @@ namespace MathWebsiteCommon.MatriX
             /// 5 gives 5. Each construction appends, so wrapping the same cNumDeno twice doubles
             /// the list.
             /// </summary>
-            public cDivisionRow(cNumDeno MyNDV, float Constant_)
+            public cDivisionRow(cNumDeno MyNDV, float Constant_ = 1)
             {
                 MyValues = MyNDV;
                 Constant = Constant_;
@@ -832,7 +832,7 @@ namespace MathWebsiteCommon.MatriX
         /// Same wrapping and bracket rules as GenerateDivisionRow, but it also renders symbol terms
         /// and never draws "+" signs.
         /// </summary>
-        public static string GenerateDivisionRow2(List<cDivisionRow> MyValues, string Class, bool IsFormula = false, bool IsLHS = true, bool IsFinalSolution=false)
+        public static string GenerateDivisionRow2(List<cDivisionRow> MyValues, string Class = "DivisionDTD", bool IsFormula = false, bool IsLHS = true, bool IsFinalSolution=false)
     {
         string[] TAG = new string[] { "DivisionNTD", "DivisionDTD" };
         string sBackTickLeft = "DivisionBracketLeft";

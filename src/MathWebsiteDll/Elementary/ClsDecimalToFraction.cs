@@ -1,8 +1,6 @@
 using System;
 using MathWebsiteCommon;
-using MathWebsiteDll.PrimaryClass.ClsThree;
 using MathWebsiteCommon.MatriX;
-using MathWebsiteDll.SecondaryClass.ClsIX;
 using MathAlgoLibrary;
 
 using cMaths = MathAlgoLibrary.CMaths;

@@ -1,5 +1,4 @@
 using MathWebsiteCommon.MatriX ;
-using MathWebsiteCommon.Structures;
 namespace MathWebsiteDll.NewTableMatrix
 {
 	/// <summary>

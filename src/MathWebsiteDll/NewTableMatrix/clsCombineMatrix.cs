@@ -9,7 +9,7 @@ namespace MathWebsiteDll.NewTableMatrix
     /// </summary>
     public class CombineMatrix
     {
-        public Object Matrix;
+        public dynamic Matrix;
         public int Row;
         public int col;
         public string symbol;
@@ -24,7 +24,7 @@ namespace MathWebsiteDll.NewTableMatrix
         /// <summary>
         /// This constructor always uses brackets on both sides, and the tag id defaults to 0.
         /// </summary>
-        public CombineMatrix(Object Matrix_, int Row_, int Col_, string symbol_ ,bool withHeader_ = false, string HeaderName = "",bool IsTagged = false, int TagId = 0)
+        public CombineMatrix(Object Matrix_, int Row_, int Col_, string symbol_ = "" ,bool withHeader_ = false, string HeaderName = "",bool IsTagged = false, int TagId = 0)
         {
             this.Matrix = Matrix_;
             this.Row = Row_;
@@ -61,7 +61,7 @@ namespace MathWebsiteDll.NewTableMatrix
     /// </summary>
     public class cManyTableMatrix_
     {
-        public Object CombMatrixs;
+        public dynamic CombMatrixs;
         public int MatrixRow;
         public int MatrixCol;
         public string Symbol;

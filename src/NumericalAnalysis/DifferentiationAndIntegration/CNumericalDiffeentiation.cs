@@ -1,7 +1,6 @@
 using MathAlgoLibrary;
 using MathWebsiteCommon.MatriX;
 using MathWebsiteDll.MathGLibrary;
-using MathWebsiteDll.MathGLibrary.Equations;
 using NumericalAnalysis.Interpolation;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System;
 using MathWebsiteDll.MathGLibrary;
-using MathWebsiteDll.DesignAndAlgorithms;
+using DesignAndAlgorithms;
 
 namespace NumericalAnalysis.LinearAlgebra
 {

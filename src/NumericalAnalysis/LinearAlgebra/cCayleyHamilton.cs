@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MathWebsiteDll.MathGLibrary;
-using MathWebsiteDll.NumericalAnalysis.LinearAlgebra;
+using NumericalAnalysis.LinearAlgebra;
 using MathWebsiteDll.Common;
 using MathWebsiteDll.NewTableMatrix;
 using System.Windows.Forms;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using MathWebsiteDll.MathWebsiteCommon;
+using MathWebsiteCommon.MatriX;
 using MathAlgoLibrary;
 using DesignAndAlgorithms;
 using MathWebsiteDll;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MathWebsiteDll.MathGLibrary;
-using MathWebsiteDll.UtilityClasses;
 using MathAlgoLibrary;
 using DesignAndAlgorithms;
 using NumericalAnalysis.RootOfEquation;

@@ -35,7 +35,7 @@ namespace NumericalAnalysis.LinearAlgebra
                 // it must be read right after this call and before any other inversion.
                 FindInverseofMatrix(MatrixA, MatrixRow);
                 finalstring += CMatrixNewDesign.GenerateMatrix2(MatrixInverse, MatrixRow, MatrixRow, "A<sup>-1</sup>=", "MatrixNameQR", CMatrixNewDesign.eDataType_.eDouble_, 2);
-                dynamic solutionbyinversetable = cCommonMaths.MultiplyMatrix(MatrixRow, MatrixRow, MatrixRow, MatrixInverse, MatrixB);
+                dynamic solutionbyinversetable = cCommonMaths.MultiplyMatrix(MatrixRow, MatrixRow, MatrixRow, MatrixInverse, (dynamic)MatrixB);
                 List<CombineMatrix> matrixlistToPrint = new List<CombineMatrix>();
                 matrixlistToPrint.Add(new CombineMatrix(MatrixInverse, MatrixRow, MatrixRow, ""));
                 matrixlistToPrint.Add(new CombineMatrix(MatrixB, MatrixRow, 1, ""));
@@ -68,7 +68,7 @@ namespace NumericalAnalysis.LinearAlgebra
                 matrix.Add(new CombineMatrix(transposeofmatrix, MatrixCol, MatrixRow, ""));
                 // (A^T A)^-1 A^T is MatrixCol by MatrixRow. Multiplying it by B, which has
                 // MatrixRow entries, gives MatrixCol unknowns.
-                T[,] getmoorepeninverse = cCommonMaths.MultiplyMatrix(MatrixCol, MatrixCol, MatrixCol, MatrixRow, MatrixInverse, transposeofmatrix);
+                T[,] getmoorepeninverse = cCommonMaths.MultiplyMatrix(MatrixCol, MatrixCol, MatrixCol, MatrixRow, MatrixInverse, (dynamic)transposeofmatrix);
                 matrix.Add(new CombineMatrix(getmoorepeninverse, MatrixCol, MatrixRow, "="));
                 finalstring += CMatrixNewDesign.GenerateMatrixList(matrix, "A*<sup>-1</sup>A<sup>T</sup>=", "MatrixNameQR", 2);
 
@@ -78,7 +78,7 @@ namespace NumericalAnalysis.LinearAlgebra
                 var solutionforleastsquare = cCommonMaths.MultiplyMatrix(MatrixCol, MatrixRow, MatrixRow, getmoorepeninverse, MatrixB);
                 matrix.Add(new CombineMatrix(solutionforleastsquare, MatrixCol, 1, "="));
                 finalstring += CMatrixNewDesign.GenerateMatrixList(matrix, "X=A*<sup>-1</sup>A<sup>T</sup>B=", "MatrixNameQR", 2);
-                FinalSolution = solutionforleastsquare;
+                FinalSolution = (dynamic)solutionforleastsquare;
             }
             else 
             {
@@ -105,7 +105,7 @@ namespace NumericalAnalysis.LinearAlgebra
                 matrix.Add(new CombineMatrix(MatrixInverse, MatrixRow, MatrixRow, ""));
                 // A^T (A A^T)^-1 is MatrixCol by MatrixRow, the same shape as the overdetermined
                 // pseudo-inverse, so the final product has the same form.
-                T[,] getmoorepeninverse = cCommonMaths.MultiplyMatrix(MatrixCol, MatrixRow, MatrixRow, MatrixRow, transposeofmatrix, MatrixInverse);
+                T[,] getmoorepeninverse = cCommonMaths.MultiplyMatrix(MatrixCol, MatrixRow, MatrixRow, MatrixRow, (dynamic)transposeofmatrix, MatrixInverse);
                 matrix.Add(new CombineMatrix(getmoorepeninverse, MatrixCol, MatrixRow, "="));
                 finalstring += CMatrixNewDesign.GenerateMatrixList(matrix, "A<sup>T</sup>A*<sup>-1</sup>=", "MatrixNameQR", 2);
                 matrix = new List<CombineMatrix>();
@@ -115,7 +115,7 @@ namespace NumericalAnalysis.LinearAlgebra
                 var solutionforleastsquare = cCommonMaths.MultiplyMatrix(MatrixCol, MatrixRow, MatrixRow, getmoorepeninverse, MatrixB);
                 matrix.Add(new CombineMatrix(solutionforleastsquare, MatrixCol, 1, "="));
                 finalstring += CMatrixNewDesign.GenerateMatrixList(matrix, "X=A<sup>T</sup>A*<sup>-1</sup>B=", "MatrixNameQR", 2);
-                FinalSolution = solutionforleastsquare;
+                FinalSolution = (dynamic)solutionforleastsquare;
             }
 
 
@@ -151,7 +151,7 @@ namespace NumericalAnalysis.LinearAlgebra
             }
             // The callers read MatrixInverse right after this call, so this step must run before
             // any use of MatrixInverse.
-            FindInverse(b, MatrixOrder, false);
+            FindInverse((dynamic)b, MatrixOrder, false);
         }
     }
 }

@@ -1,16 +1,13 @@
 using MathAlgoLibrary;
 using MathWebsiteDll.MathGLibrary;
 using MathWebsiteDll.NewTableMatrix;
-using MathWebsiteDll.NewTableMatrix.MathSolutionCommons;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using MathWebsiteDll.NewTableMatrix;
-using MathWebsiteDll.NewTableMatrix.MathSolutionCommons;
 using MathAlgoLibrary;
 using MathWebsiteDll.MathGLibrary;
-using MathWebsiteDll.ExceptionLogger;
 using static MathWebsiteDll.NewTableMatrix.CMatrixNewDesign;
 using MathWebsiteDll.NewTableMatrix;
 namespace NumericalAnalysis.LinearAlgebra

@@ -1,0 +1,30 @@
+using DesignAndAlgorithms;
+using Xunit;
+
+namespace MathWebsiteDll.Tests
+{
+    public class SortingTests
+    {
+        [Fact]
+        public void BubbleSortReturnsTheSortedList()
+        {
+            Assert.Equal("1,2,4,5,8,", cBubbleSort.SortArray("5,1,4,2,8", 1, true));
+            Assert.Contains("Final Sorted Answer", cBubbleSort.SortArray("3,1,3,2"));
+        }
+
+        [Fact]
+        public void InsertionSortAnswerOnlyWorksInAFreshProcess()
+        {
+            Assert.Equal("1,2,2,3,", cInsertionSort.SortArray("3,2,1,2", 1, true));
+            Assert.Equal("5,6,11,12,13,", cInsertionSort.SortArray("12,11,13,5,6", 1, true));
+        }
+
+        [Fact]
+        public void InsertionSortStepsEndWithTheSortedRow()
+        {
+            string html = cInsertionSort.SortArray("12,11,13,5,6");
+            Assert.Contains("Final Sorted Answer", html);
+            Assert.Equal(new double[] { 3, 2, 1 }, cInsertionSort.SortArray(new double[] { 1, 3, 2 }, eSortingOrder_.EDescending_));
+        }
+    }
+}
