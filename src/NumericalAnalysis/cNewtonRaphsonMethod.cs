@@ -1,5 +1,6 @@
 using MathAlgoLibrary;
 using System;
+using System.Text.RegularExpressions;
 using System.Web;
 
 namespace NumericalAnalysis
@@ -27,7 +28,7 @@ namespace NumericalAnalysis
         {
             FxValue = 150;
             MyExpression = MyString;
-            MyDerivative = "x*e^x+e^x";
+            MyDerivative = new Differentiation.cDifferentiation().Solver(MyString);
             sArgumnet = Arguement.Split('=')[0];
             dValue = double.Parse(Arguement.Split('=')[1]);
 
@@ -40,12 +41,22 @@ namespace NumericalAnalysis
             while (Math.Abs(FxValue) > Epsilon)
             {
 
-                FxValue = CMaths.SolveExpression(MyExpression, (sArgumnet + "=" + dValue.ToString()));
-                double dxyu = CMaths.SolveExpression(MyDerivative, (sArgumnet + "=" + dValue.ToString()));
+                FxValue = Evaluate(MyExpression);
+                double dxyu = Evaluate(MyDerivative);
                 // Newton step: x - f(x)/f'(x). Example: f = 2 and f' = 4 at x = 1 give 0.5.
                 dValue = dValue - (FxValue / dxyu);
                 solve();
             }
+        }
+        /// <summary>
+        /// SolveExpression rounds a given value to 3 places and reads "2x" or "xe" as one name, so
+        /// the value and e are written into the text in brackets, e.g. "2x" at x=1.5 is "2(1.5)".
+        /// </summary>
+        private static double Evaluate(string Expression)
+        {
+            string sExpression = Expression.Replace(sArgumnet, "(" + dValue.ToString() + ")");
+            sExpression = Regex.Replace(sExpression, "(?<![A-Za-z])e(?![A-Za-z])", "(" + Math.E.ToString() + ")");
+            return CMaths.SolveExpression(sExpression, "");
         }
     }
 }

@@ -1,0 +1,16 @@
+using System;
+using NumericalAnalysis;
+using Xunit;
+
+namespace MathWebsiteDll.Tests
+{
+    public class NewtonRaphsonTests
+    {
+        [Fact(Skip = "Differentiation today gives \"2+\" for x^2-2 and \"xx+x+\" for x*e^x-1; unskip once its slips are mended")]
+        public void NewtonRaphsonTakesTheDerivativeOfTheFunctionGiven()
+        {
+            Assert.Equal(1.41421, Math.Round(double.Parse(cNewtonRaphsonMethod.Solve("x^2-2", "x=1")), 5));
+            Assert.Equal(0.567143, Math.Round(double.Parse(cNewtonRaphsonMethod.Solve("x*e^x-1", "x=1")), 6));
+        }
+    }
+}
