@@ -113,9 +113,10 @@ namespace NumericalAnalysis.CurveFittingMethods
         {
             sHeaderLinearLawX = "x";
             sHeaderLinearLawy = "y";
+            bNonLinearLawType = false;
             WithWeight = isWeighted== "on"?true:false;
-            // This test reads MethodType before the line below assigns it from Type.
-            if (MethodType==3)
+            // Multiple linear fits take no weights.
+            if (Type=="3")
             {
                 WithWeight = false;
             }
@@ -508,12 +509,14 @@ namespace NumericalAnalysis.CurveFittingMethods
                     m_cNumDeno.MyNValues.Add("y=ax+");
                     m_cNumDeno.MyDValues.Add("");
                     m_cNumDeno.MyTAG.Add("DivisionDTD");
+                    m_cNumDeno.MyFontColor.Add(EColorName.Echartreuse);
                     m_MyDivisionRow.Add(new cMatrix.cDivisionRow(m_cNumDeno, 1.0f));
                     m_cNumDeno = new cMatrix.cNumDeno();
                     m_cNumDeno.BracketType.Add(cMatrix.BracketType_.eNone_);
                     m_cNumDeno.MyDValues.Add("x");
                     m_cNumDeno.MyNValues.Add("b");
                     m_cNumDeno.MyTAG.Add("DivisionNTD");
+                    m_cNumDeno.MyFontColor.Add(EColorName.Echartreuse);
                     m_MyDivisionRow.Add(new cMatrix.cDivisionRow(m_cNumDeno, 1.0f));
                     sTable += cMatrix.GenerateDivisionRow(m_MyDivisionRow, "DivisionDTD");
                     m_MyDivisionRow = new List<cMatrix.cDivisionRow>();
@@ -522,16 +525,18 @@ namespace NumericalAnalysis.CurveFittingMethods
                     sTable += cAddString.AddStringToFinalStringNoheading(1, "AnswerTable");
                     m_cNumDeno.BracketType.Add(cMatrix.BracketType_.eNone_);
                     // The two coefficients come from the fit of xy against x², where Sol[0] is the
-                    // intercept and Sol[1] the slope.
-                    m_cNumDeno.MyNValues.Add("y=" + Math.Round(Sol[0], 3).ToString() + "x+");
+                    // intercept b and Sol[1] the slope a.
+                    m_cNumDeno.MyNValues.Add("y=" + Math.Round(Sol[1], 3).ToString() + "x+");
                     m_cNumDeno.MyDValues.Add("");
                     m_cNumDeno.MyTAG.Add("DivisionDTD");
+                    m_cNumDeno.MyFontColor.Add(EColorName.Echartreuse);
                     m_MyDivisionRow.Add(new cMatrix.cDivisionRow(m_cNumDeno, 1.0f));
                     m_cNumDeno = new cMatrix.cNumDeno();
                     m_cNumDeno.BracketType.Add(cMatrix.BracketType_.eNone_);
                     m_cNumDeno.MyDValues.Add("x");
-                    m_cNumDeno.MyNValues.Add(Math.Round(Sol[1], 3).ToString());
+                    m_cNumDeno.MyNValues.Add(Math.Round(Sol[0], 3).ToString());
                     m_cNumDeno.MyTAG.Add("DivisionNTD");
+                    m_cNumDeno.MyFontColor.Add(EColorName.Echartreuse);
                     m_MyDivisionRow.Add(new cMatrix.cDivisionRow(m_cNumDeno, 1.0f));
                     sTable += cMatrix.GenerateDivisionRow(m_MyDivisionRow, "DivisionDTD");
                     break;
@@ -910,8 +915,8 @@ namespace NumericalAnalysis.CurveFittingMethods
                     else
                     {
                         // For k≥2, x^k·y is built from the power column x^k, which sits at index
-                        // k-2 = i-1.
-                        XYValues[j, i] = XSquareValues[j, i - 1] * Values[j, 1] * (WithWeight ? Weight[j] : 1);
+                        // k-2 = i-1 and already carries the weight.
+                        XYValues[j, i] = XSquareValues[j, i - 1] * Values[j, 1];
                     }
 
                     Summation[i + 2 + (PolynomialType * 2 - 1) + (WithWeight ? 3 : 0)] += XYValues[j, i];

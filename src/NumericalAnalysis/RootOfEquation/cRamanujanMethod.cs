@@ -70,7 +70,12 @@ namespace NumericalAnalysis.RootOfEquation
                     
                 }
            
-            // Result is never assigned here, so this method adds an empty string to the output.
+            // The series, then the smallest root as the ratio of its last two terms.
+            for (i = 1; i <= iMaxiteration; i++)
+            {
+                Result += "b<sub>" + i.ToString() + "</sub>=" + Math.Round(bValue[i].Numerator, 6).ToString() + "<br/>";
+            }
+            Result += "∴ smallest root = b<sub>" + (iMaxiteration - 1).ToString() + "</sub>/b<sub>" + iMaxiteration.ToString() + "</sub>=" + Math.Round(bValue[iMaxiteration - 1].Numerator / bValue[iMaxiteration].Numerator, 4).ToString();
             return Result;
         }
 
@@ -237,13 +242,10 @@ namespace NumericalAnalysis.RootOfEquation
             return MathWebsiteCommon.MatriX.cMatrix.GenerateDivisionRow2(PreRearrangedList, "DivisionDTD", true, true, false) + MathWebsiteCommon.MatriX.cMatrix.GenerateDivisionRow2(PostRearrangedList, "DivisionDTD", true, true, false);
         }
         /// <summary>
-        /// FullSolution is never read. The equation argument is replaced by a fixed polynomial
-        /// before it is parsed.
+        /// FullSolution is never read.
         /// </summary>
         public string Solver(string PolynomialEqn,bool FullSolution=true)
         {
-            PolynomialEqn = "x^3-9x^2+26x-24";
-
             // Sets iMaxPowwer and VariableName, and the rewrite step depends on both.
             MYexpression = MathWebsiteDll.MathGLibrary.cCommonMaths.Tokenize(PolynomialEqn, out iMaxPowwer, out VariableName);
 
