@@ -49,8 +49,9 @@ namespace NumericalAnalysis
             }
         }
         /// <summary>
-        /// SolveExpression rounds a given value to 3 places and reads "2x" or "xe" as one name, so
-        /// the value and e are written into the text in brackets, e.g. "2x" at x=1.5 is "2(1.5)".
+        /// SolveExpression rounds a given value, e included, to 3 places and misreads a name joined
+        /// to a number or a name, as in "2x" or "xe", so the value and e are written into the text
+        /// in brackets, e.g. "2x" at x=1.5 is "2(1.5)".
         /// </summary>
         private static double Evaluate(string Expression)
         {
