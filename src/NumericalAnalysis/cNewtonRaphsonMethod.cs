@@ -55,8 +55,8 @@ namespace NumericalAnalysis
         /// </summary>
         private static double Evaluate(string Expression)
         {
-            string sExpression = Expression.Replace(sArgumnet, "(" + dValue.ToString() + ")");
-            sExpression = Regex.Replace(sExpression, "(?<![A-Za-z])e(?![A-Za-z])", "(" + Math.E.ToString() + ")");
+            string sExpression = Regex.Replace(Expression, Regex.Escape(sArgumnet.Trim()), "(" + dValue.ToString() + ")", RegexOptions.IgnoreCase);
+            sExpression = Regex.Replace(sExpression, "(?<![A-Za-z])[eE](?![A-Za-z])", "(" + Math.E.ToString() + ")");
             return CMaths.SolveExpression(sExpression, "");
         }
     }
