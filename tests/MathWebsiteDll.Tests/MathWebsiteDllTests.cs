@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MathAlgoLibrary;
+using MathWebsiteDll.Class910;
+using MathWebsiteDll.Elementary;
+using MathWebsiteDll.ImageSvd;
+using MathWebsiteDll.MathGLibrary;
+using MathWebsiteDll.PrimaryClass.ClsFour;
+using Xunit;
+
+namespace MathWebsiteDll.Tests
+{
+    public class MathWebsiteDllTests
+    {
+        static readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+
+        // The coloured text pieces of the last table that starts with the given marker.
+        static List<string> LastPieces(string html, string marker)
+        {
+            string part = html.Substring(html.LastIndexOf(marker));
+            return Regex.Matches(part, "<font color=[^>]*>([^<]*)</font>").Cast<Match>().Select(m => m.Groups[1].Value.Trim()).ToList();
+        }
+
+        static string Text(string html)
+        {
+            return Regex.Replace(Regex.Replace(html, "<[^>]*>", " "), @"\s+", " ").Trim();
+        }
+
+        static string LastFraction(string html)
+        {
+            var p = LastPieces(html, "<table class=\"AnswerTable\">");
+            return p[p.Count - 2] + "/" + p[p.Count - 1];
+        }
+
+        [Fact]
+        public void FractionsAddSubtractAndCompare()
+        {
+            Assert.Equal("5/6", LastFraction(new cFraction().Solver("1/2+1/3", 2)));
+            Assert.Equal("5/12", LastFraction(new cFraction().Solver("2/3-1/4", 2)));
+            Assert.Equal("2/5", LastFraction(new cFraction().Solver("1/5+3/5-2/5", 2)));
+            Assert.Equal("3/4", LastFraction(new cFraction().Solver("3/4,2/3", 1)));
+            Assert.Equal("5/7", LastFraction(new cFraction().Solver("2/7,5/7", 1)));
+            Assert.Contains("Given Expression is not Correct", new cFraction().Solver("1/2+1/3+1/4", 2));
+        }
+
+        [Fact]
+        public void DmasEndsWithTheValue()
+        {
+            Assert.Equal("13", LastPieces(new cDmas().SolveExpression("12/4+2*5"), "OnelinerNew").Last());
+            Assert.Equal("19", LastPieces(new cDmas().SolveExpression("7+8/2*3"), "OnelinerNew").Last());
+        }
+
+        [Fact]
+        public void FactorsOfANumber()
+        {
+            Assert.Equal("1,2,3,4,6,12", new cFindFactorsToNumber().FindFactorForNumberMultiply("12", true));
+            Assert.Equal("1,2,3,4,6,9,12,18,36", LastPieces(new cFindFactorsToNumber().FindFactorForNumberMultiply("36"), "Factors are").Last());
+            Assert.Equal("1,2,4,7,14,28", LastPieces(new cFindFactorsToNumber().FindFactorForNumberDivision("28"), "Factors are").Last());
+        }
+
+        [Fact]
+        public void DecimalToFraction()
+        {
+            Assert.Equal("3/4", ClsDecimalToFraction.ConvertToDecimal("0.75"));
+            Assert.Equal("17/8", ClsDecimalToFraction.ConvertToDecimal("2.125"));
+            Assert.Equal("5", ClsDecimalToFraction.ConvertToDecimal("5"));
+        }
+
+        [Fact]
+        public void BarChartFormHasCaptionAndRows()
+        {
+            string html = new cBarchart().GenerateTable(3);
+            Assert.Contains("id = \"txtCaption\"", html);
+            Assert.Equal(6, Regex.Matches(html, "class = \"AMatrixvalue\"").Count);
+            Assert.Contains("id = \"txtvalue_2_2\"", html);
+        }
+
+        static double LastValue(string html)
+        {
+            return double.Parse(LastPieces(html, "<table class=\"AnswerTable\">").Last());
+        }
+
+        [Fact]
+        public void StatisticsMeanMedianMode()
+        {
+            string g = "0-10:10-20:20-30:30-40:2:5:7:4:";
+            for (int method = 1; method <= 3; method++)
+                Assert.Equal(22.22222, LastValue(new cStatistics().GenerateMeanTable(g, 2, method)), 4);
+            Assert.Equal(22.85714, LastValue(new cStatistics().GenerateMedianTable(g, 2)), 4);
+            Assert.Equal(24, LastValue(new cStatistics().GenerateModeTable(g, 2)), 4);
+
+            string g2 = "0-20:20-40:40-60:60-80:80-100:3:7:12:6:2:";
+            Assert.Equal(48, LastValue(new cStatistics().GenerateMeanTable(g2, 2, 3)), 4);
+            Assert.Equal(48.33333, LastValue(new cStatistics().GenerateMedianTable(g2, 2)), 4);
+            Assert.Equal(49.09091, LastValue(new cStatistics().GenerateModeTable(g2, 2)), 4);
+            Assert.Equal(3.8, LastValue(new cStatistics().GenerateMeanTable("2:4:6:3:5:2:", 1, 2)), 4);
+        }
+
+        static string Trigo(string expression)
+        {
+            string html = new cNewPostfixTrigo().SolveGenericExpression(expression);
+            return Text(html.Substring(html.LastIndexOf("<table class=MainAnswerTable>")));
+        }
+
+        [Fact]
+        public void TrigonometryAtStandardAngles()
+        {
+            TrigoSpecificAngle.ReadTrigonometryFile(Path.Combine(DataFolder, "Trigonometry.csv"));
+            Assert.EndsWith("= 1", Trigo("SIN30+COS60"));
+            Assert.Equal("2", Trigo("TAN45/SIN30"));
+            Assert.EndsWith("= 1", Trigo("SIN30^2+COS30^2"));
+            Assert.Equal("√3", Trigo("SIN60/COS60"));
+            Assert.Equal("√3*√3-1 √3 = 2 √3", Trigo("TAN60-TAN30"));
+        }
+
+        [Fact]
+        public void CircleTangentAndSecant()
+        {
+            var savedTable = (CommonClass.TableInfo[])CommonClass.sTableInfo?.Clone();
+            int savedCounter = CommonClass.iTableCounter;
+            var savedRules = sEnglishRules.englishRules;
+            try
+            {
+                sEnglishRules.ReadEnglishRules(Path.Combine(DataFolder, "EnglishRules.csv"));
+                CommonClass.ReadMensurationFile2(Path.Combine(DataFolder, "CircleFormula.csv"));
+
+                string[] parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=4. PB=9.").Split(new[] { "###" }, StringSplitOptions.None);
+                Assert.EndsWith("PT=6", Text(parts[2]));
+                parts = new cCircleSecantTangent().FindValue("QR is a tangent. QST is a secant. QS=4. QT=25.").Split(new[] { "###" }, StringSplitOptions.None);
+                Assert.Equal("QR 2 = QS*QT QR=10", Text(parts[2]));
+                parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=4.").Split(new[] { "###" }, StringSplitOptions.None);
+                Assert.Equal("Input not sufficient please give more input", Text(parts[2]));
+            }
+            finally
+            {
+                CommonClass.sTableInfo = savedTable;
+                CommonClass.iTableCounter = savedCounter;
+                sEnglishRules.englishRules = savedRules;
+            }
+        }
+
+        [Fact]
+        public void SolveExpressionAtAValue()
+        {
+            Assert.Equal(7f, new ClsSolveExpression().Solve("2X+1", 3));
+            Assert.Equal(5f, new ClsSolveExpression().Solve("X^2-4", 3));
+            Assert.Equal(0.14112, new ClsSolveExpression().Solve("SINX", 3), 4);
+            Assert.Equal(13f, new ClsSolveExpression().Solve("3X^2-2X+5", 2));
+        }
+
+        [Fact]
+        public void CombinationsAndPermutations()
+        {
+            Assert.Equal(new[] { "AB", "AC", "BC" }, sCombination.GenerateAllCombination(new List<string> { "A", "B", "C" }, 2));
+            Assert.Equal(new[] { "PQR", "PQS", "PRS", "QRS" }, sCombination.GenerateAllCombination(new List<string> { "P", "Q", "R", "S" }, 3));
+            Assert.Equal(new[] { "AB", "BA", "AC", "CA", "BC", "CB" }, sPermutation.GetAllPermutation(new[] { "A", "B", "C" }, 2));
+        }
+
+        [Fact]
+        public void ImageToGrayscaleMatrix()
+        {
+            string saved = Environment.CurrentDirectory;
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Environment.CurrentDirectory = folder;
+                using (var image = new Bitmap(2, 2))
+                {
+                    image.SetPixel(0, 0, Color.Red);
+                    image.SetPixel(1, 0, Color.White);
+                    image.SetPixel(0, 1, Color.Blue);
+                    image.SetPixel(1, 1, Color.Black);
+                    image.Save("D:\\SvdImage.jpg", ImageFormat.Png);
+                }
+                CTextSvd.LoadBitmMap();
+                Assert.Equal(new double[,] { { 0.3, 1 }, { 0.11, 0 } }, CTextSvd.MatrixA);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = saved;
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
