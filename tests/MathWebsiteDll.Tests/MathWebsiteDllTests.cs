@@ -116,6 +116,8 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("= 1", Trigo("SIN30^2+COS30^2"));
             Assert.Equal("√3", Trigo("SIN60/COS60"));
             Assert.Equal("√3*√3-1 √3 = 2 √3", Trigo("TAN60-TAN30"));
+            Assert.Equal("1", Trigo("COSEC30-COT45"));
+            Assert.Equal("1-1 2 = 0", Trigo("SIN30-COS60"));
         }
 
         [Fact]

@@ -1393,6 +1393,12 @@ namespace MathWebsiteDll.Class910
                             N = "1";
                         }
                         string D = GetCommonExpression(ReturnValue.DCommonValue) + GetExpression(ReturnValue.DenoValue, false);
+                        // A lone empty term list means the terms added up to nothing, which is 0.
+                        if (ReturnValue.NumValue.Count == 1 && ReturnValue.NumValue[0].Expression.Count == 0)
+                        {
+                            N = "0";
+                            D = "";
+                        }
                         T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(N, EColor, D)));
                     }
                 }
@@ -1678,7 +1684,8 @@ namespace MathWebsiteDll.Class910
             // operand 0 below.
             this.SkipRest();
             ExpressInfo_ ExpressReturned2 = new ExpressInfo_();
-            string sPrint = this.AddExpressionAdd2(this.GetAllExpression(), ref ExpressReturned2, ref LS, null, null);
+            List<ExpressInfo_> AllExpress = this.GetAllExpression();
+            string sPrint = this.AddExpressionAdd2(AllExpress, ref ExpressReturned2, ref LS, null, null);
             this.SetColor(ref ExpressReturned2, true);
             if (sPrint != "" || LS.Count > 0)
             {
@@ -1687,6 +1694,11 @@ namespace MathWebsiteDll.Class910
                 {
                     Solution += this.PrintInitialExpression(this.oBracketWithValue, ref LS);
                 }
+            }
+            else if (AllExpress.Count > 1)
+            {
+                // Operands without denominators are added with no LCM row, so the sum is printed here.
+                Solution += this.PrintInitialExpression(this.oBracketWithValue, ref LS);
             }
 
             this.MainCounter = 0;
