@@ -46,6 +46,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("3/4", LastFraction(new cFraction().Solver("3/4,2/3", 1)));
             Assert.Equal("5/7", LastFraction(new cFraction().Solver("2/7,5/7", 1)));
             Assert.Contains("Given Expression is not Correct", new cFraction().Solver("1/2+1/3+1/4", 2));
+            Assert.Contains("Given Expression is not Correct", new cFraction().Solver("1/2,1/3,1/4", 1));
         }
 
         [Fact]
