@@ -238,8 +238,8 @@ namespace Elementary
                 if(iZeroCount > 1)
                 {
                     // Random.Next with an equal lower and upper bound returns that bound, so a
-                    // digit of 1 here gives 1 and the column result is 0.
-                    sQuestionInfo[QuestionNumber].iNumbers[1, k] = RmNumber.Next(1, j);
+                    // digit of 1 here gives 1 and the column result is 0, and a digit of 0 gives 0.
+                    sQuestionInfo[QuestionNumber].iNumbers[1, k] = RmNumber.Next(Math.Min(1, j), j);
                 }
                 else
                 {
