@@ -163,7 +163,7 @@ namespace Differentiation
                     }
                     else if (_sToken == "" && recentvarable == false)
                     {
-                        AddValue(_coefficient, _sToken, TokenType.ePower, 1);
+                        AddValue(_coefficient, Variable, TokenType.ePower, 1);
                     }
 
                     isLastCharOfVariable = true;
@@ -304,6 +304,8 @@ namespace Differentiation
                             AddValue(_coefficient, _sToken, TokenType.eTrigo, pos);
                             _coefficient =0;
                             _sToken = "";
+                            // A variable before the name, as in "xsin(x)", no longer owns the bracket.
+                            Lsign = ' ';
                         }
                         else
                         {
@@ -315,6 +317,7 @@ namespace Differentiation
                                 AddValue(_coefficient, _sToken, TokenType.eSpecial, pos);
                                 _coefficient = 0;
                                 _sToken = "";
+                                Lsign = ' ';
                             }
                         }
                     }
@@ -631,7 +634,7 @@ namespace Differentiation
 
             if (exp.SkipIt == false)
             {
-                string _sToken = exp.Token == Variable ? "" : exp.Token;
+                string _sToken = exp.Token == Variable ? "" : exp.Token == "e" ? "e^" : exp.Token;
                 string _sign = sign == '*' ? "" : sign.ToString().Trim();
 
                 // for constant value power should not appear

@@ -60,7 +60,8 @@ namespace Differentiation
         }
         public void AddChildExpression( string _ChildDiff, string _expression, int iSign, string Variable = "x")
         {
-            this.ChildDiff = _ChildDiff;
+            // A chain factor of 1 is not written, unless the derivative starts with "/" as for ln.
+            this.ChildDiff = _ChildDiff == "1" && !sValue.StartsWith("/") ? "" : _ChildDiff;
             // An empty inner expression stands for the bare variable.
             this.Expression = String.IsNullOrEmpty(_expression) ? Variable : _expression ;
             Sign = iSign == -1 ? "-" : "+";
@@ -231,8 +232,9 @@ namespace Differentiation
                     // example, log gives "1/x", or "/x" after a coefficient.
                     Value = (coefficent == 1? SpecialDiffValue[Pos] : SpecialDiffValue[Pos].Replace("1","")) + Variable;
                     break;
-                // Case 1 gives an empty string, so an ln term adds no derivative text.
+                // ln(u) gives "/u", so the chain factor u' becomes the numerator.
                 case 1:
+                    Value = SpecialDiffValue[0].Replace("1", "") + Variable;
                     break;
                 case 2: //e^x
                     Value = SpecialDiffValue[Pos] + Variable;
@@ -289,7 +291,9 @@ namespace Differentiation
             var sValue = "";
             // The sign comes first, then the chain-rule factor from the inner part, then the outer
             // derivative with the inner expression put in place of "*".
-            sValue = First.differentationValue.GetSign(Pos) + First.differentationValue.ChildDiff + First.differentationValue.sValue.Replace("*", First.differentationValue.Expression);  
+            sValue = First.differentationValue.sValue.Replace("*", First.differentationValue.Expression);
+            // A chain factor in front of a coefficient, as in 3sin(2x), is joined with "*".
+            sValue = First.differentationValue.GetSign(Pos) + First.differentationValue.ChildDiff + (!String.IsNullOrEmpty(First.differentationValue.ChildDiff) && sValue != "" && Char.IsDigit(sValue[0]) ? "*" : "") + sValue;
             return sValue;
         }
         /// <summary>
@@ -298,8 +302,8 @@ namespace Differentiation
         private string MultiplyDerivative(int Pos, cTokenValue First, cTokenValue Second)
         {
             var sValue = "";
-            sValue = First.differentationValue.GetSign(Pos) + First.differentationValue.ChildDiff + First.differentationValue.sValue.Replace("*", First.differentationValue.Expression) + Second.Token + Second.differentationValue.Expression;
-            sValue += Second.differentationValue.GetSign(1) + Second.differentationValue.ChildDiff + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression) + First.Token + First.differentationValue.Expression;
+            sValue = First.differentationValue.GetSign(Pos) + First.differentationValue.ChildDiff + First.differentationValue.sValue.Replace("*", First.differentationValue.Expression) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
+            sValue += Second.differentationValue.GetSign(1) + Second.differentationValue.ChildDiff + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
             return sValue;
         }
         public string Solver(string value)
@@ -334,12 +338,12 @@ namespace Differentiation
                         }
                         ++x; 
                     }
-                    else {
-                        Solution += Single(x, cValue);
+                    else if (cValue.differentationValue.sValue != "") {
+                        Solution += Single(Solution == "" ? 0 : x, cValue);
                     }
                 }
             }
-            return Solution;
+            return Solution == "" ? "0" : Solution;
         }
         private string NextTokenString(cTokenValue CurrentTokenA, cTokenValue CurrentTokenB , string Sign, int DCoefficient, bool PerformDiff = true)
         { 
@@ -400,6 +404,8 @@ namespace Differentiation
                 }
                 else return 1;
             }
+            else if ( ch == '-')
+                sign = -1;
             if ( signtype == eSignType.edivide)
             { // x / 
                 sign *= -1;
@@ -644,7 +650,7 @@ namespace Differentiation
                 }
                 else if (t.eTokenType == TokenType.eSpecial || t.eTokenType == TokenType.ePowerSpecial)
                 {
-                    token += DiffVariable.GetSpecialDiff(t.Pos, t.BracketValue, t.Coefficient);
+                    token += DiffVariable.GetSpecialDiff(t.Pos, "*", t.Coefficient);
                 }
                 // The token after "/" is the denominator, so the quotient's "/(...)^2" is added to
                 // it here.
