@@ -397,7 +397,7 @@ namespace Cormen.Greedy
                     bPresentInPrvRow = true;
 
                     bool bFound = false;
-                    for (int j = 1; j < (iiMaxWeight); j++)
+                    for (int j = 1; j <= (iiMaxWeight); j++)
                     {
 
                         if (Allocatedweight == sknapsackZeroOneSol[iRow, j].CellValue)
