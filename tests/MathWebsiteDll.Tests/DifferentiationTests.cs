@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using Differentiation;
+using Xunit;
+
+namespace MathWebsiteDll.Tests
+{
+    public class DifferentiationTests
+    {
+        private static string Derive(string expression)
+        {
+            return new cDifferentiation().Solver(expression);
+        }
+
+        [Fact]
+        public void SimplifyAppliesTrigIdentities()
+        {
+            Assert.Equal("1", cSimplify.Simplify("sin(x)^2+cos(x)^2"));
+            Assert.Equal("sin(2x)", cSimplify.Simplify("2sin(x)cos(x)"));
+            Assert.Equal("cosx^2", cSimplify.Simplify("1-sin(x)^2"));
+            Assert.Equal("tanx^2", cSimplify.Simplify("sec(x)^2-1"));
+            Assert.Equal("cos(2x)", cSimplify.Simplify("cos(x)^2-sin(x)^2"));
+        }
+
+        [Fact]
+        public void TestFileWritesEachLineWithItsSimplifiedForm()
+        {
+            string oldDirectory = Environment.CurrentDirectory;
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Environment.CurrentDirectory = folder;
+                File.WriteAllText(@"D:\Simplify.csv", "sin(x)^2+cos(x)^2\r\n2sin(x)cos(x)\r\n");
+                FileSystem.TestFile();
+                Assert.Equal(new[] { "sin(x)^2+cos(x)^2,1", "2sin(x)cos(x),sin(2x)" }, File.ReadAllLines(@"D:\SimplifySol.csv"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = oldDirectory;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void SolverDifferentiatesPolynomials()
+        {
+            Assert.Equal("6x+2", Derive("3x^2+2x"));
+            Assert.Equal("2x+3", Derive("x^2+3x+5"));
+            Assert.Equal("2x", Derive("x^2-2"));
+            Assert.Equal("3x^2-2", Derive("x^3-2x+1"));
+            Assert.Equal("0", Derive("5"));
+        }
+
+        [Fact]
+        public void SolverAppliesTheChainRuleToFunctionsOfALinearArgument()
+        {
+            Assert.Equal("3cos(3x)", Derive("sin(3x)"));
+            Assert.Equal("cos(x)", Derive("sin(x)"));
+            Assert.Equal("-3sin(3x)", Derive("cos(3x)"));
+            Assert.Equal("2sec(2x)^2", Derive("tan(2x)"));
+            Assert.Equal("e^x", Derive("e^x"));
+            Assert.Equal("2e^(2x)", Derive("e^(2x)"));
+            Assert.Equal("1/(x)", Derive("ln(x)"));
+            Assert.Equal("2/(2x+1)", Derive("ln(2x+1)"));
+            Assert.Equal("2*3cos(2x)", Derive("3sin(2x)"));
+            Assert.Equal("2x+sin(x)", Derive("x^2-cos(x)"));
+        }
+
+        [Fact]
+        public void SolverAppliesTheProductRule()
+        {
+            Assert.Equal("e^x+xe^x", Derive("xe^x-1"));
+            Assert.Equal("sinx+xcosx", Derive("xsin(x)"));
+        }
+    }
+}

@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using AlgoDesign.Cormen;
+using AlgoDesign.Cormen.NPCompleteness;
+using Cormen.Greedy;
+using Elementary;
+using Elementary.Conversion;
+using Xunit;
+
+namespace MathWebsiteDll.Tests
+{
+    public class GraphAndWorksheetTests
+    {
+        // Nodes are clicked at (50 + 100i, 50 or 150); a line is two clicks with soltype 4.
+        private static void Draw(Func<int, int, int, string> addGraph, int nodes, IEnumerable<int[]> lines)
+        {
+            for (int i = 0; i < nodes; i++)
+                addGraph(50 + 100 * i, 50 + 100 * (i % 2), 2);
+            foreach (int[] l in lines)
+            {
+                addGraph(50 + 100 * l[0], 50 + 100 * (l[0] % 2), 4);
+                addGraph(50 + 100 * l[1], 50 + 100 * (l[1] % 2), 4);
+            }
+        }
+
+        private static int MaxFlow(int nodes, int[][] edges, int sink)
+        {
+            cMaxFlowFordFulkerson.ResetGraph();
+            Draw(cMaxFlowFordFulkerson.AddGraph, nodes, edges);
+            foreach (int[] e in edges)
+                cMaxFlowFordFulkerson.AddFlowRate(e[0], e[1], e[2]);
+            cMaxFlowFordFulkerson.AddSourceSink(0, sink);
+            string html = cMaxFlowFordFulkerson.Solver();
+            return Regex.Matches(html, @"Maximum Flow among above all path is : .*?>(\d+)<").Cast<Match>().Sum(m => int.Parse(m.Groups[1].Value));
+        }
+
+        private static string ShortestPaths(string edges, int nodes, bool bellmanFord)
+        {
+            cDijkstraAndBellmanFord.ResetGraph();
+            string[] list = edges.Split(',');
+            Draw(cDijkstraAndBellmanFord.AddGraph, nodes, list.Select(e => new[] { e[0] - 'A', e[1] - 'A' }));
+            foreach (string e in list)
+                cDijkstraAndBellmanFord.AddFlowRate(e[0], e[1], int.Parse(e.Substring(2)));
+            cDijkstraAndBellmanFord.AddSourceSink(0, nodes - 1);
+            string html = bellmanFord ? cDijkstraAndBellmanFord.BellmanFordSolver() : cDijkstraAndBellmanFord.DijkstraSolver();
+            string last = Regex.Matches(html, @"\*\*\*(.*?)\*\*\*").Cast<Match>().Last().Groups[1].Value;
+            string nodesPart = last.Substring(0, last.IndexOf("@@@"));
+            return string.Join(",", Regex.Matches(nodesPart, @":([A-Z]):(\d+)").Cast<Match>().Select(m => m.Groups[1].Value + m.Groups[2].Value));
+        }
+
+        private static string[] Cycles(int nodes, params int[][] lines)
+        {
+            CHamiltonianCycle.ResetGraph();
+            Draw(CHamiltonianCycle.AddGraph, nodes, lines);
+            return Regex.Matches(CHamiltonianCycle.GenerateAdjacencyMatrix(), @"[A-Z](,[A-Z])+").Cast<Match>().Select(m => m.Value).ToArray();
+        }
+
+        [Fact]
+        public void MaxFlowAddsTheRoundsToTheNetworkCapacity()
+        {
+            int[][] clrs = { new[] { 0, 1, 16 }, new[] { 0, 2, 13 }, new[] { 1, 3, 12 }, new[] { 2, 1, 4 }, new[] { 2, 4, 14 },
+                new[] { 3, 2, 9 }, new[] { 3, 5, 20 }, new[] { 4, 3, 7 }, new[] { 4, 5, 4 } };
+            Assert.Equal(23, MaxFlow(6, clrs, 5));
+            int[][] small = { new[] { 0, 1, 3 }, new[] { 0, 2, 2 }, new[] { 1, 3, 2 }, new[] { 1, 2, 1 }, new[] { 2, 3, 3 } };
+            Assert.Equal(5, MaxFlow(4, small, 3));
+        }
+
+        [Fact]
+        public void LongestCommonSubsequenceEndsWithItsLength()
+        {
+            foreach (var pair in new[] { new[] { "ABCBDAB", "BDCABA", "4" }, new[] { "AGGTAB", "GXTXAYB", "4" }, new[] { "ABC", "DEF", "0" } })
+            {
+                string fill = cLCSDynamicProgram.LCS_DP_Solver(pair[0], pair[1]).Split(new[] { "&&&&" }, StringSplitOptions.None)[0];
+                string lastFrame = fill.Split(new[] { "@@@@" }, StringSplitOptions.RemoveEmptyEntries).Last();
+                Assert.Equal(pair[2], lastFrame.TrimEnd(':').Split(':').Last());
+            }
+        }
+
+        [Fact]
+        public void DijkstraAndBellmanFordGiveTheShortestDistances()
+        {
+            const string sample = "AB4,AC1,CB2,BD1,CE5,DF3,EF1";
+            Assert.Equal("B3,C1,D4,E6,F7", ShortestPaths(sample, 6, false));
+            Assert.Equal("B3,C1,D4,E6,F7", ShortestPaths(sample, 6, true));
+            const string other = "AB2,AC5,BC1,CD2,BD6";
+            Assert.Equal("B2,C3,D5", ShortestPaths(other, 4, false));
+            Assert.Equal("B2,C3,D5", ShortestPaths(other, 4, true));
+        }
+
+        [Fact]
+        public void HamiltonianCyclesAreListedBothWays()
+        {
+            Assert.Equal(new[] { "A,B,C,D,A", "A,D,C,B,A" }, Cycles(4, new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 0 }));
+            Assert.Equal(new[] { "A,B,C,D,E,A", "A,E,D,C,B,A" },
+                Cycles(5, new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 4 }, new[] { 4, 0 }, new[] { 0, 2 }));
+            CHamiltonianCycle.ResetGraph();
+            Assert.Equal("", CHamiltonianCycle.GenerateAdjacencyMatrix());
+        }
+
+        [Fact]
+        public void FractionalKnapsackFillsByProfitPerWeight()
+        {
+            CKnapsackProblem.GenerateArrayMatrix(3);
+            string frames = CKnapsackProblem.Solver("60:100:120:10:20:30:", 50, 1).Split(new[] { "####" }, StringSplitOptions.None)[1];
+            Assert.EndsWith("20:20:0:0:10:1:20:2:20:@@@@", frames);
+            CKnapsackProblem.GenerateArrayMatrix(4);
+            frames = CKnapsackProblem.Solver("10:5:15:7:2:3:5:7:", 10, 1).Split(new[] { "####" }, StringSplitOptions.None)[1];
+            Assert.EndsWith("3:3:0:0:2:2:5:1:3:@@@@", frames);
+        }
+
+        [Fact]
+        public void ZeroOneKnapsackTracesTheItemsOfTheMaxProfit()
+        {
+            CKnapsackProblem.GenerateArrayMatrix(3);
+            CKnapsackProblem.Solver("60:100:120:1:2:3:", 5, 0);
+            Assert.Equal("", CKnapsackProblem.FillMatrixValues(-1));
+            Assert.StartsWith("@@@", CKnapsackProblem.FillMatrixValues(0));
+            Assert.Contains("Max Profit is 220", CKnapsackProblem.FillMatrixValues(16));
+            Assert.Contains("Remaining profit is 100", CKnapsackProblem.FillMatrixValues(1));
+            Assert.Contains("Remaining profit is 0", CKnapsackProblem.FillMatrixValues(1));
+            CKnapsackProblem.GenerateArrayMatrix(2);
+            CKnapsackProblem.Solver("10:1:5:5:", 5, 0);
+            Assert.Contains("Max Profit is 10", CKnapsackProblem.FillMatrixValues(11));
+            string step = CKnapsackProblem.FillMatrixValues(1);
+            Assert.Contains("present on the previous Row 1", step);
+            Assert.Contains("Remaining profit is 0", step);
+        }
+
+        [Fact]
+        public void LongDivisionGivesQuotientAndRemainderOrDecimal()
+        {
+            Assert.Contains("Solution is: Quotient 3 and Remainder is  1", new Division_().GenerateMatrix("2", "7", true));
+            Assert.Contains("Solution is: 3.5<", new Division_().GenerateMatrix("2", "7", false));
+            Assert.Equal("0.3333", new Division_().GenerateMatrix("3", "1", false, 0, "", true));
+            var division = new Division_();
+            division.GenerateMatrix("4", "98", true);
+            Assert.Equal(24m, division.FinalSolution().Quotient);
+            Assert.Equal(2.0, division.FinalSolution().Remainder);
+            Assert.Contains("Solution is: 154.25<", new Division_().GenerateMatrix("8", "1234", false));
+        }
+
+        // Rows of digit cells per question, read from "txtDigit_question_row_column" ids.
+        private static Dictionary<string, long> Rows(string html, string cellClass, bool unitsFirst)
+        {
+            var rows = new Dictionary<string, long>();
+            foreach (Match m in Regex.Matches(html, "txtDigit_(\\d+)_(\\d+)_(\\d+)\" class = \"" + cellClass + "\"/>(\\d)<"))
+            {
+                string key = m.Groups[1].Value + "_" + m.Groups[2].Value;
+                long digit = int.Parse(m.Groups[4].Value);
+                rows.TryGetValue(key, out long value);
+                rows[key] = unitsFirst ? value + digit * (long)Math.Pow(10, int.Parse(m.Groups[3].Value) - 1) : value * 10 + digit;
+            }
+            return rows;
+        }
+
+        [Fact]
+        public void AdditionAndSubtractionAnswersMatchTheirQuestions()
+        {
+            // 200 four-digit subtractions without borrow almost surely draw a first number with two
+            // zeros, such as 3005.
+            foreach (var (sign, carry, operands, count) in new[] { ("+", 1, 3, 8), ("+", 0, 2, 8), ("-", 0, 2, 200), ("-", 1, 2, 8) })
+            {
+                var sheet = new cAdditionSubtraction();
+                string html = sheet.GenerateMatrix(count, operands, 4, carry, sign);
+                var rows = Rows(html, "DigitCell", false);
+                string[] answers = sheet.GetAnswers().Split('#')[0].TrimEnd(':').Split(':');
+                for (int q = 1; q <= count; q++)
+                {
+                    long[] numbers = rows.Where(r => r.Key.StartsWith(q + "_")).OrderBy(r => r.Key).Select(r => r.Value).ToArray();
+                    Assert.Equal(sign == "+" ? numbers.Sum() : numbers[0] - numbers[1], long.Parse(answers[q - 1]));
+                }
+            }
+            var fixedSheet = new cAdditionSubtraction();
+            fixedSheet.SetTwoNumbers(503, 178);
+            fixedSheet.GenerateMatrix(1, 2, 3, 1, "-", true);
+            Assert.Equal("325:#:", fixedSheet.GetAnswers());
+        }
+
+        [Fact]
+        public void MultiplicationAnswersMatchTheirQuestions()
+        {
+            string html = CMultiplication.GenerateMatrix(6, 1, 2, 1);
+            var rows = Rows(html, "DigitCell", true);
+            string[] answers = CMultiplication.GetTestAnswer().TrimEnd(',').Split(',');
+            for (int q = 1; q <= 6; q++)
+            {
+                string product = new string(answers[q - 1].Split(new[] { "::" }, StringSplitOptions.None).Last().Replace("Z", "").Reverse().ToArray());
+                Assert.Equal(rows[q + "_1"] * rows[q + "_2"], long.Parse(product));
+            }
+        }
+
+        [Fact]
+        public void CountingMissingNumbersAndSmallestLargestWorksheets()
+        {
+            var counting = new cCounting();
+            counting.GenerateMatrix(5, 12);
+            Assert.Equal(Enumerable.Range(5, 8), counting.GetCountingAnswer());
+            counting = new cCounting();
+            counting.GenerateMatrix(12, 5);
+            Assert.Equal(Enumerable.Range(5, 8).Reverse(), counting.GetCountingAnswer());
+
+            var missing = new cMissingNumberS();
+            string html = missing.GenerateMatrix(3, 6, 1, 100);
+            string[] rows = missing.GetMatrixAnswer().Split(new[] { "##" }, StringSplitOptions.RemoveEmptyEntries);
+            for (int r = 0; r < 3; r++)
+            {
+                int[] answer = rows[r].TrimEnd(':').Split(':').Select(int.Parse).ToArray();
+                var shown = Regex.Matches(html, "txtAvalue_" + r + "_(\\d)\" class = \"AMatrixvalue\"/>(\\d+)<").Cast<Match>().ToArray();
+                Assert.Equal(answer.Skip(1).OrderBy(p => p), shown.Select(m => int.Parse(m.Groups[1].Value)));
+                Assert.All(shown, m => Assert.Equal(answer[0] + int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)));
+            }
+
+            var smallLarge = new FindSmallestAndLargest();
+            html = smallLarge.GenerateMatrix(3, 5, 1, 50);
+            int[,] extremes = smallLarge.GetMatrixAnswer();
+            for (int r = 0; r < 3; r++)
+            {
+                int[] values = Regex.Matches(html, "txtAvalue_" + r + "_\\d\" class = \"AMatrixvalue\"/>(\\d+)<").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+                Assert.Equal(5, values.Length);
+                Assert.Equal(values.Min(), extremes[r, 0]);
+                Assert.Equal(values.Max(), extremes[r, 1]);
+            }
+        }
+
+        [Fact]
+        public void NumbersAndTimesTableWorksheets()
+        {
+            var numbers = new cNumericToNumber();
+            numbers.GenerateMatrix(1, 7);
+            Assert.Equal(Enumerable.Range(1, 7), numbers.GetCountingAnswer());
+            numbers = new cNumericToNumber();
+            string html = numbers.GenerateMatrixForRandom(4, 10, 30);
+            int[] shown = Regex.Matches(html, "txtNumber_\\d+\" class = \"txtIDvalue\"/>(\\d+)<").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            Assert.Equal(shown.OrderBy(n => n), numbers.GetCountingAnswer().OrderBy(n => n));
+            Assert.Equal(4, shown.Distinct().Count());
+            Assert.All(shown, n => Assert.InRange(n, 10, 30));
+
+            var table = new cWriteTable();
+            table.GenerateMatrixForTable(7, 1, 10);
+            Assert.Equal(Enumerable.Range(1, 10).Select(i => 7 * i), table.GetCountingAnswer());
+            table = new cWriteTable();
+            table.GenerateMatrixForTable(12, 3, 5);
+            Assert.Equal(new[] { 36, 48, 60 }, table.GetCountingAnswer());
+        }
+
+        [Fact]
+        public void ConversionEndsWithTheConvertedAmount()
+        {
+            string Text(string html) => Regex.Replace(Regex.Replace(html, "<[^>]*>", ""), "&nbsp|\\s", "");
+            Assert.EndsWith("3025Gram", Text(new cConversion().ConvertTO(3, 25, 1, 0)));
+            Assert.EndsWith("=2.500", Text(new cConversion().ConvertTO(0, 2500, 2, 0)));
+            Assert.EndsWith("4007Ml", Text(new cConversion().ConvertTO(4, 7, 1, 1)));
+        }
+    }
+}
