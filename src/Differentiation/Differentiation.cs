@@ -455,9 +455,7 @@ namespace Differentiation
             Formulas.Add("2,cos,2,-,1,1", "cos,(2@)");
             Formulas.Add("2,sin,2,-,1,1", "cos,(2@)");
             Formulas.Add("1,1,-,2,cos,2", "cos,(2@)");
-            // This key has no comma after '-', so it never matches a key built in
-            // StringCombination.
-            Formulas.Add("1,1,-2,sin,2", "cos,(2@)");
+            Formulas.Add("1,1,-,2,sin,2", "cos,(2@)");
             
            
             Formulas.Add("2,sin,cos", "sin,(2@)");
@@ -647,7 +645,7 @@ namespace Differentiation
                 else if (Coefficient == 1)
                     return _sign + _sToken + myanswer + "^" + (exp.Power).ToString();
                 else
-                    return _sign + ((Coefficient).ToString()) + ((_sToken == "") ? Variable : _sToken) + "^" + (exp.Power).ToString();
+                    return _sign + ((Coefficient).ToString()) + ((_sToken == "") ? Variable : _sToken + myanswer) + "^" + (exp.Power).ToString();
             }
             else
             {

@@ -20,6 +20,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("cosx^2", cSimplify.Simplify("1-sin(x)^2"));
             Assert.Equal("tanx^2", cSimplify.Simplify("sec(x)^2-1"));
             Assert.Equal("cos(2x)", cSimplify.Simplify("cos(x)^2-sin(x)^2"));
+            Assert.Equal("cos(2x)", cSimplify.Simplify("1-2sin(x)^2"));
+            Assert.Equal("3sinx^2+1", cSimplify.Simplify("3sin(x)^2+1"));
         }
 
         [Fact]
