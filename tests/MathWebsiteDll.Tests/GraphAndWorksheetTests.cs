@@ -243,6 +243,11 @@ namespace MathWebsiteDll.Tests
             table = new cWriteTable();
             table.GenerateMatrixForTable(12, 3, 5);
             Assert.Equal(new[] { 36, 48, 60 }, table.GetCountingAnswer());
+            table = new cWriteTable();
+            html = table.GenerateMatrixForRandomTable(6, 2, 10, 1, 11);
+            var products = Regex.Matches(html, "class = \"txtNumber\"/>(\\d+)\\*(\\d+)<").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value) * int.Parse(m.Groups[2].Value));
+            Assert.Equal(products.OrderBy(n => n), table.GetCountingAnswer().OrderBy(n => n));
+            Assert.Equal(6, products.Count());
         }
 
         [Fact]
