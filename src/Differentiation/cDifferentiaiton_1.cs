@@ -297,7 +297,7 @@ namespace Differentiation
             return sValue;
         }
         /// <summary>
-        /// Product rule f'g + g'f; the second term always carries its own sign.
+        /// Product rule f'g + fg'; the second term always carries its own sign.
         /// </summary>
         private string MultiplyDerivative(int Pos, cTokenValue First, cTokenValue Second)
         {
