@@ -163,7 +163,7 @@ namespace Differentiation
                     }
                     else if (_sToken == "" && recentvarable == false)
                     {
-                        AddValue(_coefficient, _sToken, TokenType.ePower, 1);
+                        AddValue(_coefficient, Variable, TokenType.ePower, 1);
                     }
 
                     isLastCharOfVariable = true;
@@ -304,6 +304,8 @@ namespace Differentiation
                             AddValue(_coefficient, _sToken, TokenType.eTrigo, pos);
                             _coefficient =0;
                             _sToken = "";
+                            // A variable before the name, as in "xsin(x)", no longer owns the bracket.
+                            Lsign = ' ';
                         }
                         else
                         {
@@ -315,6 +317,7 @@ namespace Differentiation
                                 AddValue(_coefficient, _sToken, TokenType.eSpecial, pos);
                                 _coefficient = 0;
                                 _sToken = "";
+                                Lsign = ' ';
                             }
                         }
                     }
@@ -452,9 +455,7 @@ namespace Differentiation
             Formulas.Add("2,cos,2,-,1,1", "cos,(2@)");
             Formulas.Add("2,sin,2,-,1,1", "cos,(2@)");
             Formulas.Add("1,1,-,2,cos,2", "cos,(2@)");
-            // This key has no comma after '-', so it never matches a key built in
-            // StringCombination.
-            Formulas.Add("1,1,-2,sin,2", "cos,(2@)");
+            Formulas.Add("1,1,-,2,sin,2", "cos,(2@)");
             
            
             Formulas.Add("2,sin,cos", "sin,(2@)");
@@ -631,7 +632,7 @@ namespace Differentiation
 
             if (exp.SkipIt == false)
             {
-                string _sToken = exp.Token == Variable ? "" : exp.Token;
+                string _sToken = exp.Token == Variable ? "" : exp.Token == "e" ? "e^" : exp.Token;
                 string _sign = sign == '*' ? "" : sign.ToString().Trim();
 
                 // for constant value power should not appear
@@ -644,7 +645,7 @@ namespace Differentiation
                 else if (Coefficient == 1)
                     return _sign + _sToken + myanswer + "^" + (exp.Power).ToString();
                 else
-                    return _sign + ((Coefficient).ToString()) + ((_sToken == "") ? Variable : _sToken) + "^" + (exp.Power).ToString();
+                    return _sign + ((Coefficient).ToString()) + ((_sToken == "") ? Variable : _sToken + myanswer) + "^" + (exp.Power).ToString();
             }
             else
             {
