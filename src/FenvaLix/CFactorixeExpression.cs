@@ -6,7 +6,9 @@ namespace FenvaLix {
             cQuadratic quadratic = new cQuadratic();
             quadratic.SolveQuad(Expression, true);
 
-            // The returned text is read from cAddString after SolveQuad runs, not from quadratic.
+            // SolveQuad leaves its steps in quadratic.Solution; the queue is read only when it set none.
+            if (quadratic.Solution != "")
+                return quadratic.Solution;
             return cAddString.AddStringToFinalString(1, "OneLiner");
         }
     }

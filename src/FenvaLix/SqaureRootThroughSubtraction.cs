@@ -52,6 +52,8 @@ namespace FenvaLix
             // input 0 or less.
             if(OnlySolution == true)
             {
+                // The steps are not shown, so rendering them only empties the queue for the next caller.
+                cAddString.AddStringToFinalString(1, "OneLiner");
                 return rowNum.ToString();
             }
             else

@@ -51,7 +51,7 @@ namespace FenvaLix
                     int Pos = 0;
 
                     int MaxNumber = 0;
-                    int OldValue = 0;
+                    int OldValue = iAnswer[Q, i];
 
                     // The tracked extreme starts at the current slot's value, so only strictly
                     // better values later in the row cause a swap.

@@ -83,8 +83,8 @@ namespace FenvaLix
 
         /// <summary>
         /// Only called when the numerator and the denominator each parsed to a single term. It
-        /// builds its table in Matrixstring, and SolveAlgebraicExDivision then returns
-        /// sFinalMatrixString.
+        /// builds its table in Matrixstring, which SolveAlgebraicExDivision then returns. The
+        /// quotient is each term with the common factor divided out: numerator over denominator.
         /// </summary>
         public void SolveDivMonobyMonomial()
         {
@@ -95,6 +95,8 @@ namespace FenvaLix
             Matrixstring += "<td class = \"FactorAnswer\"> " + s_CommonTerms + "=" + sCommonTerm + " </td>";
             Matrixstring += "<td class = \"FactorAnswer\"> " + s_CommonTerms + "=" + sCommonTerm + " </td>";
             Matrixstring += "</tr>";
+            string sDeno = CFactorisationClass8.GetInfoAfterFindingCommon(false, 1);
+            Matrixstring += "<tr><td class = \"FactorAnswer\"> Quotient is </td><td class = \"FactorAnswer\"> " + CFactorisationClass8.GetInfoAfterFindingCommon(false, 0) + (sDeno == "1" ? "" : "/" + sDeno) + " </td></tr>";
             Matrixstring += "</table>";
         }
 
@@ -162,7 +164,7 @@ namespace FenvaLix
             {
                 SolveDivMonobyMonomial();
             }
-            return sFinalMatrixString;
+            return Matrixstring;
         }
         #endregion
 
@@ -182,13 +184,15 @@ namespace FenvaLix
             // The grouping line is appended to while regrouping, so it must start empty for each
             // question.
             sGroupingLine = "";
+            sFinalSolutionOnly = "";
+            cAddString.ResetString();
             SolveExpression(sFactExpression.Trim().ToUpper());
             // Static flag. It lets only the first matching grouping arrangement set the short
             // answer.
             bFirstTime = true;
             SolveForFactorization();
-            // sFinalSolutionOnly is static and is not cleared here, so a non-empty value may come
-            // from an earlier question.
+            // sFinalSolutionOnly is cleared above, so a non-empty value is this question's
+            // four-term answer.
             if (sFinalSolutionOnly == "" || !OnlySolution)
                 return sFinalMatrixString;
             else
@@ -1110,7 +1114,7 @@ namespace FenvaLix
 
                     Matrixstring += "</table>";
                     sFinalMatrixString = Matrixstring;
-
+                    if (bOnlySolution) sFinalMatrixString = GetFinalSolution();
                 }
                 else
                 {

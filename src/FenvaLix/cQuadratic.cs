@@ -87,6 +87,7 @@ public class cQuadratic
     public void SolveQuad(string QuadExpression, bool bWithoutD = false)
     {
         ResetAll();
+        MathAlgoLibrary.cAddString.ResetString();
         SolveExpression(QuadExpression.Trim().ToUpper()); //A quadratic expression from 5121B1_1 is sent for solving.
         if (bForTesting)
             TestValues();
@@ -96,6 +97,7 @@ public class cQuadratic
         if (iExpressCountNew > 3)
         {
             MathAlgoLibrary.cAddString.AddString("Please Re-Evaluate Expression", MathAlgoLibrary.EColorName.ERed_);
+            Solution = MathAlgoLibrary.cAddString.AddStringToFinalString(1, "OneLiner");
             return;
         }
         if (bForTesting)
@@ -134,6 +136,7 @@ public class cQuadratic
         if (A == 0.0f)
         {
             MathAlgoLibrary.cAddString.AddString("Please Re-Evaluate your Equation Make Sure its a Quadratic Equation", EColorName.ERed_);
+            Solution = MathAlgoLibrary.cAddString.AddStringToFinalString(1, "OneLiner");
             return;
         }
         // With b = 0 the equation is ax² + c = 0 and is solved directly as x² = -c/a, so
@@ -171,6 +174,7 @@ public class cQuadratic
             MathAlgoLibrary.cAddString.AddString("Since  value is negative ∴ Square Root are not real and out of scope", EColorName.EPink_);
         else
             MathAlgoLibrary.cAddString.AddString("∴ Roots of equation are :" + Math.Sqrt(Ans).ToString() + " and " + (-Math.Sqrt(Ans)).ToString(), EColorName.EPink_);
+        Solution = MathAlgoLibrary.cAddString.AddStringToFinalString(1, "OneLiner");
     }
 
     private void SolveWhenCisZero(double A, double B)
@@ -192,7 +196,7 @@ public class cQuadratic
                         Ans += tempanss + VariableName;
                     }
                     else
-                        Ans += sExpressNew[i].Value.ToString();
+                        Ans += ((sExpressNew[i].Value > 0) ? "+" : "") + sExpressNew[i].Value.ToString();
                     break;
                 }
             }
@@ -201,6 +205,7 @@ public class cQuadratic
         MathAlgoLibrary.cAddString.AddString(Ans, EColorName.Echartreuse);
         MathAlgoLibrary.cAddString.AddString("∴ Roots of equation are :" + 0.ToString() + " and " + (-B / A).ToString(), EColorName.EPink_);
         MathAlgoLibrary.cAddString.AddString("∴ Roots of equation are :" + 0.ToString() + " and " + (-B).ToString() + "/" + A.ToString(), EColorName.EPink_);
+        Solution = MathAlgoLibrary.cAddString.AddStringToFinalString(1, "OneLiner");
     }
     private bool SolveIndividualExpression()
     {
@@ -216,7 +221,7 @@ public class cQuadratic
             cLCM objLcm = new cLCM();
             if (sExpressNew[iCorrectOrder[iDefNumber]].sDenoValues != null)
             {
-                sExpressNew[iCorrectOrder[iDefNumber]].dDenoLCM = double.Parse(objLcm.FindLCM(sExpressNew[iCorrectOrder[iDefNumber]].sDenoValues));
+                sExpressNew[iCorrectOrder[iDefNumber]].dDenoLCM = double.Parse(objLcm.FindLCM(sExpressNew[iCorrectOrder[iDefNumber]].sDenoValues, 0, true));
                 for (int iintExpress = 0; iintExpress < sExpressNew[iCorrectOrder[iDefNumber]].Icounter; iintExpress++)
                 {
                     // A whole-number term inside a group that has fractions is scaled by the LCM
@@ -269,7 +274,7 @@ public class cQuadratic
                 cHCF objDeno = new cHCF();
                 // The group fraction Value/dDenoLCM is reduced by its HCF. Example: 4/6 with HCF 2
                 // becomes 2/3, and the 3 is collected for the combined LCM.
-                var number = MathAlgoLibrary.CMaths.GetHCFValue(newExpress.Value + "," + newExpress.dDenoLCM);
+                var number = MathAlgoLibrary.CMaths.GetHCFValue(Math.Abs(newExpress.Value) + "," + newExpress.dDenoLCM);
                 sExpressNew[iCorrectOrder[iDefExpressNumber]].Value /= number;
                 sExpressNew[iCorrectOrder[iDefExpressNumber]].DenoValue /= number;
                 var denovalue = newExpress.dDenoLCM / number;
@@ -528,7 +533,7 @@ public class cQuadratic
         // A common factor greater than 1 divides the whole equation through a recursive call. That
         // call redoes the decimal scaling and reports it once more, since dHCF_ is no longer 1
         // there.
-        double dHCF = double.Parse(obj.FindHCF(Math.Abs(A) + "," + Math.Abs(B) + "," + Math.Abs(C)));
+        double dHCF = double.Parse(obj.FindHCF(Math.Abs(A) + "," + Math.Abs(B) + "," + Math.Abs(C), true));
         //Check HCF of these equations and final value after decimal in too
         if (dHCF > 1)
         {
@@ -639,8 +644,8 @@ public class cQuadratic
             x1Num *= FinalValue;
             x2Num *= FinalValue;
 
-            x1Num /= x1Deno;
-            x2Num /= x2Deno;
+            x1Num /= Math.Abs(x1Deno);
+            x2Num /= Math.Abs(x2Deno);
 
             x1Deno = 1;
             x2Deno = 1;

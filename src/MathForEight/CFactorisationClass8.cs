@@ -152,7 +152,7 @@ namespace MathForEight
         /// terms in reverse order. This relies on FindCommonExpression and FindCommonFactors having
         /// run for the current terms, because iCommonFactor must be non-zero.
         /// </summary>
-        public static string GetInfoAfterFindingCommon(bool IsReverse = false)
+        public static string GetInfoAfterFindingCommon(bool IsReverse = false, int iTerm = -1)
         {
             int oneOrMinusOne = 1;
             if (IsReverse) oneOrMinusOne = -1;
@@ -169,6 +169,7 @@ namespace MathForEight
                     ((double)(oneOrMinusOne * CFactorisationClass8.objExpression[index1].iSign) * CFactorisationClass8.objExpression[index1].dNumber /
                     CFactorisationClass8.iCommonFactor));
             }
+            if (iTerm >= 0) return strArray[iTerm];
             string Value = "";
             for (int index = 0; index < CFactorisationClass8.iTotalExpression; ++index)
             {
