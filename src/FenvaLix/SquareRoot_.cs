@@ -105,7 +105,7 @@ namespace FenvaLix
             // one integer digit, so the point is shifted back by the remaining digits. For
             // example, 2 produces 141421 from the pairs 02,00,00,00,00,00, and dividing by 10^5
             // gives 1.41421.
-            double i = Math.Pow(10, Quotient.ToString().Length - sSquareRootIntValue.Length / 2);
+            double i = Math.Pow(10, iSquareRootValues - sSquareRootIntValue.Length / 2);
             Quotient = Quotient / decimal.Parse(i.ToString());                     
 
             if (IsTesting)
