@@ -670,7 +670,7 @@ namespace FenvaLix
             // The common factor is found on the unsigned coefficients. For example, 6X^2 and 9X
             // give 3 and "X".
             CFactorisationClass8.FindCommonFactor(strArray, out dCommonVarValue, out ScommonExpress, true);
-            string s_CommonTerms = "";
+            s_CommonTerms = "";
 
 
             if (!bSolveByIdentities)

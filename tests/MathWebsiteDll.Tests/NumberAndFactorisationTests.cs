@@ -149,7 +149,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("(2X+3)(2X-3)", new cFactorizeExpress().SolveForFactorization("4x^2-9", true, true));
             Assert.Equal("2(X+3)(X+3)", new cFactorizeExpress().SolveForFactorization("2x^2+12x+18", true, true));
 
-            Assert.EndsWith("= 3X ( 2X+3 )", Text(new cFactorizeExpress().SolveForFactorization("6x^2+9x", false)));
+            string common = Text(new cFactorizeExpress().SolveForFactorization("6x^2+9x", false));
+            Assert.Contains("Common Factors for a given expression is 3*x=3X", common);
+            Assert.EndsWith("= 3X ( 2X+3 )", common);
             Assert.Equal("(a+b)(x+y)", new cFactorizeExpress().SolveForFactorization("ax+ay+bx+by", false, true));
             Assert.Equal("6AB(2A-3B)", new cFactorizeExpress().SolveForFactorization("12a^2b-18ab^2", false, true));
             Assert.EndsWith("=> (y+3)(x-2)", Text(new cFactorizeExpress().SolveForFactorization("xy-2y+3x-6", false)));
