@@ -150,7 +150,8 @@ namespace MathForEight
         /// Builds each term with the common variables and the common numeric factor divided out,
         /// then joins the terms inside brackets. IsReverse negates every coefficient and joins the
         /// terms in reverse order. This relies on FindCommonExpression and FindCommonFactors having
-        /// run for the current terms, because iCommonFactor must be non-zero.
+        /// run for the current terms, because iCommonFactor must be non-zero. An iTerm of 0 or more
+        /// returns only that term, unbracketed.
         /// </summary>
         public static string GetInfoAfterFindingCommon(bool IsReverse = false, int iTerm = -1)
         {

@@ -116,6 +116,7 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("X = 3 Or X = 2", Text(new CFactorixeExpression().Solve("x^2-5x+6=0")));
             Assert.EndsWith("X = 2 Or X = -3", Text(new CFactorixeExpression().Solve("x^2+x-6=0")));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("1/2x^2-5/2x+3=0"));
+            Assert.EndsWith("X = 3 Or X = 2", Quadratic("1/3x^2+2/3x^2-5/2x-5/2x+6=0"));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("0.5x^2-2.5x+3=0"));
             Assert.Contains("(X-2)(-X+3)=0", Quadratic("-x^2+5x-6=0"));
         }
