@@ -150,9 +150,10 @@ namespace MathForEight
         /// Builds each term with the common variables and the common numeric factor divided out,
         /// then joins the terms inside brackets. IsReverse negates every coefficient and joins the
         /// terms in reverse order. This relies on FindCommonExpression and FindCommonFactors having
-        /// run for the current terms, because iCommonFactor must be non-zero.
+        /// run for the current terms, because iCommonFactor must be non-zero. An iTerm of 0 or more
+        /// returns only that term, unbracketed.
         /// </summary>
-        public static string GetInfoAfterFindingCommon(bool IsReverse = false)
+        public static string GetInfoAfterFindingCommon(bool IsReverse = false, int iTerm = -1)
         {
             int oneOrMinusOne = 1;
             if (IsReverse) oneOrMinusOne = -1;
@@ -169,6 +170,7 @@ namespace MathForEight
                     ((double)(oneOrMinusOne * CFactorisationClass8.objExpression[index1].iSign) * CFactorisationClass8.objExpression[index1].dNumber /
                     CFactorisationClass8.iCommonFactor));
             }
+            if (iTerm >= 0) return strArray[iTerm];
             string Value = "";
             for (int index = 0; index < CFactorisationClass8.iTotalExpression; ++index)
             {
