@@ -282,10 +282,9 @@ namespace DesignAndAlgorithms
                     
                     Matrixstring += "</ table >";
                 }
-                // The tree node is looked up by value, not by index, and the first match in
-                // pre-order wins. With duplicate values this can return a different node than
-                // index i.
-                sHeapInfo_ myHeapInfo = GetHeap(ref MyHeapInfo, iValue);
+                // The tree node is looked up by value and index, so duplicate values still
+                // give the node at index i.
+                sHeapInfo_ myHeapInfo = GetHeap(ref MyHeapInfo, iValue, i);
                 iCounter++;
 
                 // Swap the element and continue till you reach leaf node.
@@ -461,28 +460,29 @@ namespace DesignAndAlgorithms
         }
 
         /// <summary>
-        /// Pre-order search by value; returns the first match or null. Callers must clear
-        /// ValueFound first, because once it is set the remaining branches are skipped.
+        /// Pre-order search by value, and by index when position is given; returns the first
+        /// match or null. Callers must clear ValueFound first, because once it is set the
+        /// remaining branches are skipped.
         /// </summary>
-        static sHeapInfo_ GetHeap(ref sHeapInfo_ Root, int value)
+        static sHeapInfo_ GetHeap(ref sHeapInfo_ Root, int value, int position = -1)
         {
 
             if (Root == null)
                 return null;
             sHeapInfo_ HpReturn = null;
 
-            if (Root.value == value)
+            if (Root.value == value && (position == -1 || Root.position == position))
             {
                 HpReturn = Root;
                 ValueFound = true;
             }
             if (Root.SleftChild != null && ValueFound == false)
             {
-                HpReturn = GetHeap(ref Root.SleftChild, value);
+                HpReturn = GetHeap(ref Root.SleftChild, value, position);
             }
             if (Root.SRightChild != null && ValueFound == false)
             {
-                HpReturn = GetHeap(ref Root.SRightChild, value);
+                HpReturn = GetHeap(ref Root.SRightChild, value, position);
             }
 
             return HpReturn;
@@ -762,19 +762,21 @@ namespace DesignAndAlgorithms
             // element.
             RemoveTopElemet = true;
             bLastElementFound = false;
+            ElementDeletedisLast = false;
             ValueFound = false;
             // The last leaf is unlinked first; its value then overwrites the root in
-            // DeleteElement.
+            // DeleteElement. The top is kept, because a one-node heap is unlinked entirely.
+            sHeapInfo_ TopHeap = MyHeapInfo;
             DeleteLastElement(ref MyHeapInfo, MyHeapInfo.value, 0);
 
             if (bFullSolution)
             {
                 Matrixstring = "<table class=\"SolutionTable\">";
                 String trySolutionType = sSolutionType ? "Max" : "Min";
-                Matrixstring += cMatrixDesign.GenerateText(trySolutionType + " element of Heap is : " + MyHeapInfo.value.ToString(), iArraySize, "INFO3");
+                Matrixstring += cMatrixDesign.GenerateText(trySolutionType + " element of Heap is : " + TopHeap.value.ToString(), iArraySize, "INFO3");
             }
 
-            return DeleteElement(MyHeapInfo);
+            return DeleteElement(TopHeap);
         }
         /// <summary>
         /// Reports whether some node holds ElementID; it does not change the heap.
@@ -931,7 +933,7 @@ namespace DesignAndAlgorithms
                 }
 
                 //check if HeapifyPos-1's left child are present
-                sHeapInfo_ GetHeapElement = GetHeap(ref MyHeapInfo, iHeapArray[HeapifyPos - 1]);
+                sHeapInfo_ GetHeapElement = GetHeap(ref MyHeapInfo, iHeapArray[HeapifyPos - 1], HeapifyPos - 1);
                 if (GetHeapElement.SleftChild == null)
                 {
                     GetHeapElement.SleftChild = new sHeapInfo_();
@@ -949,7 +951,7 @@ namespace DesignAndAlgorithms
                     // Reached when the last internal node already has two children, as with n=1
                     // where HeapifyPos-1 is 0. Example: n=1 gives HeapifyPos 0, so the parent
                     // looked up is iHeapArray[-1].
-                    GetHeapElement = GetHeap(ref MyHeapInfo, iHeapArray[HeapifyPos]);
+                    GetHeapElement = GetHeap(ref MyHeapInfo, iHeapArray[HeapifyPos], HeapifyPos);
                     GetHeapElement.SleftChild = new sHeapInfo_();
                     InsertElement(GetHeapElement, GetHeapElement.SleftChild, CElement);
                 }
@@ -1052,16 +1054,16 @@ namespace DesignAndAlgorithms
                 return Matrixstring;
             }
 
-            // If the deleted node was the last leaf, it was already unlinked and nothing needs to
-            // move. The arrays keep their old length in this case.
-            if (ElementDeletedisLast)
-                return Matrixstring;
-
-            // Arrays shrink only after the last-leaf case; sElementsPos was sized for a full tree,
-            // so trimming it here keeps one slot per element.
+            // sElementsPos was sized for a full tree, so trimming it here keeps one slot per
+            // element.
             Array.Resize<int>(ref iHeapArray, iArraySize);
             Array.Resize<sElementPos_>(ref sElementsPos, iArraySize);
             Array.Resize<string>(ref iElementClass, iArraySize);
+
+            // If the deleted node was the last leaf, it was already unlinked and nothing needs to
+            // move.
+            if (ElementDeletedisLast)
+                return Matrixstring;
 
 
             ResetElementClass();
@@ -1083,8 +1085,9 @@ namespace DesignAndAlgorithms
                 Matrixstring += "</ table >";
 
             }
-            // To maintain heap property
+            // To maintain heap property; the moved leaf may also have to rise, as in ModifyHeapElement.
             Heapify(ElemetToDelete, ElemetToDelete.value, ElemetToDelete.position);
+            Move_TowardRoot(ElemetToDelete, IsHeapMaximizing);
 
             if (bFullSolution)
             {

@@ -42,7 +42,7 @@ namespace DesignAndAlgorithms
                     sValue = sValue.Remove(sValue.Length - 1, 1);
                     // Passes iCink/2 as the length of each sorted half inside the block,
                     // presumably used for the merge.
-                    sTemp += cInsertionSort.SortArray(sValue, (iCink / 2), false);
+                    sTemp += cInsertionSort.SortArray(sValue, (iCink / 2), true);
                 }
                 // Exits once a pass covered the whole array in one block. sTemp is returned with
                 // its trailing content as cInsertionSort produced it.

@@ -230,11 +230,11 @@ namespace DesignAndAlgorithms
                         break;
                     }
                 }
-                // The scan stops before index 0. If no smaller value exists, RightPointer keeps
-                // its previous value, which can be the initial Size-2.
-                for (int i = RightPointer; i > 0; i--)
+                // If no smaller value exists, the scan ends at index 0, the pivot itself, so
+                // RightPointer never keeps a stale value.
+                for (int i = RightPointer; i >= 0; i--)
                 {
-                    if (iUnSortedArray[i] < PivotElememt)
+                    if (iUnSortedArray[i] < PivotElememt || i == 0)
                     {
                         RightPointer = i;
                         break;
@@ -298,13 +298,15 @@ namespace DesignAndAlgorithms
                     {
                         Temp1 = Temp1 + iUnSortedArray[i].ToString() + ",";
                     }
-                    // Assumes RightPointer > 0, meaning the left part is non-empty. An empty Temp1
-                    // would make Remove(-1, 1) throw.
+                    // The left part is empty when RightPointer is 0, and is then skipped.
+                    if (RightPointer > 0)
+                    {
                     Temp1 = Temp1.Remove(Temp1.Length - 1, 1);
                     // The mode must be set before each recursive call, because the call reads the
                     // shared field.
                     eStringType = eStringType_.eLeftSubstring;
                     sTemp = sTemp + Sort_Array(Temp1);
+                    }
                     // The pivot is appended between the two sorted halves, already in its final
                     // position.
                     sTemp = sTemp + (iUnSortedArray[RightPointer].ToString() + ",");

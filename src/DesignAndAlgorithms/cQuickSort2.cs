@@ -149,9 +149,10 @@ namespace DesignAndAlgorithms
 
                     }
                 }
-                for (int i = k; i > 0; i--)
+                // Ends at 0 when no value is below the pivot, so k is never left stale.
+                for (int i = k; i >= 0; i--)
                 {
-                    if (iUnSortedArray[i] < PivotPoint)
+                    if (iUnSortedArray[i] < PivotPoint || i == 0)
                     {
                         k = i;
                         break;
@@ -178,11 +179,13 @@ namespace DesignAndAlgorithms
                     {
                         sleft = sleft + (iUnSortedArray[i]) + ",";
                     }
-                    // Removing the last character assumes at least one item before k; if k is 0
-                    // the empty string makes Remove throw.
+                    // The left part is empty when k is 0, and is then skipped.
+                    if (k > 0)
+                    {
                     sleft = sleft.Remove(sleft.Length - 1, 1);
                     eStringType = eStringType_.eLeftSubstring;
                     sFinalSortedString += (Sort_Array(sleft)); ;
+                    }
                     sFinalSortedString = sFinalSortedString + iUnSortedArray[k] + ",";
                     sleft = "";
                     for (int i = k + 1; i < iTotalLength; i++)

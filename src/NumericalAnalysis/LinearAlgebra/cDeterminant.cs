@@ -289,6 +289,7 @@ namespace NumericalAnalysis.LinearAlgebra
             }
             CHeapSort.bFullSolution = false;
             GenerateMinorMarix(ref MyMinorMatrix, 0, Matrix, RemoveMatrix, iMatrixOrder, 0, Cols);
+            CHeapSort.bFullSolution = true;
             // Signs must be applied before the loop below, because that loop prepends each
             // parent's already-signed outside values onto its children.
             for (int f = iMatrixOrder; f > 2; f--)
