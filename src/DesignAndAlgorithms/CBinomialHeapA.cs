@@ -765,21 +765,22 @@ namespace DesignAndAlgorithms
             return (Matrixstring);
         }
         /// <summary>
-        /// Moves NewValue down by swapping values with the first child only. This follows the
-        /// highest order subtree, not necessarily the smallest child. Each swap appends a fresh
-        /// drawing with both nodes highlighted.
+        /// Moves NewValue down by swapping values with the smallest child. Each swap appends a
+        /// fresh drawing with both nodes highlighted.
         /// </summary>
         private static void Move_TowardChild(sBinomialHeapInfo_ Helement, int HeapPos, int NewValue)
         {
             if (Helement.iChildCount > 0)
             {
+                // The smallest child is the one to compare with, so that heap order holds.
+                sBinomialHeapInfo_ MinChild = Helement.SChild.OrderBy(c => c.ivalue).First();
                 Matrixstring = Matrixstring + "<table class=\"SolutionTable\">";
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Check wheather left element value is less than new value ,if yes swap them.", iArraySize, "TextInfo");
-                if (Helement.SChild[0].ivalue < NewValue)
+                if (MinChild.ivalue < NewValue)
                 {
                     // Swap parent with new element
                     sBinomialHeapInfo_ Td;
-                    Td = Helement.SChild[0];
+                    Td = MinChild;
                     Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Since Left child element value is " + Td.ivalue.ToString() + "  is less than new value " + NewValue.ToString() + " so  swap them.", iArraySize, "TextInfo");
                     Matrixstring = Matrixstring + "</table >";
                     Helement.ivalue = Td.ivalue;
@@ -794,11 +795,11 @@ namespace DesignAndAlgorithms
                     bIsUpdatingelement = false;
                     MyBinomialHeap[HeapPos].GraphInfo[Helement.GraphId].ClassName = "";
                     MyBinomialHeap[HeapPos].GraphInfo[Td.GraphId].ClassName = "";
-                    Move_TowardChild(Helement.SChild[0], HeapPos, NewValue);
+                    Move_TowardChild(MinChild, HeapPos, NewValue);
                 }
                 else
                 {
-                    Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Left child element value is " + Helement.SChild[0].ivalue.ToString() + " is more than new value" + NewValue.ToString() + " so  procedure stops.", iArraySize, "TextInfo");
+                    Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Left child element value is " + MinChild.ivalue.ToString() + " is more than new value" + NewValue.ToString() + " so  procedure stops.", iArraySize, "TextInfo");
                     Matrixstring = Matrixstring + "</table >";
                 }
             }

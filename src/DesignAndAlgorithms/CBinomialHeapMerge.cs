@@ -56,7 +56,8 @@ namespace DesignAndAlgorithms
         /// </summary>
         public static string BinomialHeapMerge()
         {
-            MyMergeInfo = new MergeHeapInfo_[1];
+            // Two slots, as the union calls below expect once bInitalized is set.
+            MyMergeInfo = new MergeHeapInfo_[2];
             MyMergeInfo[0].MyBinomialHeap = CBinomialHeapA.GetBinomialHeap();
 
             int iCurrentMax = -1;

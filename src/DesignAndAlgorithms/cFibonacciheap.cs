@@ -789,18 +789,20 @@ public static class cFibonacciheap
             return Matrixstring;
         }
         /// <summary>
-        /// Compares only against the first child. The new value moves down while that child is
+        /// Compares against the smallest child. The new value moves down while that child is
         /// smaller, and each swap is redrawn.
         /// </summary>
         private static void Move_TowardChild (sBinomialHeapInfo_ Helement, int HeapPos, int NewValue)
         {
             if (Helement.iChildCount > 0)
             {
+                // The smallest child is the one to compare with, so that heap order holds.
+                sBinomialHeapInfo_ MinChild = Helement.SChild.OrderBy(c => c.ivalue).First();
                 Matrixstring = Matrixstring + "<table class=\"SolutionTable\">";
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Check wheather left element value is less than new value ,if yes swap them.",iArraySize,"TextInfo");
-                if (Helement.SChild[0].ivalue < NewValue)
+                if (MinChild.ivalue < NewValue)
                 {
-                    sBinomialHeapInfo_ HTemp = Helement.SChild[0];
+                    sBinomialHeapInfo_ HTemp = MinChild;
                     Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Since Left child element value is " + HTemp.ivalue.ToString() + "  is less than new value " + NewValue.ToString() + " so  swap them.", iArraySize, "TextInfo");
                     Matrixstring = Matrixstring + "</table >";
                     // Values are swapped and the nodes stay in place, so the tree links and
@@ -819,11 +821,11 @@ public static class cFibonacciheap
                     MyFibonacciheap[HeapPos].GraphInfo[Helement.GraphId].ClassName = "";
                     MyFibonacciheap[HeapPos].GraphInfo[HTemp.GraphId].ClassName = "";
                     // Recursion continues from the child, which now holds NewValue.
-                    Move_TowardChild(Helement.SChild[0], HeapPos, NewValue);
+                    Move_TowardChild(MinChild, HeapPos, NewValue);
                 }
                 else
                 {
-                    Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Left child element value is " + Helement.SChild[0].ivalue.ToString() +" is more than new value"+ NewValue.ToString() + " so  procedure stops.", iArraySize, "TextInfo");
+                    Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Left child element value is " + MinChild.ivalue.ToString() +" is more than new value"+ NewValue.ToString() + " so  procedure stops.", iArraySize, "TextInfo");
                     Matrixstring = Matrixstring + "</table >";
                 }
 
