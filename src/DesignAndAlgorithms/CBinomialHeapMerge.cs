@@ -56,8 +56,8 @@ namespace DesignAndAlgorithms
         /// </summary>
         public static string BinomialHeapMerge()
         {
-            // Two slots, as the union calls below expect once bInitalized is set.
-            MyMergeInfo = new MergeHeapInfo_[2];
+            // A local list, so the two heaps stored for a union are left as they were.
+            MergeHeapInfo_[] MyMergeInfo = new MergeHeapInfo_[1];
             MyMergeInfo[0].MyBinomialHeap = CBinomialHeapA.GetBinomialHeap();
 
             int iCurrentMax = -1;
