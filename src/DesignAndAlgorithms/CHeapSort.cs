@@ -1085,7 +1085,8 @@ namespace DesignAndAlgorithms
                 Matrixstring += "</ table >";
 
             }
-            // To maintain heap property; the moved leaf may also have to rise, as in ModifyHeapElement.
+            // To maintain heap property; the moved leaf may also have to rise, as in
+            // ModifyHeapElement.
             Heapify(ElemetToDelete, ElemetToDelete.value, ElemetToDelete.position);
             Move_TowardRoot(ElemetToDelete, IsHeapMaximizing);
 

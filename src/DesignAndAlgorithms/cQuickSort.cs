@@ -301,11 +301,11 @@ namespace DesignAndAlgorithms
                     // The left part is empty when RightPointer is 0, and is then skipped.
                     if (RightPointer > 0)
                     {
-                    Temp1 = Temp1.Remove(Temp1.Length - 1, 1);
-                    // The mode must be set before each recursive call, because the call reads the
-                    // shared field.
-                    eStringType = eStringType_.eLeftSubstring;
-                    sTemp = sTemp + Sort_Array(Temp1);
+                        Temp1 = Temp1.Remove(Temp1.Length - 1, 1);
+                        // The mode must be set before each recursive call, because the call reads
+                        // the shared field.
+                        eStringType = eStringType_.eLeftSubstring;
+                        sTemp = sTemp + Sort_Array(Temp1);
                     }
                     // The pivot is appended between the two sorted halves, already in its final
                     // position.

@@ -182,9 +182,9 @@ namespace DesignAndAlgorithms
                     // The left part is empty when k is 0, and is then skipped.
                     if (k > 0)
                     {
-                    sleft = sleft.Remove(sleft.Length - 1, 1);
-                    eStringType = eStringType_.eLeftSubstring;
-                    sFinalSortedString += (Sort_Array(sleft)); ;
+                        sleft = sleft.Remove(sleft.Length - 1, 1);
+                        eStringType = eStringType_.eLeftSubstring;
+                        sFinalSortedString += (Sort_Array(sleft)); ;
                     }
                     sFinalSortedString = sFinalSortedString + iUnSortedArray[k] + ",";
                     sleft = "";
