@@ -111,6 +111,10 @@ namespace Differentiation
 
             foreach (var sign in sValue)
             {
+                // A written '*' is read as the implied product of its neighbours, so "x*e^x" is
+                // tokenized as "xe^x".
+                if (sign == '*')
+                    continue;
                 // The implied multiply check runs before the character is handled, so the '*'
                 // attaches to the token built from earlier characters.
                 bool muliplyrequired = AddMultiply(Lsign, sign, isLastCharOfVariable);

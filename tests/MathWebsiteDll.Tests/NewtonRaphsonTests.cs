@@ -6,7 +6,7 @@ namespace MathWebsiteDll.Tests
 {
     public class NewtonRaphsonTests
     {
-        [Fact(Skip = "Differentiation today gives \"2+\" for x^2-2 and \"xx+x+\" for x*e^x-1; unskip once its slips are mended")]
+        [Fact]
         public void NewtonRaphsonTakesTheDerivativeOfTheFunctionGiven()
         {
             Assert.Equal(1.41421, Math.Round(double.Parse(cNewtonRaphsonMethod.Solve("x^2-2", "x=1")), 5));
