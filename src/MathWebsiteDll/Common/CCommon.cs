@@ -17,6 +17,10 @@ namespace MathWebsiteDll.Common
         {
             if (object.ReferenceEquals(obj, null))
                 return default(T);
+            // The data contract serializer rejects multi-dimensional arrays; their elements here
+            // are numbers, flags or strings, so a plain array copy is already deep.
+            if (obj is System.Array && ((System.Array)(object)obj).Rank > 1)
+                return (T)((System.Array)(object)obj).Clone();
 
             using (var ms = new MemoryStream())
             {
