@@ -65,7 +65,7 @@ namespace NumericalAnalysis.LinearAlgebra
             {
                 // The term with the requested power is the left side of the equation and is not
                 // summed.
-                if (Final.MyPowerEpress[i].Power != Final.Power)
+                if (Final.MyPowerEpress[i].Power != Final.Power || Final.MyPowerEpress.Count == 1)
                 {
                     List<cMatrixInfo_> NewMyMatrixInfo = new List<cMatrixInfo_>();
                     var Value = (double)Final.MyPowerEpress[i].Coefficient;
@@ -326,8 +326,8 @@ namespace NumericalAnalysis.LinearAlgebra
 
         /// <summary>
         /// When the requested power already appears in the characteristic equation, no shifting
-        /// happens. Otherwise the direction depends on whether the target lies above the highest
-        /// power or below the lowest.
+        /// happens and the equation itself is solved for that power. Otherwise the direction
+        /// depends on whether the target lies above the highest power or below the lowest.
         /// </summary>
         private void FindValueOfMatrix()
         {
@@ -343,6 +343,12 @@ namespace NumericalAnalysis.LinearAlgebra
                     iIncrement = -1;
                     GeneratePower(0, 1);
                 }
+            }
+            // A power below the order that the equation lacks cannot be reduced, so it is its own
+            // expansion.
+            if (MyCValueExpress.Count == 0)
+            {
+                MyCValueExpress.Add(new cCvalueExpress_(ValueToFindPower) { MyPowerEpress = IsPowerPresent() ? new List<cExpression_>(MyCayleyHamilton) : new List<cExpression_> { AddExpression(ValueToFindPower, 1) } });
             }
         }
         /// <summary>

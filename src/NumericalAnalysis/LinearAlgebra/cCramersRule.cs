@@ -18,7 +18,8 @@ namespace NumericalAnalysis.LinearAlgebra
         string FinalSolution(int Equations)
         {
             string output="";
-            // Sets a static flag on cMatrix that stays set for later callers too.
+            // Sets a static flag on cMatrix; it is cleared again below so later callers draw their
+            // signs as before.
             MathWebsiteCommon.MatriX.cMatrix.RemovePlusSign = true;
             
             for (int i = 0; i < Equations; i++)
@@ -34,6 +35,7 @@ namespace NumericalAnalysis.LinearAlgebra
                 cDivisionRows.Add(new MathWebsiteCommon.MatriX.cMatrix.cDivisionRow(MathWebsiteCommon.MatriX.cMatrix.GenerateDenoNum((SolutionX[i + 1] / SolutionX[0]).ToString(), EColorName.Echartreuse), 1f));
                 output += MathWebsiteCommon.MatriX.cMatrix.GenerateDivisionRow(cDivisionRows, "DivisionDTD", true, true, false);
             }
+            MathWebsiteCommon.MatriX.cMatrix.RemovePlusSign = false;
             return output;
         }
         /// <summary>

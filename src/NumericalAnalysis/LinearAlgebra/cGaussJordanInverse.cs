@@ -40,18 +40,17 @@ namespace NumericalAnalysis.LinearAlgebra
             ConvertLower(AugmentedMatrix, Equations, Equations * 2, Fullsolution, true);
             string retStringLast = ConverLeftSideToIdentity(ref AugmentedMatrix,
                 Equations, Equations * 2, Fullsolution);
-            // The inverse is copied out only when no full solution is asked for, so MatrixInverse
-            // stays zero otherwise.
-            if (Fullsolution == false)
+            // The inverse is copied out of the right half whether or not the full solution is asked
+            // for.
+            for (int row = 0; row < Equations; row++)
             {
-                for (int row = 0; row < Equations; row++)
+                for (int col = 0; col < Equations; col++)
                 {
-                    for (int col = 0; col < Equations; col++)
-                    {
-                        MatrixInverse[row, col] = AugmentedMatrix[row, Equations + col];
-                    }
+                    MatrixInverse[row, col] = AugmentedMatrix[row, Equations + col];
                 }
             }
+            // Cleared again so that later rank and elimination calls update only their own columns.
+            cMatrix.GaussInverse = false;
             return returnString + sMaxstring + retStringLast;
         }
         /// <summary>

@@ -73,9 +73,9 @@ namespace NumericalAnalysis.LinearAlgebra
             // Rank is Row minus the all-zero rows, e.g. 3 rows with 1 zero row give rank 2. This
             // only holds after the matrix has been reduced to upper form.
             Rank = Row - nullity;
-            // Despite its name, this now holds the number of rows whose last (augmented) column is
-            // non-zero. That is Row minus the zero count, e.g. 4 rows with 1 zero give 3.
-            Augmentednullity = Row - Augmentednullity;
+            // The augmented rank is Row minus the rows that are zero in every column, the last
+            // (augmented) one included, e.g. 4 rows with 1 such row give 3.
+            AugmentedRank = Row - Augmentednullity;
             // The HTML steps are built only for a plain matrix; augmented calls return the
             // reduction steps without this table.
             if (FullSolution && !(IsAugmented))
@@ -101,7 +101,12 @@ namespace NumericalAnalysis.LinearAlgebra
         public string GenerateRankMatrix<T>(T[,] Matrix, int Row, int Col, bool FullSolution = true, bool DoPivoting = true, bool AugmentedMatrix = false)
         {
             MathWebsiteDll.NewTableMatrix.CMatrixNewDesign.InitalizeZeroClass(Row, Col);
-            IsAugmented = AugmentedMatrix;
+            IsAugmented = AugmentedMatrix || this.AugmentedMatrix;
+            // ConvertUpper reads the field and the rank count reads IsAugmented, so a call made
+            // augmented through either of the two sets both.
+            this.AugmentedMatrix = IsAugmented;
+            // Pivot and swap tables are drawn MaxColumn wide, so it is the matrix's own width.
+            MaxColumn = Col;
             sMaxstring = "";
             FindRankMethod = false;
             // The reduction must run first, because the row counting assumes zero rows already

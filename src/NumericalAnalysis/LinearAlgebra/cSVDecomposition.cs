@@ -263,7 +263,8 @@ namespace NumericalAnalysis.LinearAlgebra
 
 
 
-            // AᵀA is Column×Column, and its eigenvectors fill V.
+            // AᵀA is Column×Column, and its eigenvectors fill V as columns, so V·D·U below
+            // gives V Σ⁺ Uᵀ.
             T[,] MatrixAxAT = MathWebsiteDll.MathGLibrary.cCommonMaths.MultiplyMatrix(Column, Row, Row, Column, MatrixTranspose, Matrix);
 
             FindEigenValues(MatrixAxAT, Column);
@@ -277,10 +278,22 @@ namespace NumericalAnalysis.LinearAlgebra
             {
                 for (int j=0;j<a.Length;j++)
                 {
-                    MatrixV[count, j] = a[j];
+                    MatrixV[j, count] = a[j];
                 }
 
                 count++;
+            }
+            // The two eigenvector sets carry independent signs, but row i of U must point along
+            // A·vᵢ, so a row that points the other way is flipped.
+            for (int i = 0; i < Math.Min(Row, Column); i++)
+            {
+                double Along = 0;
+                for (int r = 0; r < Row; r++)
+                    for (int c = 0; c < Column; c++)
+                        Along += MatrixU[i, r] * (dynamic)SVDInputMatrix[r, c] * MatrixV[c, i];
+                if (Along < 0)
+                    for (int r = 0; r < Row; r++)
+                        MatrixU[i, r] = -MatrixU[i, r];
             }
 
             // The singular values come from whichever eigenvalue list is longer. For example, a
