@@ -163,9 +163,10 @@ namespace NumericalAnalysis.LinearAlgebra
             }
             cAddString.AddString("Multiply all the above square root calculate =" + cCommonMaths.IllConditionSystem[Equations+1], EColorName.EOrange_, "", "");
             cAddString.AddString("Now divide Determinant by above calculate value to get ill-conditioned Value K=" + cCommonMaths.IllConditionSystem[0]+"/"+ cCommonMaths.IllConditionSystem[Equations + 1]+"=" + cCommonMaths.IllConditionSystem[Equations + 2], EColorName.EOrange_, "", "");
-            // K below 0.01 counts as ill-conditioned. double.Parse uses the current culture, so
-            // the stored text must be in a format that culture can read.
-            if (double.Parse(cCommonMaths.IllConditionSystem[Equations + 2]) < 0.01)
+            // K below 0.01 in size counts as ill-conditioned, whatever the sign of the determinant.
+            // double.Parse uses the current culture, so the stored text must be in a format that
+            // culture can read.
+            if (System.Math.Abs(double.Parse(cCommonMaths.IllConditionSystem[Equations + 2])) < 0.01)
             {
                 cAddString.AddString("Value of K ="+ cCommonMaths.IllConditionSystem[Equations + 2]+ " is very small to unity", EColorName.EYellow_, "", "");
                 cAddString.AddString("∴ the System is ill-conditioned", EColorName.EYellow_, "", "");
