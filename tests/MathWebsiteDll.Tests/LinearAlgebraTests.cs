@@ -1,0 +1,224 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MathWebsiteCommon.MatriX;
+using NumericalAnalysis.LinearAlgebra;
+using Xunit;
+
+namespace MathWebsiteDll.Tests
+{
+    public class LinearAlgebraTests
+    {
+        static string Text(string html) => Regex.Replace(html, "<[^>]+>", "");
+
+        // The numbers of name0=…, name1=… that follow the last marker in the text.
+        static double[] Values(string html, string marker, string name = "X")
+        {
+            string text = Text(html);
+            text = text.Substring(text.LastIndexOf(marker, StringComparison.Ordinal));
+            return Regex.Matches(text, name + @"\d+\s*=\s*(-?[\d.E+-]+)").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value)).ToArray();
+        }
+
+        // The cells of the last matrix drawn, row by row.
+        static double[] LastMatrix(string html)
+        {
+            var tables = Regex.Matches(html, "<mtable.*?</mtable>", RegexOptions.Singleline);
+            return Regex.Matches(tables[tables.Count - 1].Value, @"<mi[^>]*>\s*([^<]*)</mi>").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value)).ToArray();
+        }
+
+        static double[] Roots(string html) =>
+            Text(html).Split(new[] { "root of equations are:" }, StringSplitOptions.None).Last().Trim().Split(',').Select(double.Parse).ToArray();
+
+        static void Near(double[] expected, double[] actual, int digits = 4)
+        {
+            Assert.Equal(expected.Length, actual.Length);
+            for (int i = 0; i < expected.Length; i++)
+                Assert.Equal(expected[i], actual[i], digits);
+        }
+
+        [Fact]
+        public void GaussianEliminationSolvesByBackSubstitution()
+        {
+            var g = new cGauusElimination();
+            Assert.DoesNotContain("Rank of matrix", g.SolveLinearEquation(new double[,] { { 2, 1, 5 }, { 1, 3, 10 } }, 2));
+            Near(new double[] { 1, 3 }, g.solution);
+            g = new cGauusElimination();
+            g.SolveLinearEquation(new double[,] { { 2, 1, -1, 8 }, { -3, -1, 2, -11 }, { -2, 1, 2, -3 } }, 3);
+            Near(new double[] { 2, 3, -1 }, g.solution);
+        }
+
+        [Fact]
+        public void GaussJordanSolvesWithoutRankText()
+        {
+            string html = new cGaussJordan().SolveLinearEquation(new double[,] { { 2, 1, 5 }, { 1, 3, 10 } }, 2);
+            Assert.DoesNotContain("Rank of matrix", html);
+            Near(new double[] { 1, 3 }, Values(html, "value are :"));
+            html = new cGaussJordan().SolveLinearEquation(new double[,] { { 2, 1, -1, 8 }, { -3, -1, 2, -11 }, { -2, 1, 2, -3 } }, 3);
+            Near(new double[] { 2, 3, -1 }, Values(html, "value are :"));
+        }
+
+        [Fact]
+        public void GaussJordanInverseFillsMatrixInverse()
+        {
+            var g = new cGaussJordanInverse();
+            g.FindInverse(new double[,] { { 4, 7, 1, 0 }, { 2, 6, 0, 1 } }, 2);
+            Near(new[] { 0.6, -0.7, -0.2, 0.4 }, g.MatrixInverse.Cast<double>().ToArray());
+            g = new cGaussJordanInverse();
+            g.FindInverse(new double[,] { { 2, 0, 1, 1, 0, 0 }, { 1, 1, 0, 0, 1, 0 }, { 0, 1, 3, 0, 0, 1 } }, 3);
+            Near(new[] { 3, 1, -1, -3, 6, 1, 1, -2, 2 }.Select(v => v / 7.0).ToArray(), g.MatrixInverse.Cast<double>().ToArray());
+            Assert.False(cMatrix.GaussInverse);
+        }
+
+        [Fact]
+        public void RankAndAugmentedRankAfterAnInverse()
+        {
+            new cGaussJordanInverse().FindInverse(new double[,] { { 4, 7, 1, 0 }, { 2, 6, 0, 1 } }, 2);
+            var r = new cRankOfMatrix();
+            Assert.EndsWith("3-1=2", Text(r.GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 6 }, { 1, 1, 1 } }, 3, 3)).Trim());
+            Assert.Equal(2, r.GetRank());
+            Assert.Equal("2", new cRankOfMatrix().GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 6 }, { 1, 1, 1 } }, 3, 3, false));
+            r = new cRankOfMatrix();
+            r.GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 7 }, { 1, 1, 2 } }, 3, 3, true, true, true);
+            Assert.Equal(2, r.GetRank());
+            Assert.Equal(3, r.GetAugmentedRank());
+        }
+
+        [Fact]
+        public void LuDecompositionGivesLowerAndUpper()
+        {
+            var lu = new cLUDecomposition();
+            lu.SolveLUDecomposition(new double[,] { { 4, 3 }, { 6, 3 } }, 2);
+            Near(new[] { 1, 0, 1.5, 1 }, lu.LowerM.Cast<cLUDecomposition.MatrixLU>().Select(m => m.Value).ToArray());
+            Near(new[] { 4, 3, 0, -1.5 }, lu.UpperM.Cast<cLUDecomposition.MatrixLU>().Select(m => m.Value).ToArray());
+            lu = new cLUDecomposition();
+            lu.SolveLUDecomposition(new double[,] { { 2, -1, -2 }, { -4, 6, 3 }, { -4, -2, 8 } }, 3);
+            Near(new double[] { 1, 0, 0, -2, 1, 0, -2, -1, 1 }, lu.LowerM.Cast<cLUDecomposition.MatrixLU>().Select(m => m.Value).ToArray());
+            Near(new double[] { 2, -1, -2, 0, 4, -1, 0, 0, 3 }, lu.UpperM.Cast<cLUDecomposition.MatrixLU>().Select(m => m.Value).ToArray());
+        }
+
+        [Fact]
+        public void LuSolverEndsWithTheUnknowns()
+        {
+            string html = new cLUDecompositionEqun().LUSolver(new double[,] { { 4, 3 }, { 6, 3 } }, new double[] { 10, 12 }, 2);
+            Near(new double[] { 2, 1 }, Regex.Matches(Text(html), @"value of X(\d+)=(-?[\d.]+)").Cast<Match>().Select(m => double.Parse(m.Groups[2].Value)).ToArray());
+            html = new cLUDecompositionEqun().LUSolver(new double[,] { { 2, -1, -2 }, { -4, 6, 3 }, { -4, -2, 8 } }, new double[] { -6, 17, 16 }, 3);
+            Near(new double[] { 3, 2, 1 }, Regex.Matches(Text(html), @"value of X(\d+)=(-?[\d.]+)").Cast<Match>().Select(m => double.Parse(m.Groups[2].Value)).ToArray());
+        }
+
+        [Fact]
+        public void CramersRuleGivesTheDeterminantsAndClearsItsFlag()
+        {
+            var c = new cCramersRule();
+            c.SolveLinearEquation(new double[,] { { 2, 1 }, { 1, 3 } }, new double[] { 5, 10 }, 2);
+            Near(new double[] { 5, 5, 15 }, c.SolutionX);
+            Assert.False(cMatrix.RemovePlusSign);
+            c = new cCramersRule();
+            c.SolveLinearEquation(new double[,] { { 2, 1, -1 }, { -3, -1, 2 }, { -2, 1, 2 } }, new double[] { 8, -11, -3 }, 3);
+            Near(new double[] { -1, -2, -3, 1 }, c.SolutionX);
+        }
+
+        [Fact]
+        public void GaussSeidelAndJacobiConverge()
+        {
+            Near(new double[] { 1, 2 }, LastMatrix(new cGaussSidel().SolveLinearEquation(new double[,] { { 4, 1, 6 }, { 1, 3, 7 } }, 2)), 2);
+            Near(new double[] { 1, 2, -1 }, LastMatrix(new cGaussSidel().SolveLinearEquation(new double[,] { { 10, -1, 2, 6 }, { -1, 11, -1, 22 }, { 2, -1, 10, -10 } }, 3)), 2);
+            Near(new double[] { 1, 2 }, LastMatrix(new cJacobiMethod().SolveLinearEquation(new double[,] { { 4, 1, 6 }, { 1, 3, 7 } }, 2)), 2);
+            Near(new double[] { 1, 2, -1 }, LastMatrix(new cJacobiMethod().SolveLinearEquation(new double[,] { { 10, -1, 2, 6 }, { -1, 11, -1, 22 }, { 2, -1, 10, -10 } }, 3)), 2);
+        }
+
+        [Fact]
+        public void IllConditionedTestLabelsBySizeOfK()
+        {
+            string html = new cIllconditionSystem().FindSolution(new double[,] { { 1, 1, 2 }, { 1, 1.0001, 2.0001 } }, 2);
+            Assert.Contains("the System is ill-conditioned", html);
+            Near(new double[] { 1, 1 }, Values(html, "Solution of the given system is."));
+            html = new cIllconditionSystem().FindSolution(new double[,] { { 1, 2, 5 }, { 3, 4, 11 } }, 2);
+            Assert.Contains("the System is well-conditioned", html);
+            Near(new double[] { 1, 2 }, Values(html, "value are :"));
+        }
+
+        [Fact]
+        public void LeastSquaresSolvesOverUnderAndSquareSystems()
+        {
+            var l = new cLeastSquareApproximation();
+            l.SolveLeastSqaureApproximation(new double[,] { { 1, 1 }, { 1, 2 }, { 1, 3 } }, new double[] { 1, 2, 2 }, 3, 2);
+            Near(new[] { 2 / 3.0, 0.5 }, l.FinalSolution);
+            l = new cLeastSquareApproximation();
+            l.SolveLeastSqaureApproximation(new double[,] { { 1, 0, 1 }, { 0, 1, 1 } }, new double[] { 2, 3 }, 2, 3);
+            Near(new[] { 1 / 3.0, 4 / 3.0, 5 / 3.0 }, l.FinalSolution);
+            l = new cLeastSquareApproximation();
+            l.SolveLeastSqaureApproximation(new double[,] { { 2, 1 }, { 1, 3 } }, new double[] { 5, 10 }, 2, 2);
+            Near(new double[] { 1, 3 }, l.FinalSolution);
+        }
+
+        [Fact]
+        public void DeterminantByCofactors()
+        {
+            Func<string, double> last = s => double.Parse(Regex.Matches(Text(s), @"Determinant of the matrix is\s*=(-?[\d.]+)").Cast<Match>().Last().Groups[1].Value);
+            Assert.Equal(1, last(new cDeterminant().FindDeterminant(new double[,] { { 1, 2, 3 }, { 0, 1, 4 }, { 5, 6, 0 } }, 3)));
+            Assert.Equal(30, last(new cDeterminant().FindDeterminant(new double[,] { { 1, 0, 2, -1 }, { 3, 0, 0, 5 }, { 2, 1, 4, -3 }, { 1, 0, 5, 0 } }, 4)));
+        }
+
+        [Fact]
+        public void EigenValuesAndVectors()
+        {
+            var e = new cEigenValue();
+            e.FindEigenValues(new double[,] { { 2, 1 }, { 1, 2 } }, 2);
+            Near(new double[] { 3, 1 }, e.Eigen_values);
+            Assert.Equal(1, Math.Abs(e.EigenVectors[0][0] + e.EigenVectors[0][1]) / Math.Sqrt(2), 4);
+            Assert.Equal(1, Math.Abs(e.EigenVectors[1][0] - e.EigenVectors[1][1]) / Math.Sqrt(2), 4);
+            e = new cEigenValue();
+            e.FindEigenValues(new double[,] { { 2, 0, 0 }, { 0, 3, 4 }, { 0, 4, 9 } }, 3);
+            Near(new double[] { 11, 2, 1 }, e.Eigen_values);
+            Assert.Equal(1, Math.Abs(e.EigenVectors[0][1] + 2 * e.EigenVectors[0][2]) / Math.Sqrt(5), 4);
+        }
+
+        [Fact]
+        public void SymmetricTridiagonalAndHouseholderEigenValues()
+        {
+            Near(new[] { 0.5858, 2, 3.4142 }, Roots(new cEigenValueSymmetric().Solver(new double[,] { { 2, -1, 0 }, { -1, 2, -1 }, { 0, -1, 2 } }, 3)));
+            Near(new[] { 2.5858, 4, 5.4142 }, Roots(new cEigenValueSymmetric().Solver(new double[,] { { 4, 1, 0 }, { 1, 4, 1 }, { 0, 1, 4 } }, 3)));
+            Near(new[] { 1.4679, 2.6527, 4.8794 }, Roots(new CHouseHolder().SolveHouseHolder(new double[,] { { 4, 1, 1 }, { 1, 3, 0 }, { 1, 0, 2 } }, 3, 3)));
+            Near(new[] { 0.5789, 2.1331, 7.288 }, Roots(new CHouseHolder().SolveHouseHolder(new double[,] { { 6, 2, 1 }, { 2, 3, 1 }, { 1, 1, 1 } }, 3, 3)));
+            Assert.Contains("Matrix must be symmetric.", new CHouseHolder().SolveHouseHolder(new double[,] { { 4, 2, 1 }, { 1, 3, 0 }, { 1, 0, 2 } }, 3, 3));
+        }
+
+        [Fact]
+        public void CayleyHamiltonPowersAboveAtAndBelowTheOrder()
+        {
+            Near(new double[] { 37, 54, 81, 118 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, 4 } }, 2, 3)));
+            Near(new double[] { 7, 10, 15, 22 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, 4 } }, 2, 2)));
+            Near(new double[] { 8, 0, 0, 0, 267, 532, 0, 532, 1065 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 2, 0, 0 }, { 0, 3, 4 }, { 0, 4, 9 } }, 3, 3)));
+            Near(new double[] { 1, 2, 3, -1 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, -1 } }, 2, 1)));
+        }
+
+        [Fact]
+        public void QrEigenValuesAndGramSchmidt()
+        {
+            Func<string, double[]> lambdas = s => Regex.Matches(Text(s), @"λ\d+=(-?[\d.]+)").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value)).ToArray();
+            Near(new double[] { 3, 1 }, lambdas(new cQRFactorization().SolveQRFactorization(new double[,] { { 2, 1 }, { 1, 2 } }, 2, 10)));
+            Near(new[] { 5.414, 4, 2.586 }, lambdas(new cQRFactorization().SolveQRFactorization(new double[,] { { 4, 1, 0 }, { 1, 4, 1 }, { 0, 1, 4 } }, 3, 20)), 3);
+            var q = new double[,] { { 3, 1 }, { 4, 2 } };
+            new cOrthogonalization().GetOrthoNormalMatrix(q, 2, 2);
+            Near(new[] { 0.6, -0.8, 0.8, 0.6 }, q.Cast<double>().ToArray());
+            q = new double[,] { { 1, 1, 0 }, { 1, 0, 1 }, { 0, 1, 1 } };
+            new cOrthogonalization().GetOrthoNormalMatrix(q, 3, 3);
+            double a = 1 / Math.Sqrt(2), b = 1 / Math.Sqrt(6), c = 1 / Math.Sqrt(3);
+            Near(new[] { a, b, -c, a, -b, c, 0, 2 * b, c }, q.Cast<double>().ToArray());
+        }
+
+        [Fact]
+        public void SingularValuesAndPseudoInverseSolve()
+        {
+            var s = new cSVDecomposition();
+            s.CalculateSVD(new double[,] { { 3, 0 }, { 4, 5 } }, 2, 2);
+            Near(new[] { Math.Sqrt(45), Math.Sqrt(5) }, s.Eigen_values);
+            s = new cSVDecomposition();
+            s.CalculateSVD(new double[,] { { 2, 0, 0 }, { 0, 3, 4 }, { 0, 4, 9 } }, 3, 3);
+            Near(new double[] { 11, 2, 1 }, s.Eigen_values);
+            Near(new double[] { 1, 1 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 3, 9 }, 2, new double[,] { { 3, 0 }, { 4, 5 } }, 2, 2)), 2);
+            Near(new double[] { 2, 1 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 4, 5 }, 2, new double[,] { { 1, 2 }, { 2, 1 } }, 2, 2)), 2);
+            Near(new double[] { 1, 2, 3 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 3, 3, 28 }, 3, new double[,] { { 4, -2, 1 }, { 3, 6, -4 }, { 2, 1, 8 } }, 3, 3)), 2);
+        }
+    }
+}
