@@ -994,8 +994,8 @@ namespace ORManagement
                             if (!bCostAllocated[i])
                             {
                                 // 0 means no cell chosen yet. The first open cell is taken and
-                                // replaced only by a strictly lower cost, so ties keep the first
-                                // one in row-major order.
+                                // replaced only by a strictly lower, non-zero cost, so ties keep
+                                // the first one in row-major order and zero-cost cells come last.
                                 if (iMin == 0)
                                 {
                                     iMin = dCost[i];
@@ -1005,7 +1005,7 @@ namespace ORManagement
                                 }
                                 else
                                 {
-                                    if (iMin != Math.Min(iMin, dCost[i]))
+                                    if (iMin != Math.Min(iMin, dCost[i]) && dCost[i] > 0)
                                     {
                                         iMin = dCost[i];
                                         iSelDemand = iKJPos;
@@ -1022,8 +1022,8 @@ namespace ORManagement
                     i++;
                 }
 
-                // A round that found only zero-cost cells allocates nothing.
-                if (iMin > 0)
+                // A round that found only zero-cost cells allocates to one of them.
+                if (bRetRun)
                 {
                     int iFinAllocation = Math.Min(dDemandS[iSelDemand], dSupplyS[iSelSupply]);
 
