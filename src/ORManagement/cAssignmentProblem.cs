@@ -200,6 +200,7 @@ namespace ORManagement
                     else
                         break;
                 }
+                UnableToProceed = false;
                 for (int i = 0; i < iTotalJobs; i++)
                 {
                     // JobAllocated holds a 1-based column, so 0 means the row is unassigned.
@@ -1017,26 +1018,27 @@ namespace ORManagement
             System.Array.Resize(ref sZeroAssignedCellID, iZeroAssignedCount);
             // Cell ids have the form "R:round:row_col", with ":row_col" appended for each crossed
             // zero. GenerateZeroAllocationStrings splits on ':' and '_' to rebuild the message.
-            sZeroAssignedCellID[iZeroAssignedCount - 1] = "R:" + iZeroAllocationCounter.ToString() + ":" + MaxAllocatedRow.ToString() + "_" + (MaxAllocatedRow).ToString();
-            JobAllocated[MaxAllocatedRow - 1] = MaxAllocatedRow;
+            sZeroAssignedCellID[iZeroAssignedCount - 1] = "R:" + iZeroAllocationCounter.ToString() + ":" + MaxAllocatedRow.ToString() + "_" + (MaxAllocatedCol).ToString();
+            JobAllocated[MaxAllocatedRow - 1] = MaxAllocatedCol;
             IsJobUnAllocated[MaxAllocatedRow - 1, MaxAllocatedCol - 1] = ZeroStatus.EAssigned_;
+            iTotalZerosAssigned++;
             IsZeroAllocated = true;
             for (int i = 1; i <= iTotalJobs; i++)
             {
-                if (GetCostValue(i, MaxAllocatedCol) == 0 && IsJobUnAllocated[i - 1, MaxAllocatedRow - 1] == ZeroStatus.ENone_)
+                if (GetCostValue(i, MaxAllocatedCol) == 0 && IsJobUnAllocated[i - 1, MaxAllocatedCol - 1] == ZeroStatus.ENone_)
                 {
                     IsJobUnAllocated[i - 1, (MaxAllocatedCol - 1)] = ZeroStatus.ECrossed_;
                     sZeroAssignedCellID[iZeroAssignedCount - 1] = sZeroAssignedCellID[iZeroAssignedCount - 1]
-                        + ":" + (i).ToString() + "_" + (MaxAllocatedRow).ToString();
+                        + ":" + (i).ToString() + "_" + (MaxAllocatedCol).ToString();
                     iTotalZerosAssigned++;
                 }
 
             }
-            JobAllocated[MaxAllocatedCol - 1] = MaxAllocatedCol;
+            JobAllocated[MaxAllocatedRow - 1] = MaxAllocatedCol;
             iZeroAssignedCount++;
             System.Array.Resize(ref sZeroAssignedCellID, iZeroAssignedCount);
             sZeroAssignedCellID[iZeroAssignedCount - 1] =
-                "C:" + iZeroAllocationCounter.ToString() + ":" + (MaxAllocatedCol).ToString() + "_" + (MaxAllocatedCol).ToString();
+                "C:" + iZeroAllocationCounter.ToString() + ":" + (MaxAllocatedRow).ToString() + "_" + (MaxAllocatedCol).ToString();
             IsJobUnAllocated[MaxAllocatedRow - 1, (MaxAllocatedCol - 1)] = ZeroStatus.EAssigned_;
             IsZeroAllocated = true;
             for (int i = 1; i <= iTotalJobs; i++)
