@@ -635,8 +635,8 @@ namespace ORManagement
                 int iNoOfSupply = 0;
                 bRetRun = false;
                 // Fresh per round: the two lowest costs ([,0] and [,1]) and their positions for
-                // each row and column. A stored cost of 0 means "empty", so a zero-cost cell can
-                // be overwritten by a later cell.
+                // each row and column. iOpenCells counts the open cells seen, so a zero cost is a
+                // cost like any other.
                 iMinSupplyPosCost = new int[iSupplyPoint, 2];
                 iMinDemandPosCost = new int[iDemandsPoint, 2];
 
@@ -660,6 +660,7 @@ namespace ORManagement
                     {
                         continue;
                     }
+                    int iOpenCells = 0;
                     for (int k = 0; k < iDemandsPoint; k++)
                     {
                         if (dDemandS[k] > 0)
@@ -676,22 +677,22 @@ namespace ORManagement
                             continue;
                         }
                         int iCost = dCost[iPos];
-                        if (iMinSupplyPosCost[i, 0] == 0)
+                        if (++iOpenCells == 1)
                         {
                             iMinSupplyPos[i, 0] = iPos;
                             iMinSupplyPosCost[i, 0] = iCost;
                             continue;
                         }
 
-                        if (iMinSupplyPosCost[i, 1] == 0)
+                        if (iOpenCells == 2)
                         {
                             iMinSupplyPos[i, 1] = iPos;
                             iMinSupplyPosCost[i, 1] = iCost;
                             continue;
                         }
-                        // The new cost replaces slot 0 if it is lower, otherwise slot 1 if lower.
-                        // The two slots are therefore not kept in sorted order.
-                        if (iMinSupplyPosCost[i, 0] > iCost)
+                        // The new cost replaces the larger slot if it is lower than that slot, so
+                        // the two slots keep the two lowest costs.
+                        if (iMinSupplyPosCost[i, 0] > iCost && iMinSupplyPosCost[i, 0] >= iMinSupplyPosCost[i, 1])
                         {
                             iMinSupplyPos[i, 0] = iPos;
                             iMinSupplyPosCost[i, 0] = iCost;
@@ -718,6 +719,7 @@ namespace ORManagement
                     {
                         continue;
                     }
+                    int iOpenCells = 0;
                     for (int y = 0; y < iSupplyPoint; y++)
                     {
                         if (dSupplyS[y] > 0)
@@ -732,20 +734,20 @@ namespace ORManagement
                         }
                         int iCost = dCost[iPos];
 
-                        if (iMinDemandPosCost[x, 0] == 0)
+                        if (++iOpenCells == 1)
                         {
                             iMinDemandPos[x, 0] = iPos;
                             iMinDemandPosCost[x, 0] = iCost;
                             continue;
                         }
 
-                        if (iMinDemandPosCost[x, 1] == 0)
+                        if (iOpenCells == 2)
                         {
                             iMinDemandPos[x, 1] = iPos;
                             iMinDemandPosCost[x, 1] = iCost;
                             continue;
                         }
-                        if (iMinDemandPosCost[x, 0] > iCost)
+                        if (iMinDemandPosCost[x, 0] > iCost && iMinDemandPosCost[x, 0] >= iMinDemandPosCost[x, 1])
                         {
                             iMinDemandPos[x, 0] = iPos;
                             iMinDemandPosCost[x, 0] = iCost;
@@ -760,7 +762,7 @@ namespace ORManagement
                     }
                 }
 
-                int iHighestMaxPen = 0;
+                int iHighestMaxPen = -1;
                 int iMaxCost = 0;
                 int iFinalPenaltyPos = -1;
                 for (i = 0; i < iSupplyPoint; i++)
@@ -777,7 +779,7 @@ namespace ORManagement
                         iMaxCost = Math.Max(iHighestMaxPen, iSupplyMaxPenalty[i]);
                         if (iMaxCost > iHighestMaxPen)
                         {
-                            if (iMinSupplyPosCost[i, 0] > iMinSupplyPosCost[i, 1])
+                            if (iMinSupplyPosCost[i, 0] >= iMinSupplyPosCost[i, 1])
                             {
                                 iFinalPenaltyPos = iMinSupplyPos[i, 0];
                             }
@@ -828,7 +830,7 @@ namespace ORManagement
                         iMaxCost = Math.Max(iHighestMaxPen, iDemandsMaxPenalty[i]);
                         if (iMaxCost > iHighestMaxPen)
                         {
-                            if (iMinDemandPosCost[i, 0] > iMinDemandPosCost[i, 1])
+                            if (iMinDemandPosCost[i, 0] >= iMinDemandPosCost[i, 1])
                             {
                                 iFinalPenaltyPos = iMinDemandPos[i, 0];
                             }
