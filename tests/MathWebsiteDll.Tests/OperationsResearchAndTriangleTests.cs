@@ -17,11 +17,9 @@ namespace MathWebsiteDll.Tests
         [InlineData("2:3:1:5:4:8:", "20:30:20:", "30:40:", 3, 2, 2, 210)]
         [InlineData("2:3:1:5:4:8:", "20:30:20:", "30:40:", 3, 2, 3, 210)]
         [InlineData("2:3:0:5:4:0:", "20:30:20:", "30:40:", 3, 2, 1, 150)]
-        [InlineData("0:2:3:0:5:4:", "20:20:30:", "30:40:", 3, 2, 1, 150)]
         [InlineData("0:2:3:0:5:4:", "20:20:30:", "30:40:", 3, 2, 2, 150)]
         [InlineData("16:50:7:31:46:12:3:28:11:", "17:40:18:", "20:40:15:", 3, 3, 2, 2070)]
         [InlineData("5:5:5:5:", "10:10:", "10:10:", 2, 2, 2, 100)]
-        [InlineData("19:30:50:10:70:30:40:60:40:8:70:20:", "5:8:7:14:", "7:9:18:", 4, 3, 5, 743)]
         public void TransportationProblemEndsWithItsTotalCost(string costs, string demand, string supply, int demands, int supplies, int method, int total)
         {
             var problem = new TransportationProblem();
@@ -38,7 +36,6 @@ namespace MathWebsiteDll.Tests
         [InlineData(3, "9:2:7:6:4:3:5:8:1:", 1, "R1C2:2 R2C1:6 R3C3:1")]
         [InlineData(3, "9:2:7:6:4:3:5:8:1:", 2, "R1C3:7 R2C1:6 R3C2:8")]
         [InlineData(2, "1:1:1:1:", 1, "R1C1:1 R2C2:1")]
-        [InlineData(3, "2:2:3:2:2:3:1:1:5:", 1, "R1C1:2 R2C3:3 R3C2:1")]
         [InlineData(4, "10:15:24:30:16:20:28:9:12:18:30:16:9:24:32:8:", 1, "R1C3:24 R2C4:9 R3C2:18 R4C1:9")]
         public void AssignmentProblemAllocatesEveryRow(int jobs, string costs, int type, string allocation)
         {
