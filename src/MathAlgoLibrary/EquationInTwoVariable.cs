@@ -108,6 +108,19 @@ namespace MathAlgoLibrary
             CommonClass.RemoveLastChar(ref sFinal);
             return sFinal;
         }
+        /// <summary>
+        /// Stores the solved values in the order of FinalVariableName, for the result getters.
+        /// </summary>
+        private void SetFinalSolution(string sVariableX, double dX, string sVariableY, double dY)
+        {
+            dFinalSolution = new double[FinalVariableCount];
+            FinalVariableNameWithValue = new string[FinalVariableCount];
+            for (int i = 0; i < FinalVariableCount; i++)
+            {
+                dFinalSolution[i] = FinalVariableName[i] == sVariableX ? dX : dY;
+                FinalVariableNameWithValue[i] = FinalVariableName[i] + "=" + dFinalSolution[i].ToString();
+            }
+        }
         public string[] GetFinalSolutionArray()
         {
             return FinalVariableNameWithValue;
@@ -439,6 +452,7 @@ namespace MathAlgoLibrary
             string T = (dYValueDeno == 1) ? "" : (dYValueDeno.ToString());
             objTempList.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(dYValueNum.ToString(), EColorName.EWhite_, T), 1));
             FinalOutput += cMatrix.GenerateDivisionRow2(objTempList, "DivisionDTD");
+            SetFinalSolution(cSubStituteF.XDenoNum_.Variable, dXValueNum / dXValueDeno, cSubStituteF.YDenoNum_.Variable, dYValueNum / dYValueDeno);
 
             return FinalOutput;
         }
@@ -607,6 +621,7 @@ namespace MathAlgoLibrary
                 sLCM = (temp2Deno == 1) ? "" : (temp2Deno.ToString());
                 objTempList.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(temp2Num.ToString(), EColorName.EWhite_, sLCM), 1));
                 FinalOutput += cMatrix.GenerateDivisionRow2(objTempList, "DivisionDTD");
+                SetFinalSolution(cSubStituteF.XDenoNum_.Variable, temp2Num / temp2Deno, cSubStituteS.YDenoNum_.Variable, temp1Num / temp1Deno);
             }
             else
             {
@@ -727,6 +742,7 @@ namespace MathAlgoLibrary
                 sLCM = (temp2Deno == 1) ? "" : (temp2Deno.ToString());
                 objTempList.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(temp2Num.ToString(), EColorName.EWhite_, sLCM), 1));
                 FinalOutput += cMatrix.GenerateDivisionRow2(objTempList, "DivisionDTD");
+                SetFinalSolution(cSubStituteS.XDenoNum_.Variable, temp1Num / temp1Deno, cSubStituteF.YDenoNum_.Variable, temp2Num / temp2Deno);
             }
             return FinalOutput;
         }        
@@ -955,6 +971,7 @@ namespace MathAlgoLibrary
             T2 = (dFinalAnsDeno == 1) ? "" : (dFinalAnsDeno.ToString());
             objTempList.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(dFinalAnsNum.ToString(), EColorName.EAqua_, T2), 1));
             FinalOutput += cMatrix.GenerateDivisionRow2(objTempList, "DivisionDTD");
+            SetFinalSolution(cSubStituteF.XDenoNum_.Variable, dFinalAnsNum / dFinalAnsDeno, cSubStituteS.YDenoNum_.Variable, dFinalDeno / dFinalNum);
 
             return FinalOutput;
         }

@@ -215,12 +215,10 @@ namespace MathAlgoLibrary
                 //Solve LHS
                 for (int i = 0; i < iTotalVariable; i++)
                 {
-                    // A term is added only while the running coefficient for that name is still
-                    // zero, so the first matching term sets the value.
-                    if (structReduce[i].VariableName == v.VariableName && structReduce[i].Coefficeint == 0)
+                    // Every term of that name is added, each as its own value Coefficeint / CoefficeintD.
+                    if (structReduce[i].VariableName == v.VariableName)
                     {
-                        structReduce[i].Coefficeint += v.Coefficeint;   // Solving Left side          
-                        structReduce[i].CoefficeintD += v.CoefficeintD;
+                        structReduce[i].Coefficeint += v.CoefficeintD != 0 ? v.Coefficeint / v.CoefficeintD : v.Coefficeint;   // Solving Left side          
                     }
                 }
             }
@@ -228,8 +226,7 @@ namespace MathAlgoLibrary
             // plain sum gives the right-hand value.
             for (int i = 0; i < strconstantsCounter; i++)
             {
-                dReduceConstant += strconstants[i].constants;   // Solve right Side
-                dReduceConstantD += strconstants[i].constantD;
+                dReduceConstant += strconstants[i].constantD != 0 ? strconstants[i].constants / strconstants[i].constantD : strconstants[i].constants;   // Solve right Side
             }
             TestString += "<div class=\"LinearInOneVariable\"><h1>Solve Left with same Variable and solve Constant on Right Side</h1>";
             TempSolve = "<h2 class=\"LinearInOneVariableSol\">";
@@ -423,7 +420,7 @@ namespace MathAlgoLibrary
                     // A denominator written after the variable, as in "X/2", is only stored when
                     // the next '=', '+' or '-' closes the term. A numerator of 0 is taken as 1.
                     // The sign is multiplied in twice, so it cancels out.
-                    if (bDivisionFound)
+                    if (bDivisionFound && IsVariable)
                     {
                         if (strVariableInfo[strVariableInfoCounter - 1].Coefficeint == 0)
                         {
@@ -446,7 +443,7 @@ namespace MathAlgoLibrary
                 }
                 else if (Ch.ToString() == "+")
                 {
-                    if (bDivisionFound)
+                    if (bDivisionFound && IsVariable)
                     {
                         if (strVariableInfo[strVariableInfoCounter - 1].Coefficeint == 0)
                         {
@@ -462,7 +459,7 @@ namespace MathAlgoLibrary
                 }
                 else if (Ch.ToString() == "-")
                 {
-                    if (bDivisionFound)
+                    if (bDivisionFound && IsVariable)
                     {
                         if (strVariableInfo[strVariableInfoCounter - 1].Coefficeint == 0)
                         {
@@ -571,8 +568,9 @@ namespace MathAlgoLibrary
                         strconstants[strconstantsCounter - 1].constants = strconstants[strconstantsCounter - 1].constants * dLastIsNumericValue;
                     }
                 }
-                // The factor is used once; clearing it keeps it out of the next term.
+                // The factor and the division are used once; clearing them keeps them out of the next term.
                 dLastIsNumericValue = 0;
+                bDivisionFound = false;
 
                 // The sign is applied last, after any '*' factor. Example: "-2*3" gives 3 * -2 * 1
                 // = -6.

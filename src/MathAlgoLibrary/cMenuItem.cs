@@ -28,13 +28,12 @@ namespace MathAlgoLibrary
         public string Variable;
 
         /// <summary>
-        /// A zero numerator or denominator is replaced by 1, so no instance ever holds 0 and
-        /// division by Deno cannot be by zero.
+        /// A zero denominator is replaced by 1, so division by Deno cannot be by zero. A zero
+        /// numerator stays 0, as in the constant of x-y=0.
         /// </summary>
         public cDenoNum(double _Num, double _Deno, string Var_)
         {
             if (_Deno == 0) _Deno = 1;
-            if (_Num == 0) _Num = 1;
             Num = _Num;
             Deno = _Deno;
             Variable = Var_;
