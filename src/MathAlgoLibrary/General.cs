@@ -641,8 +641,10 @@ namespace MathAlgoLibrary
                 {
                     // Appends to the row started by Generate_Matrix, so each row reads decimal,
                     // numerator, denominator, quotient, remainder; this runs even when the number
-                    // is whole, leaving the zeros from Reset.
-                    sTestSolution[iQuestionCounter] += NumeratorGCF.ToString() + "," + DenominatorGCF.ToString() + "," +
+                    // is whole, leaving the zeros from Reset. Once the worksheet is full there is no
+                    // row left to append to, and the answer is only returned.
+                    if (iQuestionCounter < iTotalQuestion)
+                        sTestSolution[iQuestionCounter] += NumeratorGCF.ToString() + "," + DenominatorGCF.ToString() + "," +
                                     Qotient.ToString() + "," + iRemainder.ToString();
                 }
                 return sMixFraction;

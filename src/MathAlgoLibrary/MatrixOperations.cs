@@ -50,6 +50,7 @@ namespace MathAlgoLibrary
         /// </summary>
         public string SolveEqualMatrix(int iMatrixOrderRow, int iMatrixOrderCol, string dMatrixA, string dMatrixB)
         {
+            cAddString.ResetString();
             cAddString.AddString("As the given matrices are equal, therefore, their corresponding elements must be equal. Comparing the corresponding elements, we get equations", EColorName.EOrange_, "", "");
                 
             string[] Equations = new string[(iMatrixOrderRow * iMatrixOrderCol)];

@@ -50,6 +50,7 @@ namespace MathAlgoLibrary
 
         public string Solver(string[] Sequation)
         {
+            cAddString.ResetString();
             iTotalEquation = Sequation.Length;
 
 

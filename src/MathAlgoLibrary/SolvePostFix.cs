@@ -28,10 +28,11 @@ namespace MathAlgoLibrary
         int iAngleType = 1;
         /// <summary>
         /// Precedence order, where a lower index binds tighter. A pending operator whose index is
-        /// below the incoming one's is reduced first, so "2+3*4" keeps "+" waiting while "*" and 4
-        /// are pushed, then gives 14.
+        /// below the incoming one's, or the same one of + - * /, is reduced first, so "2+3*4"
+        /// keeps "+" waiting while "*" and 4 are pushed, then gives 14. "/" sits before "*" and
+        /// "-" before "+", so "8/4*2" and "8-3+2" are reduced from the left.
         /// </summary>
-        string[] sOrder = new string[] { ")", "√", "ABS", "SIN", "COS", "ATAN", "LOG", "LN", "TAN", "^", "/", "*", "+", "-", "(" };
+        string[] sOrder = new string[] { ")", "√", "ABS", "SIN", "COS", "ATAN", "LOG", "LN", "TAN", "^", "/", "*", "-", "+", "(" };
         string[] Special = new string[] { "ABS", "SIN", "COS", "ATAN", "LOG", "LN", "TAN" };
 
         bool IsSpecial(string Value)
@@ -308,22 +309,22 @@ namespace MathAlgoLibrary
                     DecreaseExpressionCount();
                     break;
                 case "COSEC":
-                    // COSEC, SEC and COT map to hyperbolic functions here. They never reach this
-                    // code from sOrder-driven reduction, so they act only via brackets.
-                    IntegerValue[iIntegerValueCount - 1] = Math.Cosh(IntegerValue[iIntegerValueCount - 1] * mult);
+                    // COSEC, SEC and COT are the reciprocals of SIN, COS and TAN. They never reach
+                    // this code from sOrder-driven reduction, so they act only via brackets.
+                    IntegerValue[iIntegerValueCount - 1] = 1 / Math.Sin(IntegerValue[iIntegerValueCount - 1] * mult);
                     AddString();
                     Mystring[MystringCount - 1] = "COSEC(" + SValue.ToString() + ")=" + IntegerValue[iIntegerValueCount - 1].ToString();
                     DecreaseExpressionCount();
                     break;
                 case "SEC":
-                    IntegerValue[iIntegerValueCount - 1] = Math.Cosh(IntegerValue[iIntegerValueCount - 1] * mult);
+                    IntegerValue[iIntegerValueCount - 1] = 1 / Math.Cos(IntegerValue[iIntegerValueCount - 1] * mult);
                     AddString();
                     Mystring[MystringCount - 1] = "SEC(" + SValue.ToString() + ")=" + IntegerValue[iIntegerValueCount - 1].ToString();
                     DecreaseExpressionCount();
                     break;
                 case "COT":
 
-                    IntegerValue[iIntegerValueCount - 1] = Math.Tanh(IntegerValue[iIntegerValueCount - 1] * mult);
+                    IntegerValue[iIntegerValueCount - 1] = 1 / Math.Tan(IntegerValue[iIntegerValueCount - 1] * mult);
                     AddString();
                     Mystring[MystringCount - 1] = "COT(" + SValue.ToString() + ")=" + IntegerValue[iIntegerValueCount - 1].ToString();
                     DecreaseExpressionCount();
@@ -361,8 +362,8 @@ namespace MathAlgoLibrary
         }
         /// <summary>
         /// Pops one binary operator with its two top operands and stores the result in place of the
-        /// lower one. For "√", this only records the position of its operand in SqrtPower and pops
-        /// the symbol.
+        /// lower one. For "√", this takes the square root of the top operand, records its position
+        /// in SqrtPower and pops the symbol.
         /// </summary>
         void SolveExpression()
         {
@@ -401,6 +402,7 @@ namespace MathAlgoLibrary
                     Mystring[MystringCount - 1] = IntegerValue[iIntegerValueCount - 2].ToString() + "^" + IntegerValue[iIntegerValueCount - 1].ToString() + "=" + Value.ToString();
                     break;
                 case "√":
+                    IntegerValue[iIntegerValueCount - 1] = Math.Sqrt(IntegerValue[iIntegerValueCount - 1]);
                     SqrtPower.Add(new cSqrtInfo_(2, (iIntegerValueCount - 1)));
                     DecreaseExpressionCount();
                     break;
@@ -462,7 +464,7 @@ namespace MathAlgoLibrary
         }
         /// <summary>
         /// The loop repeats until the top operator no longer binds tighter, giving left-to-right
-        /// reduction for equal levels only where the indexes differ.
+        /// reduction for + - * /; "^" and "√" group from the right.
         /// </summary>
         bool CheckExpressionOrderSmaller(string Soperator)
         {
@@ -478,7 +480,7 @@ namespace MathAlgoLibrary
                 {
                     GetExpressionOrderValue(sExpressions[iExpressionCount - 1], Soperator, out A, out B);
 
-                    if (A < B)
+                    if (A < B || (A == B && "+-*/".Contains(Soperator)))
                     {
                         CallAgain = true;
                         SolveExpression();
@@ -680,6 +682,12 @@ namespace MathAlgoLibrary
                 {
                     IsDecimal = true;
                     continue;
+                }
+                // A number written before a name multiplies it, so "2X" with X=3 becomes "2*3".
+                if (IsNumeric && (((aChar >= 65) && (aChar < 91)) || ((aChar >= 97) && (aChar < 123))))
+                {
+                    AddNumericValue();
+                    MyNewString += "*";
                 }
                 if ((aChar >= 65) && (aChar < 91))
                 {

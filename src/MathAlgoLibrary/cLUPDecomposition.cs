@@ -222,7 +222,7 @@ namespace MathAlgoLibrary
                 cAddString.AddString("Generate Permutation Matrix.", EColorName.EWhite_);
                 cAddString.AddString("It is created using P Matrix,1 correspond to the enter in P matrix.Rest are 0.", EColorName.EWhite_);
                 Matrixstring += cAddString.AddStringToFinal("AnswerTable");
-                Matrixstring += CMatrixNewDesign.GenerateMatrix2(PMatrix, iMatrixOrder, iMatrixOrder, "Permutation Matrix =", "MatrixName", CMatrixNewDesign.eDataType_.eDouble_,2);
+                Matrixstring += CMatrixNewDesign.GenerateMatrix2(PMatrix, iMatrixOrder, iMatrixOrder, "Permutation Matrix =", "MatrixName", CMatrixNewDesign.eDataType_.eInt32_,2);
             }            
         }
 

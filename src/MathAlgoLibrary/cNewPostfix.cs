@@ -154,7 +154,7 @@ namespace MathAlgoLibrary
 
                         case EOperatorPrecedence.ETrigo_:
 
-                            switch (sOperatorName[iOperatorCount - 1])
+                            switch (sOperatorName[iOperatorCount - 1].ToUpper())
                             {
 
                                 case "TAN":

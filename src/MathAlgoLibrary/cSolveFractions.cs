@@ -38,6 +38,7 @@ namespace MathAlgoLibrary
             // the array, so terms from an earlier call are dropped.
             iExpressCount = 0;
             sMaxString = "hi";
+            cAddString.ResetString();
 
 
 
