@@ -309,6 +309,8 @@ namespace MathAlgoLibrary
                     Array.Resize(ref CommonClass.sTableInfo, CommonClass.iTableCounter);
                     CommonClass.sTableInfo[CommonClass.iTableCounter - 1].sFirstColumn = CommonClass.sTableCaption[CommonClass.iTableCounter - 1];
                     CommonClass.sTableInfo[CommonClass.iTableCounter - 1].SFormulaText = line[1];
+                    // The conic file has no DrawTable column, so every row is drawn.
+                    CommonClass.sTableInfo[CommonClass.iTableCounter - 1].DrawTable = true;
 
                     int iTotalequation = 0;
                     // A count cell that does not parse leaves the count at 0 and the array null,

@@ -526,8 +526,8 @@ namespace MathAlgoLibrary
                     Number = MyNoGenerator.Next(MinRange, MaxRange);
                     Number /= MyNoGenerator.Next(MinRange, MaxRange);
                     Number = Math.Round(Number, iDecimalPlace);
-                    // Called with FullSolution false, so it also appends into sTestSolution at the
-                    // current iQuestionCounter.
+                    // Called with FullSolution false; it appends into sTestSolution only while a
+                    // worksheet is being built.
                     ConvertDecimalToFraction(Number,false,false);
                     QuestionFile.WriteLine(Number.ToString() + "," + NumeratorGCF.ToString() + "," + DenominatorGCF.ToString() + "," +
                         Qotient.ToString() + "," + iRemainder.ToString());
@@ -641,8 +641,8 @@ namespace MathAlgoLibrary
                 {
                     // Appends to the row started by Generate_Matrix, so each row reads decimal,
                     // numerator, denominator, quotient, remainder; this runs even when the number
-                    // is whole, leaving the zeros from Reset. Once the worksheet is full there is no
-                    // row left to append to, and the answer is only returned.
+                    // is whole, leaving the zeros from Reset. Outside Generate_Matrix there is no row
+                    // to append to, and the answer is only returned.
                     if (iQuestionCounter < iTotalQuestion)
                         sTestSolution[iQuestionCounter] += NumeratorGCF.ToString() + "," + DenominatorGCF.ToString() + "," +
                                     Qotient.ToString() + "," + iRemainder.ToString();
@@ -651,7 +651,8 @@ namespace MathAlgoLibrary
             }
             private static int iDecimalPlace = 2;
             private static int iTotalQuestion = 11;
-            private static int iQuestionCounter = 0;
+            // Starts past the last row, so conversions made outside Generate_Matrix append to no row.
+            private static int iQuestionCounter = iTotalQuestion;
             private static string[] sTestSolution = new string[iTotalQuestion];
             private static bool IsFound = true;
             public static string Generate_Matrix(bool ForTesting = false)
