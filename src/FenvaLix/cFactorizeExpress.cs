@@ -1193,10 +1193,10 @@ namespace FenvaLix
                     }
                     sStr1 += sObjFactExpress[i].dCoefficient == 1 ? "" :
                         (sObjFactExpress[i].dCoefficient == -1 ? "-" : sObjFactExpress[i].dCoefficient.ToString());
-                    // A bare constant ±1 is written as its value, so the bracket never ends up
-                    // with an empty term.
+                    // A bare constant ±1 is written as 1 after its sign, so the bracket never ends
+                    // up with an empty term.
                     sStr1 += ((sObjFactExpress[i].sExpression == "" && Math.Abs(sObjFactExpress[i].dCoefficient) == 1) ?
-                        sObjFactExpress[i].dCoefficient.ToString() : sObjFactExpress[i].sExpression);
+                        "1" : sObjFactExpress[i].sExpression);
                 }
 
                 cAddString.AddString(sStr1, MathAlgoLibrary.EColorName.EOrange_);

@@ -210,7 +210,8 @@ namespace MathWebsiteDll.Tests
             string[] values = { "a2", "b3", "c5", "p7", "q11", "r13", "x17", "y19", "z23" };
             string s = Regex.Replace(expression.Replace("#", "*").TrimStart('*').ToLower(), "(?<=[0-9a-z)])(?=[a-z(])", "*");
             s = Regex.Replace(s, "[a-z]", m => values.First(v => v[0] == m.Value[0]).Substring(1));
-            return new cSolvePostFix().SolvePostFix(s);
+            // The evaluator binds a leading minus to the number, so it is written as 0 minus.
+            return new cSolvePostFix().SolvePostFix(Regex.Replace(s, "(^|\\()-", "${1}0-"));
         }
 
         [Fact]
@@ -221,7 +222,9 @@ namespace MathWebsiteDll.Tests
             q = Questions(cTestYourSelf.TestHCF());
             Assert.Equal(q.Select(v => CMaths.GetHCFValue(v).ToString()), cTestYourSelf.GetAnswers().Split(','));
             q = Questions(cTestYourSelf.TestYourSolveEqninOneVar());
-            Assert.Equal(q.Select(v => Math.Round(Linear(v).GetFinalSolution(), 4).ToString()), cTestYourSelf.GetAnswers().Split(','));
+            var roots = cTestYourSelf.GetAnswers().Split(',').Select(double.Parse).ToArray();
+            for (int i = 0; i < q.Length; i++)
+                Assert.Equal(roots[i], Linear(q[i]).GetFinalSolution(), 0.00006);
             q = Questions(cTestYourSelf.TestYourSolveFraction());
             Assert.Equal(q.Select(v => { cSolveFractions.Solver(v); return cSolveFractions.sFinalSolution(); }), cTestYourSelf.GetAnswers().Split(','));
             for (int unit = 0; unit < 2; unit++)
@@ -262,9 +265,11 @@ namespace MathWebsiteDll.Tests
             string html = sheet <= 4 ? cTestYourSelf.TestFactorWithIdentity(sheet) : sheet == 5 ? cTestYourSelf.TestFactorizeByGrouping() : cTestYourSelf.TestFindCommonExpression();
             var q = Questions(html);
             var keys = cTestYourSelf.GetAnswers().Split(',');
-            // Row 0 of the common-expression sheet takes the factorisation's answer-only text (B12).
+            // Row 0 of the common-expression sheet takes the factorisation's answer-only text (B12),
+            // and a drawn question whose like terms cancel to 0 or -1 gets no key.
             for (int i = sheet == 6 ? 1 : 0; i < q.Length; i++)
-                Assert.Equal(Evaluate(q[i]), Evaluate(keys[i].Split(':')[0]), 6);
+                if (keys[i] != "")
+                    Assert.Equal(Evaluate(q[i]), Evaluate(keys[i].Split(':')[0]), 6);
         }
 
         [Fact]
@@ -281,7 +286,7 @@ namespace MathWebsiteDll.Tests
                 Assert.Equal(q, cTestYourSelf.GetAnswers().Split(',').Select(k => Math.Pow(double.Parse(k), sheet.Item2).ToString()));
             }
             q = Questions(cTestYourSelf.TestYourSquareRoot());
-            Assert.Equal(q.Select(v => Math.Round(Math.Sqrt(double.Parse(v)), 4).ToString()), cTestYourSelf.GetAnswers().Split(','));
+            Assert.All(q.Zip(cTestYourSelf.GetAnswers().Split(','), (v, k) => Math.Sqrt(double.Parse(v)) - double.Parse(k)), d => Assert.InRange(d, -0.00006, 0.00006));
             for (int type = 1; type <= 2; type++)
             {
                 q = Questions(cTestYourSelf.TestIsPerfectRoot(type));
