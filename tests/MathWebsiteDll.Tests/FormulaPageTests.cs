@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using FenvaLix;
+using MathAlgoLibrary;
+using Xunit;
+
+namespace MathWebsiteDll.Tests
+{
+    public class FormulaPageTests
+    {
+        static void InTempFolder(Action body)
+        {
+            string old = Environment.CurrentDirectory;
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            Environment.CurrentDirectory = dir;
+            try { body(); }
+            finally { Environment.CurrentDirectory = old; Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void MensurationPageAnswersASubmittedRow()
+        {
+            InTempFolder(() =>
+            {
+                File.WriteAllText("Area.csv", "SubHeading,FormulaText,FormulaCount,InputCount,OtherValue\n" +
+                    "Rectangle,Area = L*B,1,2,Area:L*B,Length,L,Breadth,B\n");
+                string page = new CAutoFileGeneration().Initalize("Data", "Area.csv", "Mensuration", "Submit(this.id)", 1);
+                Assert.Contains("id = L_B_0", page);
+                Assert.Equal("Area:20", new CAutoFileGeneration().GetSubmitAnswerA("4_5_0"));
+                Assert.Equal("Area:10", new CAutoFileGeneration().GetSubmitAnswerA("2.5_4_0"));
+                Assert.Contains("Input Cannot be empty", new CAutoFileGeneration().GetSubmitAnswerA(" _5_0"));
+            });
+        }
+
+        [Fact]
+        public void InterestPageFindsTheUnknownFromItsPattern()
+        {
+            InTempFolder(() =>
+            {
+                File.WriteAllText("SI.csv", "SubHeading,FormulaText,Pattern,PatternID,FindingPatternValue,FormulaCount,InputCount,OtherValue\n" +
+                    "Interest,SI = P*R*T/100,1_1_1_0,1,4,1,4,SI:P*R*T/100,Principal,P,Rate,R,Time,T,Interest,SI\n" +
+                    "Principal,P = SI*100/R/T,0_1_1_1,1,1,1,4,P:SI*100/R/T,Principal,P,Rate,R,Time,T,Interest,SI\n");
+                Assert.Contains("id = P_R_T_SI_1", CommonClass.InitalizeAP_GPPage("SI.csv", "Interest", "Submit(this.id)", 1));
+                Assert.Equal("SI:100", new CAutoFileGeneration().GetCIValue("1000_5_2_", 1));
+                Assert.Equal("P:1000", new CAutoFileGeneration().GetCIValue("_5_2_100", 1));
+                Assert.Equal("P:1000", new CAutoFileGeneration().GetSubmitAnswerA("_5_2_100_0"));
+                Assert.Contains("Input not sufficient please give more input", new CAutoFileGeneration().GetSubmitAnswerA("_5__100_0"));
+                Assert.Contains("Input not sufficient please give more input", new CAutoFileGeneration().GetCIValue("_5__", 1));
+            });
+        }
+
+        [Fact]
+        public void ConicPageSolvesItsTwoUpdateEquations()
+        {
+            InTempFolder(() =>
+            {
+                File.WriteAllText("Caption.csv", "Captions\n-\nTwo lines\n");
+                File.WriteAllText("Conic.csv", "Heading\n-\nr0,Lines,0,0,0,2,0,0,0,3,A*XZA+B*YZA=C,XZA+YZA=5,First,A,Second,B,Third,C\n");
+                Assert.Contains("id = A_B_C_0", new CAutoFileGeneration().InitalizeConic("Conic.csv", "Caption.csv", "Conic", "Submit(this.id)", 1));
+                Assert.Equal("XZA=3,YZA=2", new CAutoFileGeneration().GetSubmitAnswerA("2_3_12_0"));
+                Assert.Equal("2,3", new CAutoFileGeneration().GetSubmitAnswerA("2_3_12_0", false, true));
+            });
+        }
+    }
+}
