@@ -480,7 +480,7 @@ namespace MathAlgoLibrary
                 {
                     GetExpressionOrderValue(sExpressions[iExpressionCount - 1], Soperator, out A, out B);
 
-                    if (A < B || (A == B && "+-*/".Contains(Soperator)))
+                    if (A < B || (A == B && Soperator.Length == 1 && "+-*/".Contains(Soperator)))
                     {
                         CallAgain = true;
                         SolveExpression();
