@@ -27,21 +27,12 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void TestFileWritesEachLineWithItsSimplifiedForm()
         {
-            string oldDirectory = Environment.CurrentDirectory;
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            try
+            TempFolder.Run(() =>
             {
-                Environment.CurrentDirectory = folder;
                 File.WriteAllText(@"D:\Simplify.csv", "sin(x)^2+cos(x)^2\r\n2sin(x)cos(x)\r\n");
                 FileSystem.TestFile();
                 Assert.Equal(new[] { "sin(x)^2+cos(x)^2,1", "2sin(x)cos(x),sin(2x)" }, File.ReadAllLines(@"D:\SimplifySol.csv"));
-            }
-            finally
-            {
-                Environment.CurrentDirectory = oldDirectory;
-                Directory.Delete(folder, true);
-            }
+            });
         }
 
         [Fact]

@@ -17,16 +17,6 @@ namespace MathWebsiteDll.Tests
             return Regex.Matches(html, "<font color=" + color + ">([^<]*)</font>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
         }
 
-        static void InTempFolder(Action body)
-        {
-            string old = Environment.CurrentDirectory;
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            Environment.CurrentDirectory = dir;
-            try { body(); }
-            finally { Environment.CurrentDirectory = old; Directory.Delete(dir, true); }
-        }
-
         static LinearEquationInOneVariable Linear(string equation)
         {
             var solver = new LinearEquationInOneVariable();
@@ -318,7 +308,7 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void VisitorCountIsWrittenAndRead()
         {
-            InTempFolder(() =>
+            TempFolder.Run(() =>
             {
                 CommonClass.SetVisitorsCount("visitors.txt", 41);
                 Assert.Equal(41, CommonClass.GetVisitorsCount("visitors.txt"));
@@ -329,7 +319,7 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void HighLightFileIsReadFromTheSiteDataFolder()
         {
-            InTempFolder(() =>
+            TempFolder.Run(() =>
             {
                 HttpContext.Current = new HttpContext(new HttpRequest("default.aspx", "http://localhost/default.aspx", ""), new HttpResponse(new StringWriter()));
                 try
@@ -345,7 +335,7 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void CsvStatementAndTestFilesAreWrittenAndRead()
         {
-            InTempFolder(() =>
+            TempFolder.Run(() =>
             {
                 cReadWriteCsv.WriteCSVFile(new double[,] { { 1.234, 2 }, { 3, 4.5678 } }, 2, 2, 2, "matrix.csv");
                 Assert.Equal(new[] { "1.23,2,", "3,4.57," }, File.ReadAllLines("matrix.csv"));

@@ -8,20 +8,10 @@ namespace MathWebsiteDll.Tests
 {
     public class FormulaPageTests
     {
-        static void InTempFolder(Action body)
-        {
-            string old = Environment.CurrentDirectory;
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            Environment.CurrentDirectory = dir;
-            try { body(); }
-            finally { Environment.CurrentDirectory = old; Directory.Delete(dir, true); }
-        }
-
         [Fact]
         public void MensurationPageAnswersASubmittedRow()
         {
-            InTempFolder(() =>
+            TempFolder.Run(() =>
             {
                 File.WriteAllText("Area.csv", "SubHeading,FormulaText,FormulaCount,InputCount,OtherValue\n" +
                     "Rectangle,Area = L*B,1,2,Area:L*B,Length,L,Breadth,B\n");
@@ -36,7 +26,7 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void InterestPageFindsTheUnknownFromItsPattern()
         {
-            InTempFolder(() =>
+            TempFolder.Run(() =>
             {
                 File.WriteAllText("SI.csv", "SubHeading,FormulaText,Pattern,PatternID,FindingPatternValue,FormulaCount,InputCount,OtherValue\n" +
                     "Interest,SI = P*R*T/100,1_1_1_0,1,4,1,4,SI:P*R*T/100,Principal,P,Rate,R,Time,T,Interest,SI\n" +
@@ -53,7 +43,7 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void ConicPageSolvesItsTwoUpdateEquations()
         {
-            InTempFolder(() =>
+            TempFolder.Run(() =>
             {
                 File.WriteAllText("Caption.csv", "Captions\n-\nTwo lines\n");
                 File.WriteAllText("Conic.csv", "Heading\n-\nr0,Lines,0,0,0,2,0,0,0,3,A*XZA+B*YZA=C,XZA+YZA=5,First,A,Second,B,Third,C\n");

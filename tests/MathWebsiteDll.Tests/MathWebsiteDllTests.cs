@@ -155,12 +155,8 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void ImageToGrayscaleMatrix()
         {
-            string saved = Environment.CurrentDirectory;
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            try
+            TempFolder.Run(() =>
             {
-                Environment.CurrentDirectory = folder;
                 using (var image = new Bitmap(2, 2))
                 {
                     image.SetPixel(0, 0, Color.Red);
@@ -171,12 +167,7 @@ namespace MathWebsiteDll.Tests
                 }
                 CTextSvd.LoadBitmMap();
                 Assert.Equal(new double[,] { { 0.3, 1 }, { 0.11, 0 } }, CTextSvd.MatrixA);
-            }
-            finally
-            {
-                Environment.CurrentDirectory = saved;
-                Directory.Delete(folder, true);
-            }
+            });
         }
     }
 }

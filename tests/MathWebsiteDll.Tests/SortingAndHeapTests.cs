@@ -173,11 +173,7 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void SortTestingFilesAreReadSortedAndWritten()
         {
-            string old = Environment.CurrentDirectory;
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            Environment.CurrentDirectory = dir;
-            try
+            TempFolder.Run(() =>
             {
                 for (int i = 3; i < 12; i++)
                     File.WriteAllText("D:\\Sorting\\Sort_" + i + ".csv", "3,1,2\r\n5,5,1\r\n");
@@ -187,12 +183,7 @@ namespace MathWebsiteDll.Tests
                 string[] rows = File.ReadAllLines("D:\\Sorting\\SortC_7.csv");
                 Assert.Equal(1000, rows.Length);
                 Assert.All(rows, r => Assert.Equal(7, r.Split(',').Select(int.Parse).Count(v => v >= 0 && v < 999)));
-            }
-            finally
-            {
-                Environment.CurrentDirectory = old;
-                Directory.Delete(dir, true);
-            }
+            });
         }
     }
 }
