@@ -46,6 +46,13 @@ namespace MathWebsiteDll.Tests
         }
 
         [Fact]
+        public void NewtonRaphsonTakesTheDerivativeOfTheFunctionGiven()
+        {
+            Assert.Equal(1.41421, Math.Round(double.Parse(NumericalAnalysis.cNewtonRaphsonMethod.Solve("x^2-2", "x=1")), 5));
+            Assert.Equal(0.567143, Math.Round(double.Parse(NumericalAnalysis.cNewtonRaphsonMethod.Solve("x*e^x-1", "x=1")), 6));
+        }
+
+        [Fact]
         public void GraeffeFindsThePolynomialRoots()
         {
             Assert.EndsWith("root of equations are: 2,3", Text(new cGraeffeMethod().Solver("x^2-5x+6")));
