@@ -569,8 +569,8 @@ namespace DesignAndAlgorithms
                     MyHeap.IsTraversed = true;
                     MyHeap.SPosX = Width;
                     MyHeap.SPosY = Height;
-                    // Only a single child is drawn inline directly below its sibling-chain node.
-                    // Deeper subtrees are not drawn by this walk.
+                    // Only a single child is drawn inline directly below its sibling-chain node;
+                    // a sibling with more children is laid out from its own rightmost leaf.
                     if (MyHeap.iChildCount == 1 && !MyHeap.SChild[0].IsTraversed) // last node in chain left side can have one child
                     {
                         AddGraphElement(MyHeap.SPosX, MyHeap.SPosY + 50, MyHeap.SChild[0].ivalue);
@@ -587,6 +587,16 @@ namespace DesignAndAlgorithms
                     while (bMoreSibling) 
                     {
                         bMoreSibling = false;
+                        // A sibling with two or more children is laid out from its rightmost
+                        // leaf; the climb from there comes back through it and goes on along
+                        // this row.
+                        if (MyTemp.iChildCount > 1 && !MyTemp.SChild[0].IsTraversed)
+                        {
+                            iHeight = 0;
+                            sBinomialHeapInfo_ Y = FindRightMostLeaf(MyTemp);
+                            DrawTree(Y, MyTemp.SPosX, MyTemp.SPosY + (iHeight - 1) * 50);
+                            return;
+                        }
                         AddGraphElement(MyTemp.SPosX, MyTemp.SPosY, MyTemp.ivalue);
                         MyTemp.IsTraversed = true;
                         if (MyTemp.iChildCount == 1 && !MyTemp.SChild[0].IsTraversed)

@@ -1061,34 +1061,33 @@ namespace DesignAndAlgorithms
             Array.Resize<string>(ref iElementClass, iArraySize);
 
             // If the deleted node was the last leaf, it was already unlinked and nothing needs to
-            // move.
-            if (ElementDeletedisLast)
-                return Matrixstring;
-
-
-            ResetElementClass();
-            iElementClass[ElemetToDelete.position] = "SVGMODNEW";
-            DrawTree();
-            if (bFullSolution)
+            // move: only the final tree is drawn.
+            if (!ElementDeletedisLast)
             {
-                Matrixstring += "<table class=\"SolutionTable\">";
-
-                if (RemoveTopElemet)
+                ResetElementClass();
+                iElementClass[ElemetToDelete.position] = "SVGMODNEW";
+                DrawTree();
+                if (bFullSolution)
                 {
-                    Matrixstring += cMatrixDesign.GenerateText("Heapify  top most element", iArraySize, "FinalAnswerHeading");
-                }
+                    Matrixstring += "<table class=\"SolutionTable\">";
 
-                else
-                {
-                    Matrixstring += cMatrixDesign.GenerateText("Heapify at Deleted element position", iArraySize, "FinalAnswerHeading");
-                }
-                Matrixstring += "</ table >";
+                    if (RemoveTopElemet)
+                    {
+                        Matrixstring += cMatrixDesign.GenerateText("Heapify  top most element", iArraySize, "FinalAnswerHeading");
+                    }
 
+                    else
+                    {
+                        Matrixstring += cMatrixDesign.GenerateText("Heapify at Deleted element position", iArraySize, "FinalAnswerHeading");
+                    }
+                    Matrixstring += "</ table >";
+
+                }
+                // To maintain heap property; the moved leaf may also have to rise, as in
+                // ModifyHeapElement.
+                Heapify(ElemetToDelete, ElemetToDelete.value, ElemetToDelete.position);
+                Move_TowardRoot(ElemetToDelete, IsHeapMaximizing);
             }
-            // To maintain heap property; the moved leaf may also have to rise, as in
-            // ModifyHeapElement.
-            Heapify(ElemetToDelete, ElemetToDelete.value, ElemetToDelete.position);
-            Move_TowardRoot(ElemetToDelete, IsHeapMaximizing);
 
             if (bFullSolution)
             {

@@ -542,6 +542,15 @@ public static class cFibonacciheap
                 while (bCheck)
                 {
                     bCheck = false;
+                    // A sibling with two or more children is laid out from its rightmost leaf;
+                    // the climb from there comes back through it and goes on along this row.
+                    if (MyTempHeap.iChildCount > 1 && MyTempHeap.SChild[0].IsTraversed == false)
+                    {
+                        iHeight = 0;
+                        sBinomialHeapInfo_ Y = FindRightMostLeaf(MyTempHeap);
+                        DrawTree(Y, MyTempHeap.SPosX, MyTempHeap.SPosY + (iHeight - 1) * 50);
+                        return;
+                    }
                     AddGraphElement(MyTempHeap.SPosX, MyTempHeap.SPosY, MyTempHeap);
                     MyTempHeap.IsTraversed = true;
                     if (MyTempHeap.iChildCount == 1 && MyTempHeap.SChild[0].IsTraversed == false)

@@ -39,7 +39,8 @@ namespace DesignAndAlgorithms
         "eleven","twelve","thirteen"};
 
         public static string[] sDigitPosPlace = {"one's","ten's",
-            "hundered","thousand"};
+            "hundered","thousand","ten thousand","hundred thousand",
+            "million","ten million","hundred million","billion"};
 
 
         /// <summary>

@@ -210,7 +210,7 @@ namespace DesignAndAlgorithms
             double PivotElememt = iUnSortedArray[0];
             // LeftPointer and RightPointer carry over between passes, so each scan resumes where
             // it stopped. The left scan includes values equal to the pivot, while the right scan
-            // only stops on values strictly smaller.
+            // stops on values strictly smaller, or at index 0.
             bool isChange =true;
             int LeftPointer = 1;
             // Starts one before the end because the last slot already holds the maximum of the

@@ -132,8 +132,8 @@ namespace DesignAndAlgorithms
             double PivotPoint = iUnSortedArray[0];
             bool iIteration = true;
             int j = 1;
-            // Scans exclude index 0 where the pivot sits; k starts one before the end because the
-            // last slot already holds a value not less than the pivot.
+            // The left scan starts after index 0 where the pivot sits; k starts one before the end
+            // because the last slot already holds a value not less than the pivot.
             int k = iUnSortedArray.Length - 2;
 
             while (iIteration)

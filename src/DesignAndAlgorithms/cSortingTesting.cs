@@ -53,7 +53,7 @@ namespace DesignAndAlgorithms
             for (int i = 3; i < 12; i++)
             {
                 // Create file for writing the result, associating fso with output, overwriting if the file already exists
-                Scripting.TextStream output = fso.OpenTextFile("D:\\Sorting\\SortC_" + i + ".csv", Scripting.IOMode.ForWriting, true, Scripting.Tristate.TristateFalse);
+                Scripting.TextStream output = fso.OpenTextFile("D:\\Sorting\\Sort_" + i + ".csv", Scripting.IOMode.ForWriting, true, Scripting.Tristate.TristateFalse);
                 // Writes 1000 random rows per file; the row length equals i, from 3 to 11.
                 for (int j = 0; j < 1000; j++)
                 {

@@ -12,7 +12,7 @@ namespace MathWebsiteDll.Tests
     public class SortingAndHeapTests
     {
         // The last n numbers after the last marker, with the markup removed.
-        static string Row(string html, string marker, int n)
+        internal static string Row(string html, string marker, int n)
         {
             string s = Regex.Replace(html.Substring(html.LastIndexOf(marker) + marker.Length), "<[^>]*>", " ");
             var nums = Regex.Matches(s, "-?\\d+").Cast<Match>().Select(m => m.Value).ToList();
@@ -82,6 +82,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("1,2,3,8,12,23,34,54,", cShellSort.SortArray("23,12,1,8,34,54,2,3", true));
             Assert.Equal("1,3,3,5,5", Row(cShellSort.SortArray("5,3,5,1,3"), "Final Sorted Answer", 5));
             Assert.Equal("2,24,45,66,75,90,170,802,", cRadixSort.SortArrayNew2("170,45,75,90,802,24,2,66", true));
+            // A fifth digit place needs a place name of its own.
+            Assert.Equal("90,678,12345,", cRadixSort.SortArrayNew2("12345,678,90", true));
             Assert.Equal("4,31,31,100", Row(cRadixSort.SortArrayNew2("31,4,100,31"), "Final Sorted Answer", 4));
             Assert.Equal("3,9,21,25,29,37,43,49,", cBucketSort.SortArray("29,25,3,49,9,37,21,43", 10, true));
             Assert.Equal("5,7,12,12,30", Row(cBucketSort.SortArray("12,5,12,30,7", 5), "Final Sorted Answer", 5));
@@ -118,6 +120,9 @@ namespace MathWebsiteDll.Tests
             CHeapSort.GenerateHeap("4,10,3,5,1", true);
             Assert.Equal("5,4,3,1", Heap(CHeapSort.ExtractMaxElement("", true)));
             Assert.Equal("9,5,3,1,4", Heap(CHeapSort.InsertElement(9)));
+            // The value deleted sits in the last slot: the final tree is still drawn.
+            CHeapSort.GenerateHeap("40,15,22,9,3", true);
+            Assert.Equal("40,15,22,9", Heap(CHeapSort.DeleteElement(3)));
             CHeapSort.GenerateHeap("7", true);
             Assert.Contains("all elements are deleted from heap.", CHeapSort.ExtractMaxElement("", true));
         }
@@ -166,7 +171,9 @@ namespace MathWebsiteDll.Tests
             cFibonacciheap.FibonacciHeap("1,9,3,4", true, true);
             Assert.Equal("3{9,4{8}}", Forest(cFibonacciheap.ModifiyElement(1, 8), "Final Fibonacci Heap"));
             Assert.Contains("Element 99 not found", cFibonacciheap.ModifiyElement(99, 1));
-            Assert.Equal("1{7,4{10}}", Forest(CFibonacciFullSolution.BinomialHeap("10,4,7,1"), "Final Binomial Heap"));
+            // From 16 items a sibling has two or more children of its own.
+            Assert.Equal("-6{9,-6{2},-1{13,0{4}},-3{11,5{7},1{8,2{10}}}}", Forest(cFibonacciheap.FibonacciHeap("-6,2,9,-6,0,4,13,-1,5,7,-3,11,8,1,2,10", true, true)));
+            Assert.Equal("-6{2,-6{9},-1{13,0{4}},-3{11,5{7},1{8,2{10}}}}", Forest(CFibonacciFullSolution.BinomialHeap("-6,2,9,-6,0,4,13,-1,5,7,-3,11,8,1,2,10"), "Final Binomial Heap"));
             Assert.Contains("total Elements size  must be 2,4,8 or 16", CFibonacciFullSolution.BinomialHeap("1,2,3"));
         }
 
@@ -175,14 +182,17 @@ namespace MathWebsiteDll.Tests
         {
             TempFolder.Run(() =>
             {
-                for (int i = 3; i < 12; i++)
-                    File.WriteAllText("D:\\Sorting\\Sort_" + i + ".csv", "3,1,2\r\n5,5,1\r\n");
-                cSortingTesting.ReadSortTestingFile();
-                Assert.Equal(new[] { "3,1,2,$$,1,2,3,", "5,5,1,$$,1,5,5," }, File.ReadAllLines("D:\\Sorting\\SortA_11.csv"));
                 cSortingTesting.WriteSortTestingFile();
-                string[] rows = File.ReadAllLines("D:\\Sorting\\SortC_7.csv");
+                cSortingTesting.ReadSortTestingFile();
+                string[] rows = File.ReadAllLines("D:\\Sorting\\SortA_7.csv");
                 Assert.Equal(1000, rows.Length);
-                Assert.All(rows, r => Assert.Equal(7, r.Split(',').Select(int.Parse).Count(v => v >= 0 && v < 999)));
+                Assert.All(rows, r =>
+                {
+                    string[] halves = r.Split(new[] { ",$$," }, StringSplitOptions.None);
+                    int[] given = halves[0].Split(',').Select(int.Parse).ToArray();
+                    Assert.Equal(7, given.Count(v => v >= 0 && v < 999));
+                    Assert.Equal(string.Concat(given.OrderBy(v => v).Select(v => v + ",")), halves[1]);
+                });
             });
         }
     }
