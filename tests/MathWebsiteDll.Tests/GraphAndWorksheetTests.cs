@@ -63,8 +63,10 @@ namespace MathWebsiteDll.Tests
             int[][] clrs = { new[] { 0, 1, 16 }, new[] { 0, 2, 13 }, new[] { 1, 3, 12 }, new[] { 2, 1, 4 }, new[] { 2, 4, 14 },
                 new[] { 3, 2, 9 }, new[] { 3, 5, 20 }, new[] { 4, 3, 7 }, new[] { 4, 5, 4 } };
             Assert.Equal(23, MaxFlow(6, clrs, 5));
-            int[][] small = { new[] { 0, 1, 3 }, new[] { 0, 2, 2 }, new[] { 1, 3, 2 }, new[] { 1, 2, 1 }, new[] { 2, 3, 3 } };
-            Assert.Equal(5, MaxFlow(4, small, 3));
+            // 10 needs a path 0-1-2-... that sends back flow already sent on 2-1.
+            int[][] reroute = { new[] { 0, 1, 7 }, new[] { 0, 2, 4 }, new[] { 1, 3, 5 }, new[] { 2, 1, 3 }, new[] { 2, 3, 2 },
+                new[] { 1, 4, 3 }, new[] { 3, 4, 8 } };
+            Assert.Equal(10, MaxFlow(5, reroute, 4));
         }
 
         [Fact]

@@ -67,8 +67,9 @@ namespace AlgoDesign.Cormen
         }
 
         /// <summary>
-        /// Subtracts Flow from the remaining FlowRate of each edge in a "a-b-c" route. MaxFlowRate
-        /// is kept, so GetGraphInfo can show how much of each edge is used.
+        /// Sends Flow along each step of an "a-b-c" route. A step N-CN first sends back flow
+        /// already sent on the edge CN-N, then subtracts the rest from the remaining FlowRate of
+        /// N-CN. MaxFlowRate is kept, so GetGraphInfo can show how much of each edge is used.
         /// </summary>
         public static void ResidualGraph(string MyFlowRoute, int Flow)
         {
@@ -77,14 +78,54 @@ namespace AlgoDesign.Cormen
             {
                 int N = int.Parse(gg[i - 1]);
                 int CN = int.Parse(gg[i]);
-                int n = FindElementPos(N, CN);
-                cGraph.MyGraphs[N].CNodes[n].FlowRate = cGraph.MyGraphs[N].CNodes[n].FlowRate - Flow;
+                int iLeft = Flow;
+                for (int n = 0; n < cGraph.MyGraphs[CN].NCount; n++)
+                {
+                    if (cGraph.MyGraphs[CN].CNodes[n].NodeId == N)
+                    {
+                        int iBack = Math.Min(iLeft, cGraph.MyGraphs[CN].CNodes[n].MaxFlowRate - cGraph.MyGraphs[CN].CNodes[n].FlowRate);
+                        cGraph.MyGraphs[CN].CNodes[n].FlowRate = cGraph.MyGraphs[CN].CNodes[n].FlowRate + iBack;
+                        iLeft = iLeft - iBack;
+                    }
+                }
+                for (int n = 0; n < cGraph.MyGraphs[N].NCount; n++)
+                {
+                    if (cGraph.MyGraphs[N].CNodes[n].NodeId == CN)
+                    {
+                        cGraph.MyGraphs[N].CNodes[n].FlowRate = cGraph.MyGraphs[N].CNodes[n].FlowRate - iLeft;
+                    }
+                }
             }
         }
 
         /// <summary>
+        /// Flow that can still go from N to CN: the remaining FlowRate of the edge N-CN plus the
+        /// flow already sent on the edge CN-N, which can be sent back. The back part is kept in
+        /// the given edges, so no edge is added to the drawn graph.
+        /// </summary>
+        private static int ResidualFlow(int N, int CN)
+        {
+            int iFlow = 0;
+            for (int n = 0; n < cGraph.MyGraphs[N].NCount; n++)
+            {
+                if (cGraph.MyGraphs[N].CNodes[n].NodeId == CN)
+                {
+                    iFlow += cGraph.MyGraphs[N].CNodes[n].FlowRate;
+                }
+            }
+            for (int n = 0; n < cGraph.MyGraphs[CN].NCount; n++)
+            {
+                if (cGraph.MyGraphs[CN].CNodes[n].NodeId == N)
+                {
+                    iFlow += cGraph.MyGraphs[CN].CNodes[n].MaxFlowRate - cGraph.MyGraphs[CN].CNodes[n].FlowRate;
+                }
+            }
+            return iFlow;
+        }
+
+        /// <summary>
         /// Each round lists every simple source-to-sink path that still has positive remaining
-        /// capacity, takes the path with the largest bottleneck and subtracts that bottleneck along
+        /// capacity, counting flow that can be sent back against an edge, takes the path with the largest bottleneck and subtracts that bottleneck along
         /// it. A round whose best bottleneck is 0 still writes its output, and then the loop ends.
         /// </summary>
         public static string Solver()
@@ -98,7 +139,7 @@ namespace AlgoDesign.Cormen
                 iPathCount = 0;
                 // iPathCount is reset so the paths from the previous round are overwritten rather
                 // than added to.
-                SolverA(cGraph.MyGraphs[iSourcePoint], iSourcePoint.ToString());
+                SolverA(iSourcePoint, iSourcePoint.ToString());
                 CalculateMaxFlowPath();
                 sReturn += "<table class=\"SolutionTable\">";
                 sReturn += cMatrixDesign.GenerateText("There are Total " + iPathCount.ToString() + " possible path with max possible flow.", 1, cMatrixDesign.sHeadingColor[1]);
@@ -151,15 +192,14 @@ namespace AlgoDesign.Cormen
                 {
                     int N = int.Parse(gg[j - 1]);
                     int CN = int.Parse(gg[j]);
-                    int n = FindElementPos(N, CN);
                     // The first edge seeds the minimum, so no sentinel start value is needed.
                     if (j == 1)
                     {
-                        Mypaths[i].iMaxFlowPossible = cGraph.MyGraphs[N].CNodes[n].FlowRate;
+                        Mypaths[i].iMaxFlowPossible = ResidualFlow(N, CN);
                     }
                     else
                     {
-                        Mypaths[i].iMaxFlowPossible = Math.Min(Mypaths[i].iMaxFlowPossible, cGraph.MyGraphs[N].CNodes[n].FlowRate);
+                        Mypaths[i].iMaxFlowPossible = Math.Min(Mypaths[i].iMaxFlowPossible, ResidualFlow(N, CN));
                     }
                 }
             }
@@ -192,14 +232,13 @@ namespace AlgoDesign.Cormen
         /// <summary>
         /// Solver logic
         /// </summary>
-        private static void SolverA(cGraph.Graphs_ G, string P)
+        private static void SolverA(int G, string P)
         {
             string sPath = "";
-            for (int i = 0; i < G.NCount; i++)
+            for (int N = 0; N < cGraph.MyGraphs.Length; N++)
             {
-                int N = G.CNodes[i].NodeId;
                 bool IsElePresent = IsElementPresent(P, N);
-                if (!IsElePresent && G.CNodes[i].FlowRate > 0)
+                if (!IsElePresent && ResidualFlow(G, N) > 0)
                 {
                     sPath = P + "-" + N.ToString();
                     if (N == iSinkPoint)
@@ -208,7 +247,7 @@ namespace AlgoDesign.Cormen
                     }
                     else
                     {
-                        SolverA(cGraph.MyGraphs[N], sPath);
+                        SolverA(N, sPath);
                     }
                 }
             }
