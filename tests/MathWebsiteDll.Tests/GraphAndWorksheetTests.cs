@@ -70,13 +70,22 @@ namespace MathWebsiteDll.Tests
         }
 
         [Fact]
-        public void LongestCommonSubsequenceEndsWithItsLength()
+        public void LongestCommonSubsequenceEndsWithItsLengthAndTracesIt()
         {
-            foreach (var pair in new[] { new[] { "ABCBDAB", "BDCABA", "4" }, new[] { "AGGTAB", "GXTXAYB", "4" }, new[] { "ABC", "DEF", "0" } })
+            // The second pair has column indexes of two digits in its trace.
+            foreach (var pair in new[] { new[] { "ABCBDAB", "BDCABA", "BDAB" }, new[] { "AGGTABQRSTUV", "GXTXAYBQRSTU", "GTABQRSTU" } })
             {
-                string fill = cLCSDynamicProgram.LCS_DP_Solver(pair[0], pair[1]).Split(new[] { "&&&&" }, StringSplitOptions.None)[0];
-                string lastFrame = fill.Split(new[] { "@@@@" }, StringSplitOptions.RemoveEmptyEntries).Last();
-                Assert.Equal(pair[2], lastFrame.TrimEnd(':').Split(':').Last());
+                string[] parts = cLCSDynamicProgram.LCS_DP_Solver(pair[0], pair[1]).Split(new[] { "&&&&" }, StringSplitOptions.None);
+                string lastFrame = parts[0].Split(new[] { "@@@@" }, StringSplitOptions.RemoveEmptyEntries).Last();
+                Assert.Equal(pair[2].Length.ToString(), lastFrame.TrimEnd(':').Split(':').Last());
+                // The last trace frame holds the i:j moves; a move that lowers both takes the
+                // character at j of the second string.
+                int[] moves = parts[1].Split(new[] { "@@@@" }, StringSplitOptions.RemoveEmptyEntries).Last().Split(':').Select(int.Parse).ToArray();
+                string lcs = "";
+                for (int m = 2; m + 1 < moves.Length; m += 2)
+                    if (moves[m] < moves[m - 2] && moves[m + 1] < moves[m - 1])
+                        lcs = pair[1][moves[m - 1] - 1] + lcs;
+                Assert.Equal(pair[2], lcs);
             }
         }
 

@@ -499,12 +499,11 @@ namespace AlgoDesign.Cormen
                 if (i == 0 || j == 0)
                     run = false;
                 Matrixstring = Matrixstring + moves + "@@@@";
-                // Drops the last two characters of moves after the frame is written, so later
+                // Drops the ":j" match marker from moves after the frame is written, so later
                 // frames keep only the i:j coordinates.
                 if (isDiagonal)
                 {
-                    cMaths.RemoveLastChar(ref moves);
-                    cMaths.RemoveLastChar(ref moves);
+                    moves = moves.Remove(moves.Length - (":" + j.ToString()).Length);
                 }
             }
         }
