@@ -104,8 +104,16 @@ namespace MathWebsiteDll.Tests
         public void HamiltonianCyclesAreListedBothWays()
         {
             Assert.Equal(new[] { "A,B,C,D,A", "A,D,C,B,A" }, Cycles(4, new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 0 }));
+            // The chord A-C leads to the dead end A,C,B, from which the search backtracks.
             Assert.Equal(new[] { "A,B,C,D,E,A", "A,E,D,C,B,A" },
                 Cycles(5, new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 4 }, new[] { 4, 0 }, new[] { 0, 2 }));
+            // With B deleted, the live vertices C, D, E sit at other places than their graph indexes.
+            CHamiltonianCycle.ResetGraph();
+            Draw(CHamiltonianCycle.AddGraph, 5, new int[0][]);
+            CHamiltonianCycle.AddGraph(150, 150, 3);
+            Draw(CHamiltonianCycle.AddGraph, 0, new[] { new[] { 0, 2 }, new[] { 2, 3 }, new[] { 3, 4 }, new[] { 4, 0 } });
+            Assert.Equal(new[] { "A,C,D,E,A", "A,E,D,C,A" },
+                Regex.Matches(CHamiltonianCycle.GenerateAdjacencyMatrix(), @"[A-Z](,[A-Z])+").Cast<Match>().Select(m => m.Value));
             CHamiltonianCycle.ResetGraph();
             Assert.Equal("", CHamiltonianCycle.GenerateAdjacencyMatrix());
         }

@@ -39,6 +39,10 @@ namespace AlgoDesign.Cormen.NPCompleteness
         {
             public int ivertex;
             public string svertex;
+            /// <summary>
+            /// The vertex's index in the graph, which is its row and column in AdjacencyMatrix.
+            /// </summary>
+            public int iGraphIndex;
         }
 
         private static int iSolutionType = 0;
@@ -152,6 +156,7 @@ namespace AlgoDesign.Cormen.NPCompleteness
                         Array.Resize(ref MyVerticesInfo, k);
                         MyVerticesInfo[k - 1].ivertex = k - 1;
                         MyVerticesInfo[k - 1].svertex = Convert.ToChar(iJ + 65).ToString();
+                        MyVerticesInfo[k - 1].iGraphIndex = iJ;
                         k++;
                     }
 
@@ -355,9 +360,9 @@ namespace AlgoDesign.Cormen.NPCompleteness
                 // candidate.
                 for (int i = iVertexPos; i < MyVertices.Length - 1; i++)
                 {
-                    // The adjacency matrix is read with the index into MyVerticesInfo. These match
-                    // the raw graph index only when no vertex has been deleted.
-                    if (AdjacencyMatrix[iPosVertex, i] == 1 && !IsPresent(posA - 1, MyVerticesInfo[i].svertex))
+                    // The adjacency matrix is read with the graph index of each vertex, which
+                    // differs from its index into MyVerticesInfo once a vertex has been deleted.
+                    if (AdjacencyMatrix[MyVerticesInfo[iPosVertex].iGraphIndex, MyVerticesInfo[i].iGraphIndex] == 1 && !IsPresent(posA - 1, MyVerticesInfo[i].svertex))
                     {
                         MyVertices[posA].ivertex = MyVerticesInfo[i].ivertex;
                         MyVertices[posA].svertex = MyVerticesInfo[i].svertex;
@@ -412,7 +417,7 @@ namespace AlgoDesign.Cormen.NPCompleteness
 
                     if (!isvertexpresent)
                     {
-                        if (AdjacencyMatrix[((int)MyVertices[k - 1].ivertex), i] == 1)
+                        if (AdjacencyMatrix[MyVerticesInfo[MyVertices[k - 1].ivertex].iGraphIndex, MyVerticesInfo[i].iGraphIndex] == 1)
                         {
                             iPosVertex = i;
                             isvertexpresent = false;
@@ -440,8 +445,8 @@ namespace AlgoDesign.Cormen.NPCompleteness
                     // Slot k is the last free slot, so the path now holds every vertex.
                     if (k == MyVertices.Length - 2)
                     {
-                        // The cycle counts only if the last vertex links back to vertex 0.
-                        if (AdjacencyMatrix[MyVertices[k].ivertex, 0] == 1)
+                        // The cycle counts only if the last vertex links back to the start vertex.
+                        if (AdjacencyMatrix[MyVerticesInfo[MyVertices[k].ivertex].iGraphIndex, MyVerticesInfo[0].iGraphIndex] == 1)
                         {
 
                             iFinalSolution++;
