@@ -145,6 +145,14 @@ namespace MathWebsiteDll.Tests
             string step = CKnapsackProblem.FillMatrixValues(1);
             Assert.Contains("present on the previous Row 1", step);
             Assert.Contains("Remaining profit is 0", step);
+            // The remaining profit 9 is in row 1 at capacity 6 to 8, not at the capacity 4 left.
+            CKnapsackProblem.GenerateArrayMatrix(3);
+            CKnapsackProblem.Solver("9:9:4:6:4:4:", 8, 0);
+            Assert.Contains("Max Profit is 13", CKnapsackProblem.FillMatrixValues(25));
+            Assert.Contains("include this item with weight 4.", CKnapsackProblem.FillMatrixValues(1));
+            step = CKnapsackProblem.FillMatrixValues(1);
+            Assert.Contains("include this item with weight 4.", step);
+            Assert.Contains("Remaining profit is 0", step);
         }
 
         [Fact]

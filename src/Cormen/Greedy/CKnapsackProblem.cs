@@ -378,6 +378,8 @@ namespace Cormen.Greedy
 
             bool bPresentInPrvRow = false;
             int iRow = iArraySize - 1;
+            // The column of the remaining capacity; it drops by the weight of each item taken.
+            int iCol = iiMaxWeight;
 
             int Findex = 1;
             Array.Resize(ref sZeroOneFinalSolution, Findex);
@@ -396,16 +398,7 @@ namespace Cormen.Greedy
                 {
                     bPresentInPrvRow = true;
 
-                    bool bFound = false;
-                    for (int j = 1; j <= (iiMaxWeight); j++)
-                    {
-
-                        if (Allocatedweight == sknapsackZeroOneSol[iRow, j].CellValue)
-                        {
-                            bFound = true;
-                            break;
-                        }
-                    }
+                    bool bFound = Allocatedweight == sknapsackZeroOneSol[iRow, iCol].CellValue;
 
                     if (!bFound)
                     {
@@ -421,6 +414,7 @@ namespace Cormen.Greedy
 
 
                         Allocatedweight = Allocatedweight - Convert.ToInt32(sProfit[iRow + 1]);
+                        iCol = iCol - Convert.ToInt16(Weight[iRow]);
 
                         SetHighLightArr("Subtract_" + iRow.ToString() + "_" + iiMaxWeight.ToString() + "_" + iArraySize.ToString() + "_" + cAddString.sColorType[2] + "_1");
 
