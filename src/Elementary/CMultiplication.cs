@@ -172,9 +172,9 @@ namespace Elementary {
                     QuestionBank[i].iMultipicand = iMultipicand;
                     QuestionBank[i].iMultiplier = iMultiplier;
 
-                    // Final answer digits are stored least significant first.
-                    QuestionBank[i].aFinalSolution = new string[temp];
-                    for (int j = 0; j < temp; j++) {
+                    // Final answer digits are stored least significant first, one per column.
+                    QuestionBank[i].aFinalSolution = new string[temp2];
+                    for (int j = 0; j < temp2; j++) {
                         if (iFinalValue == 0) {
                             QuestionBank[i].aFinalSolution[j] = ("");
                         } else {

@@ -208,13 +208,18 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void MultiplicationAnswersMatchTheirQuestions()
         {
-            string html = CMultiplication.GenerateMatrix(6, 1, 2, 1);
-            var rows = Rows(html, "DigitCell", true);
-            string[] answers = CMultiplication.GetTestAnswer().TrimEnd(',').Split(',');
-            for (int q = 1; q <= 6; q++)
+            // Without carrying there is no carry row, so the multiplier is row 0, and the sign of a
+            // one-digit multiplier takes a column beyond the answer's digits.
+            foreach (var (count, carry, firstRow) in new[] { (6, 1, 1), (3, 0, 0) })
             {
-                string product = new string(answers[q - 1].Split(new[] { "::" }, StringSplitOptions.None).Last().Replace("Z", "").Reverse().ToArray());
-                Assert.Equal(rows[q + "_1"] * rows[q + "_2"], long.Parse(product));
+                string html = CMultiplication.GenerateMatrix(count, 1, 2, carry);
+                var rows = Rows(html, "DigitCell", true);
+                string[] answers = CMultiplication.GetTestAnswer().TrimEnd(',').Split(',');
+                for (int q = 1; q <= count; q++)
+                {
+                    string product = new string(answers[q - 1].Split(new[] { "::" }, StringSplitOptions.None).Last().Replace("Z", "").Reverse().ToArray());
+                    Assert.Equal(rows[q + "_" + firstRow] * rows[q + "_" + (firstRow + 1)], long.Parse(product));
+                }
             }
         }
 
