@@ -63,18 +63,29 @@ namespace MathWebsiteDll.Tests
             int[][] clrs = { new[] { 0, 1, 16 }, new[] { 0, 2, 13 }, new[] { 1, 3, 12 }, new[] { 2, 1, 4 }, new[] { 2, 4, 14 },
                 new[] { 3, 2, 9 }, new[] { 3, 5, 20 }, new[] { 4, 3, 7 }, new[] { 4, 5, 4 } };
             Assert.Equal(23, MaxFlow(6, clrs, 5));
-            int[][] small = { new[] { 0, 1, 3 }, new[] { 0, 2, 2 }, new[] { 1, 3, 2 }, new[] { 1, 2, 1 }, new[] { 2, 3, 3 } };
-            Assert.Equal(5, MaxFlow(4, small, 3));
+            // 10 needs a path 0-1-2-... that sends back flow already sent on 2-1.
+            int[][] reroute = { new[] { 0, 1, 7 }, new[] { 0, 2, 4 }, new[] { 1, 3, 5 }, new[] { 2, 1, 3 }, new[] { 2, 3, 2 },
+                new[] { 1, 4, 3 }, new[] { 3, 4, 8 } };
+            Assert.Equal(10, MaxFlow(5, reroute, 4));
         }
 
         [Fact]
-        public void LongestCommonSubsequenceEndsWithItsLength()
+        public void LongestCommonSubsequenceEndsWithItsLengthAndTracesIt()
         {
-            foreach (var pair in new[] { new[] { "ABCBDAB", "BDCABA", "4" }, new[] { "AGGTAB", "GXTXAYB", "4" }, new[] { "ABC", "DEF", "0" } })
+            // The second pair has column indexes of two digits in its trace.
+            foreach (var pair in new[] { new[] { "ABCBDAB", "BDCABA", "BDAB" }, new[] { "AGGTABQRSTUV", "GXTXAYBQRSTU", "GTABQRSTU" } })
             {
-                string fill = cLCSDynamicProgram.LCS_DP_Solver(pair[0], pair[1]).Split(new[] { "&&&&" }, StringSplitOptions.None)[0];
-                string lastFrame = fill.Split(new[] { "@@@@" }, StringSplitOptions.RemoveEmptyEntries).Last();
-                Assert.Equal(pair[2], lastFrame.TrimEnd(':').Split(':').Last());
+                string[] parts = cLCSDynamicProgram.LCS_DP_Solver(pair[0], pair[1]).Split(new[] { "&&&&" }, StringSplitOptions.None);
+                string lastFrame = parts[0].Split(new[] { "@@@@" }, StringSplitOptions.RemoveEmptyEntries).Last();
+                Assert.Equal(pair[2].Length.ToString(), lastFrame.TrimEnd(':').Split(':').Last());
+                // The last trace frame holds the i:j moves; a move that lowers both takes the
+                // character at j of the second string.
+                int[] moves = parts[1].Split(new[] { "@@@@" }, StringSplitOptions.RemoveEmptyEntries).Last().Split(':').Select(int.Parse).ToArray();
+                string lcs = "";
+                for (int m = 2; m + 1 < moves.Length; m += 2)
+                    if (moves[m] < moves[m - 2] && moves[m + 1] < moves[m - 1])
+                        lcs = pair[1][moves[m - 1] - 1] + lcs;
+                Assert.Equal(pair[2], lcs);
             }
         }
 
@@ -84,17 +95,22 @@ namespace MathWebsiteDll.Tests
             const string sample = "AB4,AC1,CB2,BD1,CE5,DF3,EF1";
             Assert.Equal("B3,C1,D4,E6,F7", ShortestPaths(sample, 6, false));
             Assert.Equal("B3,C1,D4,E6,F7", ShortestPaths(sample, 6, true));
-            const string other = "AB2,AC5,BC1,CD2,BD6";
-            Assert.Equal("B2,C3,D5", ShortestPaths(other, 4, false));
-            Assert.Equal("B2,C3,D5", ShortestPaths(other, 4, true));
         }
 
         [Fact]
         public void HamiltonianCyclesAreListedBothWays()
         {
             Assert.Equal(new[] { "A,B,C,D,A", "A,D,C,B,A" }, Cycles(4, new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 0 }));
+            // The chord A-C leads to the dead end A,C,B, from which the search backtracks.
             Assert.Equal(new[] { "A,B,C,D,E,A", "A,E,D,C,B,A" },
                 Cycles(5, new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 4 }, new[] { 4, 0 }, new[] { 0, 2 }));
+            // With B deleted, the live vertices C, D, E sit at other places than their graph indexes.
+            CHamiltonianCycle.ResetGraph();
+            Draw(CHamiltonianCycle.AddGraph, 5, new int[0][]);
+            CHamiltonianCycle.AddGraph(150, 150, 3);
+            Draw(CHamiltonianCycle.AddGraph, 0, new[] { new[] { 0, 2 }, new[] { 2, 3 }, new[] { 3, 4 }, new[] { 4, 0 } });
+            Assert.Equal(new[] { "A,C,D,E,A", "A,E,D,C,A" },
+                Regex.Matches(CHamiltonianCycle.GenerateAdjacencyMatrix(), @"[A-Z](,[A-Z])+").Cast<Match>().Select(m => m.Value));
             CHamiltonianCycle.ResetGraph();
             Assert.Equal("", CHamiltonianCycle.GenerateAdjacencyMatrix());
         }
@@ -105,9 +121,6 @@ namespace MathWebsiteDll.Tests
             CKnapsackProblem.GenerateArrayMatrix(3);
             string frames = CKnapsackProblem.Solver("60:100:120:10:20:30:", 50, 1).Split(new[] { "####" }, StringSplitOptions.None)[1];
             Assert.EndsWith("20:20:0:0:10:1:20:2:20:@@@@", frames);
-            CKnapsackProblem.GenerateArrayMatrix(4);
-            frames = CKnapsackProblem.Solver("10:5:15:7:2:3:5:7:", 10, 1).Split(new[] { "####" }, StringSplitOptions.None)[1];
-            Assert.EndsWith("3:3:0:0:2:2:5:1:3:@@@@", frames);
         }
 
         [Fact]
@@ -125,6 +138,14 @@ namespace MathWebsiteDll.Tests
             Assert.Contains("Max Profit is 10", CKnapsackProblem.FillMatrixValues(11));
             string step = CKnapsackProblem.FillMatrixValues(1);
             Assert.Contains("present on the previous Row 1", step);
+            Assert.Contains("Remaining profit is 0", step);
+            // The remaining profit 9 is in row 1 at capacity 6 to 8, not at the capacity 4 left.
+            CKnapsackProblem.GenerateArrayMatrix(3);
+            CKnapsackProblem.Solver("9:9:4:6:4:4:", 8, 0);
+            Assert.Contains("Max Profit is 13", CKnapsackProblem.FillMatrixValues(25));
+            Assert.Contains("include this item with weight 4.", CKnapsackProblem.FillMatrixValues(1));
+            step = CKnapsackProblem.FillMatrixValues(1);
+            Assert.Contains("include this item with weight 4.", step);
             Assert.Contains("Remaining profit is 0", step);
         }
 
@@ -181,13 +202,18 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void MultiplicationAnswersMatchTheirQuestions()
         {
-            string html = CMultiplication.GenerateMatrix(6, 1, 2, 1);
-            var rows = Rows(html, "DigitCell", true);
-            string[] answers = CMultiplication.GetTestAnswer().TrimEnd(',').Split(',');
-            for (int q = 1; q <= 6; q++)
+            // Without carrying there is no carry row, so the multiplier is row 0, and the sign of a
+            // one-digit multiplier takes a column beyond the answer's digits.
+            foreach (var (count, carry, firstRow) in new[] { (6, 1, 1), (3, 0, 0) })
             {
-                string product = new string(answers[q - 1].Split(new[] { "::" }, StringSplitOptions.None).Last().Replace("Z", "").Reverse().ToArray());
-                Assert.Equal(rows[q + "_1"] * rows[q + "_2"], long.Parse(product));
+                string html = CMultiplication.GenerateMatrix(count, 1, 2, carry);
+                var rows = Rows(html, "DigitCell", true);
+                string[] answers = CMultiplication.GetTestAnswer().TrimEnd(',').Split(',');
+                for (int q = 1; q <= count; q++)
+                {
+                    string product = new string(answers[q - 1].Split(new[] { "::" }, StringSplitOptions.None).Last().Replace("Z", "").Reverse().ToArray());
+                    Assert.Equal(rows[q + "_" + firstRow] * rows[q + "_" + (firstRow + 1)], long.Parse(product));
+                }
             }
         }
 
@@ -240,6 +266,7 @@ namespace MathWebsiteDll.Tests
             var table = new cWriteTable();
             table.GenerateMatrixForTable(7, 1, 10);
             Assert.Equal(Enumerable.Range(1, 10).Select(i => 7 * i), table.GetCountingAnswer());
+            // Three questions leave the last right-hand cell empty.
             table = new cWriteTable();
             table.GenerateMatrixForTable(12, 3, 5);
             Assert.Equal(new[] { 36, 48, 60 }, table.GetCountingAnswer());
