@@ -81,16 +81,17 @@ namespace Differentiation
 
         /// <summary>
         /// Splits the expression into a flat list of tokens with nested child lists for brackets.
-        /// All state is static, so this is not reentrant and each call resets the list and the cos
-        /// flag.
+        /// All state is static, so this is not reentrant and each call resets the list, the cos
+        /// flag and the leading-minus flag.
         /// </summary>
         public static List<cTokenValue> Token(string sValue, string variable = "x")
         {
-            // OpenBracketCount and FirstCharMinus are not reset here, so an unbalanced bracket or
-            // a leading minus carries into the next call.
+            // OpenBracketCount is not reset here, so an unbalanced bracket carries into the next
+            // call.
             Variable = variable;
             TokenValue = new List<cTokenValue>();
             CosFound = false;
+            FirstCharMinus = false;
             string _sToken = "";
             int _coefficient = 0;
             char Lsign = ' ';
@@ -435,7 +436,8 @@ namespace Differentiation
         /// <summary>
         /// Keys have the form "coefficient,name,power,sign,coefficient,name,power". A constant
         /// leaves out its name, so "1,1" is the constant 1 with power 1. Values have the form
-        /// "name,^:power" or "name,(2@)", where @ is replaced by the argument.
+        /// "name,^:power" or "name,(2@)", where @ is replaced by the argument; a leading "-," makes
+        /// the result negative.
         /// </summary>
         private static void FillFormula()
         {
@@ -445,9 +447,9 @@ namespace Differentiation
 
 
             Formulas.Add("1,1,-,1,sin,2", "cos,^:2");
-            Formulas.Add("1,sin,2,-,1,1", "cos,^:2");
+            Formulas.Add("1,sin,2,-,1,1", "-,cos,^:2");
             Formulas.Add("1,1,-,1,cos,2", "sin,^:2");
-            Formulas.Add("1,cos,2,-,1,1", "sin,^:2");
+            Formulas.Add("1,cos,2,-,1,1", "-,sin,^:2");
 
             Formulas.Add("1,sec,2,-,1,1", "tan,^:2");
             Formulas.Add("1,1,-,1,sec,2", "-,tan,^:2");
@@ -457,8 +459,8 @@ namespace Differentiation
 
             Formulas.Add("1,cos,2,-,1,sin,2", "cos,(2@)");
             Formulas.Add("2,cos,2,-,1,1", "cos,(2@)");
-            Formulas.Add("2,sin,2,-,1,1", "cos,(2@)");
-            Formulas.Add("1,1,-,2,cos,2", "cos,(2@)");
+            Formulas.Add("2,sin,2,-,1,1", "-,cos,(2@)");
+            Formulas.Add("1,1,-,2,cos,2", "-,cos,(2@)");
             Formulas.Add("1,1,-,2,sin,2", "cos,(2@)");
             
            
@@ -481,10 +483,9 @@ namespace Differentiation
             {
                 if (string.IsNullOrEmpty(value))
                     continue;
-                // Entries containing '-' are skipped, so a leading minus in a result is dropped
-                // and not applied to the sign.
+                // A '-' field makes the result negative.
                 if (value.Contains("-"))
-                    continue;
+                    t.Coefficient = -t.Coefficient;
                 else if (value.Contains("@"))
                     t.BracketValue = value.Replace("@", bracket);
                 else if (value.Contains("^"))
@@ -515,6 +516,9 @@ namespace Differentiation
             FillFormula();
             Variable = variable;
             TokenValue = cTokenize.Token(expression, Variable);
+            // A leading minus belongs to the first term.
+            if (cTokenize.FirstCharMinus)
+                TokenValue[0].Coefficient = -TokenValue[0].Coefficient;
             return solverN(TokenValue);
         }
         private static bool IsTrigoTypes(cTokenValue First)
@@ -638,6 +642,12 @@ namespace Differentiation
             {
                 string _sToken = exp.Token == Variable ? "" : exp.Token == "e" ? "e^" : exp.Token;
                 string _sign = sign == '*' ? "" : sign.ToString().Trim();
+                // A negative coefficient turns the sign in front, so -1 is written as a lone minus.
+                if (Coefficient < 0)
+                {
+                    _sign = _sign == "-" ? "+" : _sign == "+" ? "-" : _sign + "-";
+                    Coefficient = -Coefficient;
+                }
 
                 // for constant value power should not appear
                 if (exp.eTokenType == TokenType.eConstant)

@@ -22,6 +22,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("cos(2x)", cSimplify.Simplify("cos(x)^2-sin(x)^2"));
             Assert.Equal("cos(2x)", cSimplify.Simplify("1-2sin(x)^2"));
             Assert.Equal("3sinx^2+1", cSimplify.Simplify("3sin(x)^2+1"));
+            // A table result with a minus, and a leading minus on the first term.
+            Assert.Equal("-sinx^2", cSimplify.Simplify("cos(x)^2-1"));
+            Assert.Equal("-sinx^2", cSimplify.Simplify("-sin(x)^2"));
         }
 
         [Fact]
