@@ -309,7 +309,8 @@ namespace Differentiation
                             AddValue(_coefficient, _sToken, TokenType.eTrigo, pos);
                             _coefficient =0;
                             _sToken = "";
-                            // A variable before the name, as in "xsin(x)", no longer owns the bracket.
+                            // Lsign is cleared so that a variable before the name, as in "xsin(x)",
+                            // does not take the bracket that follows as its own.
                             Lsign = ' ';
                         }
                         else
