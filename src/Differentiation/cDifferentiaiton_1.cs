@@ -382,7 +382,7 @@ namespace Differentiation
             cTokenValue Next = Tokens[pos + 1];
             if ( pos < 0)
             {
-                if ( Next.eTokenType == TokenType.eTrigo)
+                if ( Next.eTokenType == TokenType.eTrigo || Next.eTokenType == TokenType.ePowerTrigo)
                 {
                     return DiffVariable.DiffrentionSign[Next.Pos] == 1 ? 1 : -1;
                 }
@@ -392,7 +392,7 @@ namespace Differentiation
             char ch = Tokens[pos].Sign;
             int sign = 1;
             // (3x + 2sinx )^2
-            if ( Next.eTokenType == TokenType.eTrigo)
+            if ( Next.eTokenType == TokenType.eTrigo || Next.eTokenType == TokenType.ePowerTrigo)
             {
                 if ( ch == '+' || ch == '*' || ch == '/')
                 {
@@ -634,7 +634,8 @@ namespace Differentiation
                 }
                 if (IsPower(t.eTokenType) )
                 {
-                    var TokenName = t.eTokenType == TokenType.ePower ? t.Token : t.Token + t.BracketValue;
+                    // A function keeps a "*" that takes its argument later, as its derivative does.
+                    var TokenName = t.eTokenType == TokenType.ePower ? t.Token : t.Token + "*";
                     if (t.Power - 1 > 0)
                     {
                         if (t.Power - 1 == 1)

@@ -61,6 +61,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2/(2x+1)", Derive("ln(2x+1)"));
             Assert.Equal("2*3cos(2x)", Derive("3sin(2x)"));
             Assert.Equal("2x+sin(x)", Derive("x^2-cos(x)"));
+            // A power of a function keeps its argument and the function's sign.
+            Assert.Equal("-2cos(x)sin(x)", Derive("cos(x)^2"));
         }
 
         [Fact]
