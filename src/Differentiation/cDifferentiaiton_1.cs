@@ -612,6 +612,9 @@ namespace Differentiation
                 }
                 if ( t.eTokenType != TokenType.eVariable || t.child != null)
                     U_X= GetSign(i-1, Tokens, signtype);
+                // A leading minus turns the sign of the first term.
+                if (i == 0 && !IsChild && cTokenize.FirstCharMinus)
+                    U_X = -U_X;
                 if (t.child != null)
                 {
                     expression = SolveExpressionN(t.child, true);

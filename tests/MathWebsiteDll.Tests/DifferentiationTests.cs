@@ -46,6 +46,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2x", Derive("x^2-2"));
             Assert.Equal("3x^2-2", Derive("x^3-2x+1"));
             Assert.Equal("0", Derive("5"));
+            Assert.Equal("-6x+2", Derive("-3x^2+2x"));
         }
 
         [Fact]
