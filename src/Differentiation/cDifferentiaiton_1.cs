@@ -297,18 +297,20 @@ namespace Differentiation
             return sValue;
         }
         /// <summary>
-        /// Product rule f'g + fg'; the second term always carries its own sign.
+        /// Product rule f'g + fg'; the second term always carries its own sign, turned by a '-'
+        /// before the product (Join -1) as the first term's sign already is.
         /// </summary>
-        private string MultiplyDerivative(int Pos, cTokenValue First, cTokenValue Second)
+        private string MultiplyDerivative(int Pos, cTokenValue First, cTokenValue Second, int Join)
         {
             var sValue = "";
             sValue = First.differentationValue.GetSign(Pos) + First.differentationValue.ChildDiff + First.differentationValue.sValue.Replace("*", First.differentationValue.Expression) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
-            sValue += Second.differentationValue.GetSign(1) + Second.differentationValue.ChildDiff + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
+            sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Second.differentationValue.ChildDiff + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
             return sValue;
         }
         public string Solver(string value)
         {
             var Tokens = cTokenize.Token(value);
+            bool FirstMinus = cTokenize.FirstCharMinus;
             SolveExpressionN( Tokens);
             var FinalSolution = this.FinalSolution(Tokens);
             var Solution = "";
@@ -317,11 +319,14 @@ namespace Differentiation
                 var cValue = Tokens[x];
                 if ( !cValue.SkipIt)
                 {
+                    // The sign before the term; a '-' turns both halves of a product.
+                    int Join = (x == 0 ? FirstMinus : Tokens[x - 1].Sign == '-') ? -1 : 1;
                     if (cValue.Sign == '*' )
                     {
-                        var Temp = MultiplyDerivative(x, cValue, Tokens[x + 1]);
+                        var Temp = MultiplyDerivative(x, cValue, Tokens[x + 1], Join);
                         Tokens[x+1].SkipIt = true;
-                        Temp = cSimplify.Simplify(Temp);
+                        // Simplify takes a leading '-' but not a leading '+', which is put back below.
+                        Temp = cSimplify.Simplify(Temp.TrimStart('+'));
                         bool move = false;
                         // A chain of "*" joins is differentiated again on the combined product.
                         // Tokens[x + 1] must exist, so a trailing "*" throws.
@@ -334,7 +339,7 @@ namespace Differentiation
                         }
                         if ( !move )
                         {
-                            Solution += Temp;
+                            Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp;
                         }
                         ++x; 
                     }

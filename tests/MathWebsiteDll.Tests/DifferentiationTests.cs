@@ -71,6 +71,9 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal("e^x+xe^x", Derive("xe^x-1"));
             Assert.Equal("sinx+xcosx", Derive("xsin(x)"));
+            // A product after the first term, joined by '+' and by '-'.
+            Assert.Equal("2x+sinx+xcosx", Derive("x^2+xsin(x)"));
+            Assert.Equal("2x-sinx-xcosx", Derive("x^2-xsin(x)"));
         }
     }
 }
