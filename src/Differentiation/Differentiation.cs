@@ -127,6 +127,13 @@ namespace Differentiation
 
                 if (sign == '/')
                 {
+                    // A number still pending is the power of the last token after '^', or else a
+                    // constant numerator.
+                    if (Lsign == '^')
+                        UpdatePower(Lsign, ref _coefficient);
+                    else if (_coefficient != 0)
+                        AddValue(TokenType.eConstant, 0, _coefficient);
+                    _coefficient = 0;
                     ChangeSignToMultiplyOrDivide('/');
                     Lsign = sign;
                 }

@@ -319,7 +319,7 @@ namespace Differentiation
                 var cValue = Tokens[x];
                 if ( !cValue.SkipIt)
                 {
-                    // The sign before the term; a '-' turns both halves of a product.
+                    // The sign before the term; a '-' turns both halves of a product or quotient.
                     int Join = (x == 0 ? FirstMinus : Tokens[x - 1].Sign == '-') ? -1 : 1;
                     if (cValue.Sign == '*' )
                     {
@@ -342,6 +342,23 @@ namespace Differentiation
                             Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp;
                         }
                         ++x; 
+                    }
+                    else if (cValue.Sign == '/')
+                    {
+                        // Quotient rule (gf' - fg')/g^2: GetSign has turned the sign of g' and a
+                        // constant f is in g' already. A derivative that starts with a digit goes
+                        // before the other factor, any other after it.
+                        var Den = Tokens[x + 1];
+                        string f = cSimplify.GetExpression(cValue, ' '), g = cSimplify.GetExpression(Den, ' ');
+                        Den.SkipIt = true;
+                        string fd = Single(1, cValue), gd = (Den.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Single(1, Den).Substring(1);
+                        var Temp = (cValue.differentationValue.sValue == "" ? "" : Char.IsDigit(fd[1]) ? fd + g : fd.Insert(1, g))
+                            + (Den.differentationValue.sValue == "" ? "" : cValue.eTokenType == TokenType.eConstant ? gd : Char.IsDigit(gd[1]) ? gd + f : gd.Insert(1, f));
+                        Temp = cSimplify.Simplify(Temp.TrimStart('+'));
+                        if (cValue.differentationValue.sValue != "" && Den.differentationValue.sValue != "")
+                            Temp = "(" + Temp + ")";
+                        Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp + "/(" + g + ")^2";
+                        ++x;
                     }
                     else if (cValue.differentationValue.sValue != "") {
                         Solution += Single(Solution == "" ? 0 : x, cValue);
@@ -609,7 +626,8 @@ namespace Differentiation
             {
                 var U_X = 1;
                 string token = "";
-                var Coefficient = 1;
+                // A constant numerator is taken into the derivative of its denominator.
+                var Coefficient = signtype == eSignType.edivide && Tokens[i - 1].eTokenType == TokenType.eConstant ? Tokens[i - 1].Coefficient : 1;
                 // The last token joins to nothing, so its operator is set to '+'.
                 if ( Tokens[Tokens.Count-1] == t)
                 {
@@ -636,9 +654,9 @@ namespace Differentiation
                 if ( t.eTokenType != TokenType.eVariable)
                 {
                     if (IsPower(t.eTokenType))
-                        token += (t.Power * t.Coefficient) ;
+                        token += (t.Power * t.Coefficient * Coefficient) ;
                     else if ( t.Sign != '*')
-                        token += t.Coefficient == 1?  "" : t.Coefficient.ToString();
+                        token += t.Coefficient * Coefficient == 1?  "" : (t.Coefficient * Coefficient).ToString();
                 }
                 if (IsPower(t.eTokenType) )
                 {
@@ -661,17 +679,15 @@ namespace Differentiation
                 {
                     token += DiffVariable.GetSpecialDiff(t.Pos, "*", t.Coefficient);
                 }
-                // The token after "/" is the denominator, so the quotient's "/(...)^2" is added to
-                // it here.
+                // The token after "/" is the denominator; Solver puts the quotient together from the
+                // two derivatives, so the term after the denominator is an ordinary one again.
                 if (signtype == eSignType.edivide)
                 { // divide by previous
-                    token = "(" + token + ")";
-                    token += "/" + NextTokenString(Tokens[i], Tokens[i], token, Coefficient ) + "^2";
+                    signtype = eSignType.enone;
                 }
                 else if ( t.Sign == '/')
                 {
                     signtype = eSignType.edivide;
-                    token += NextTokenString(Tokens[i], Tokens[i+1], token, Coefficient);
                     itemp = 0;
                 }
                 else

@@ -74,6 +74,10 @@ namespace MathWebsiteDll.Tests
             // A product after the first term, joined by '+' and by '-'.
             Assert.Equal("2x+sinx+xcosx", Derive("x^2+xsin(x)"));
             Assert.Equal("2x-sinx-xcosx", Derive("x^2-xsin(x)"));
+            // Quotient rule: both halves, a constant numerator, and a power before the '/'.
+            Assert.Equal("(xcosx-sinx)/(x)^2", Derive("sin(x)/x"));
+            Assert.Equal("-6x/(x^2)^2", Derive("3/x^2"));
+            Assert.Equal("(2xsinx-x^2cosx)/(sinx)^2", Derive("x^2/sin(x)"));
         }
     }
 }
