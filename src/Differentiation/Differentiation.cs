@@ -269,7 +269,7 @@ namespace Differentiation
                     {
                         AddSignAndCoefforPower(sign, 1, _coefficient);
                     }
-                    else if (Lsign.ToString() == Variable)
+                    else if (Lsign.ToString() == Variable && _coefficient != 0)
                     {
                         AddValue(_coefficient, Variable, TokenType.ePower, 0);
                     }

@@ -47,6 +47,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("3x^2-2", Derive("x^3-2x+1"));
             Assert.Equal("0", Derive("5"));
             Assert.Equal("-6x+2", Derive("-3x^2+2x"));
+            // A '-' straight after the variable.
+            Assert.Equal("3-2x", Derive("3x-x^2"));
         }
 
         [Fact]
