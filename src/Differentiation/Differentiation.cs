@@ -81,16 +81,17 @@ namespace Differentiation
 
         /// <summary>
         /// Splits the expression into a flat list of tokens with nested child lists for brackets.
-        /// All state is static, so this is not reentrant and each call resets the list and the cos
-        /// flag.
+        /// All state is static, so this is not reentrant and each call resets the list, the cos
+        /// flag and the leading-minus flag.
         /// </summary>
         public static List<cTokenValue> Token(string sValue, string variable = "x")
         {
-            // OpenBracketCount and FirstCharMinus are not reset here, so an unbalanced bracket or
-            // a leading minus carries into the next call.
+            // OpenBracketCount is not reset here, so an unbalanced bracket carries into the next
+            // call.
             Variable = variable;
             TokenValue = new List<cTokenValue>();
             CosFound = false;
+            FirstCharMinus = false;
             string _sToken = "";
             int _coefficient = 0;
             char Lsign = ' ';
@@ -126,6 +127,13 @@ namespace Differentiation
 
                 if (sign == '/')
                 {
+                    // A number still pending is the power of the last token after '^', or else a
+                    // constant numerator.
+                    if (Lsign == '^')
+                        UpdatePower(Lsign, ref _coefficient);
+                    else if (_coefficient != 0)
+                        AddValue(TokenType.eConstant, 0, _coefficient);
+                    _coefficient = 0;
                     ChangeSignToMultiplyOrDivide('/');
                     Lsign = sign;
                 }
@@ -261,7 +269,7 @@ namespace Differentiation
                     {
                         AddSignAndCoefforPower(sign, 1, _coefficient);
                     }
-                    else if (Lsign.ToString() == Variable)
+                    else if (Lsign.ToString() == Variable && _coefficient != 0)
                     {
                         AddValue(_coefficient, Variable, TokenType.ePower, 0);
                     }
@@ -308,7 +316,8 @@ namespace Differentiation
                             AddValue(_coefficient, _sToken, TokenType.eTrigo, pos);
                             _coefficient =0;
                             _sToken = "";
-                            // A variable before the name, as in "xsin(x)", no longer owns the bracket.
+                            // Lsign is cleared so that a variable before the name, as in "xsin(x)",
+                            // does not take the bracket that follows as its own.
                             Lsign = ' ';
                         }
                         else
@@ -435,7 +444,8 @@ namespace Differentiation
         /// <summary>
         /// Keys have the form "coefficient,name,power,sign,coefficient,name,power". A constant
         /// leaves out its name, so "1,1" is the constant 1 with power 1. Values have the form
-        /// "name,^:power" or "name,(2@)", where @ is replaced by the argument.
+        /// "name,^:power" or "name,(2@)", where @ is replaced by the argument; a leading "-," makes
+        /// the result negative.
         /// </summary>
         private static void FillFormula()
         {
@@ -445,9 +455,9 @@ namespace Differentiation
 
 
             Formulas.Add("1,1,-,1,sin,2", "cos,^:2");
-            Formulas.Add("1,sin,2,-,1,1", "cos,^:2");
+            Formulas.Add("1,sin,2,-,1,1", "-,cos,^:2");
             Formulas.Add("1,1,-,1,cos,2", "sin,^:2");
-            Formulas.Add("1,cos,2,-,1,1", "sin,^:2");
+            Formulas.Add("1,cos,2,-,1,1", "-,sin,^:2");
 
             Formulas.Add("1,sec,2,-,1,1", "tan,^:2");
             Formulas.Add("1,1,-,1,sec,2", "-,tan,^:2");
@@ -457,8 +467,8 @@ namespace Differentiation
 
             Formulas.Add("1,cos,2,-,1,sin,2", "cos,(2@)");
             Formulas.Add("2,cos,2,-,1,1", "cos,(2@)");
-            Formulas.Add("2,sin,2,-,1,1", "cos,(2@)");
-            Formulas.Add("1,1,-,2,cos,2", "cos,(2@)");
+            Formulas.Add("2,sin,2,-,1,1", "-,cos,(2@)");
+            Formulas.Add("1,1,-,2,cos,2", "-,cos,(2@)");
             Formulas.Add("1,1,-,2,sin,2", "cos,(2@)");
             
            
@@ -481,10 +491,9 @@ namespace Differentiation
             {
                 if (string.IsNullOrEmpty(value))
                     continue;
-                // Entries containing '-' are skipped, so a leading minus in a result is dropped
-                // and not applied to the sign.
+                // A '-' field makes the result negative.
                 if (value.Contains("-"))
-                    continue;
+                    t.Coefficient = -t.Coefficient;
                 else if (value.Contains("@"))
                     t.BracketValue = value.Replace("@", bracket);
                 else if (value.Contains("^"))
@@ -515,6 +524,9 @@ namespace Differentiation
             FillFormula();
             Variable = variable;
             TokenValue = cTokenize.Token(expression, Variable);
+            // A leading minus belongs to the first term.
+            if (cTokenize.FirstCharMinus)
+                TokenValue[0].Coefficient = -TokenValue[0].Coefficient;
             return solverN(TokenValue);
         }
         private static bool IsTrigoTypes(cTokenValue First)
@@ -638,6 +650,12 @@ namespace Differentiation
             {
                 string _sToken = exp.Token == Variable ? "" : exp.Token == "e" ? "e^" : exp.Token;
                 string _sign = sign == '*' ? "" : sign.ToString().Trim();
+                // A negative coefficient turns the sign in front, so -1 is written as a lone minus.
+                if (Coefficient < 0)
+                {
+                    _sign = _sign == "-" ? "+" : _sign == "+" ? "-" : _sign + "-";
+                    Coefficient = -Coefficient;
+                }
 
                 // for constant value power should not appear
                 if (exp.eTokenType == TokenType.eConstant)

@@ -297,18 +297,20 @@ namespace Differentiation
             return sValue;
         }
         /// <summary>
-        /// Product rule f'g + fg'; the second term always carries its own sign.
+        /// Product rule f'g + fg'; the second term always carries its own sign, turned by a '-'
+        /// before the product (Join -1) as the first term's sign already is.
         /// </summary>
-        private string MultiplyDerivative(int Pos, cTokenValue First, cTokenValue Second)
+        private string MultiplyDerivative(int Pos, cTokenValue First, cTokenValue Second, int Join)
         {
             var sValue = "";
             sValue = First.differentationValue.GetSign(Pos) + First.differentationValue.ChildDiff + First.differentationValue.sValue.Replace("*", First.differentationValue.Expression) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
-            sValue += Second.differentationValue.GetSign(1) + Second.differentationValue.ChildDiff + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
+            sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Second.differentationValue.ChildDiff + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
             return sValue;
         }
         public string Solver(string value)
         {
             var Tokens = cTokenize.Token(value);
+            bool FirstMinus = cTokenize.FirstCharMinus;
             SolveExpressionN( Tokens);
             var FinalSolution = this.FinalSolution(Tokens);
             var Solution = "";
@@ -317,11 +319,14 @@ namespace Differentiation
                 var cValue = Tokens[x];
                 if ( !cValue.SkipIt)
                 {
+                    // The sign before the term; a '-' turns both halves of a product or quotient.
+                    int Join = (x == 0 ? FirstMinus : Tokens[x - 1].Sign == '-') ? -1 : 1;
                     if (cValue.Sign == '*' )
                     {
-                        var Temp = MultiplyDerivative(x, cValue, Tokens[x + 1]);
+                        var Temp = MultiplyDerivative(x, cValue, Tokens[x + 1], Join);
                         Tokens[x+1].SkipIt = true;
-                        Temp = cSimplify.Simplify(Temp);
+                        // Simplify takes a leading '-' but not a leading '+', which is put back below.
+                        Temp = cSimplify.Simplify(Temp.TrimStart('+'));
                         bool move = false;
                         // A chain of "*" joins is differentiated again on the combined product.
                         // Tokens[x + 1] must exist, so a trailing "*" throws.
@@ -334,9 +339,26 @@ namespace Differentiation
                         }
                         if ( !move )
                         {
-                            Solution += Temp;
+                            Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp;
                         }
                         ++x; 
+                    }
+                    else if (cValue.Sign == '/')
+                    {
+                        // Quotient rule (gf' - fg')/g^2: GetSign has turned the sign of g' and a
+                        // constant f is in g' already. A derivative that starts with a digit goes
+                        // before the other factor, any other after it.
+                        var Den = Tokens[x + 1];
+                        string f = cSimplify.GetExpression(cValue, ' '), g = cSimplify.GetExpression(Den, ' ');
+                        Den.SkipIt = true;
+                        string fd = Single(1, cValue), gd = (Den.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Single(1, Den).Substring(1);
+                        var Temp = (cValue.differentationValue.sValue == "" ? "" : Char.IsDigit(fd[1]) ? fd + g : fd.Insert(1, g))
+                            + (Den.differentationValue.sValue == "" ? "" : cValue.eTokenType == TokenType.eConstant ? gd : Char.IsDigit(gd[1]) ? gd + f : gd.Insert(1, f));
+                        Temp = cSimplify.Simplify(Temp.TrimStart('+'));
+                        if (cValue.differentationValue.sValue != "" && Den.differentationValue.sValue != "")
+                            Temp = "(" + Temp + ")";
+                        Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp + "/(" + g + ")^2";
+                        ++x;
                     }
                     else if (cValue.differentationValue.sValue != "") {
                         Solution += Single(Solution == "" ? 0 : x, cValue);
@@ -382,7 +404,7 @@ namespace Differentiation
             cTokenValue Next = Tokens[pos + 1];
             if ( pos < 0)
             {
-                if ( Next.eTokenType == TokenType.eTrigo)
+                if ( Next.eTokenType == TokenType.eTrigo || Next.eTokenType == TokenType.ePowerTrigo)
                 {
                     return DiffVariable.DiffrentionSign[Next.Pos] == 1 ? 1 : -1;
                 }
@@ -392,7 +414,7 @@ namespace Differentiation
             char ch = Tokens[pos].Sign;
             int sign = 1;
             // (3x + 2sinx )^2
-            if ( Next.eTokenType == TokenType.eTrigo)
+            if ( Next.eTokenType == TokenType.eTrigo || Next.eTokenType == TokenType.ePowerTrigo)
             {
                 if ( ch == '+' || ch == '*' || ch == '/')
                 {
@@ -604,7 +626,8 @@ namespace Differentiation
             {
                 var U_X = 1;
                 string token = "";
-                var Coefficient = 1;
+                // A constant numerator is taken into the derivative of its denominator.
+                var Coefficient = signtype == eSignType.edivide && Tokens[i - 1].eTokenType == TokenType.eConstant ? Tokens[i - 1].Coefficient : 1;
                 // The last token joins to nothing, so its operator is set to '+'.
                 if ( Tokens[Tokens.Count-1] == t)
                 {
@@ -612,6 +635,9 @@ namespace Differentiation
                 }
                 if ( t.eTokenType != TokenType.eVariable || t.child != null)
                     U_X= GetSign(i-1, Tokens, signtype);
+                // A leading minus turns the sign of the first term.
+                if (i == 0 && !IsChild && cTokenize.FirstCharMinus)
+                    U_X = -U_X;
                 if (t.child != null)
                 {
                     expression = SolveExpressionN(t.child, true);
@@ -628,13 +654,14 @@ namespace Differentiation
                 if ( t.eTokenType != TokenType.eVariable)
                 {
                     if (IsPower(t.eTokenType))
-                        token += (t.Power * t.Coefficient) ;
+                        token += (t.Power * t.Coefficient * Coefficient) ;
                     else if ( t.Sign != '*')
-                        token += t.Coefficient == 1?  "" : t.Coefficient.ToString();
+                        token += t.Coefficient * Coefficient == 1?  "" : (t.Coefficient * Coefficient).ToString();
                 }
                 if (IsPower(t.eTokenType) )
                 {
-                    var TokenName = t.eTokenType == TokenType.ePower ? t.Token : t.Token + t.BracketValue;
+                    // A function keeps a "*" that takes its argument later, as its derivative does.
+                    var TokenName = t.eTokenType == TokenType.ePower ? t.Token : t.Token + "*";
                     if (t.Power - 1 > 0)
                     {
                         if (t.Power - 1 == 1)
@@ -652,17 +679,15 @@ namespace Differentiation
                 {
                     token += DiffVariable.GetSpecialDiff(t.Pos, "*", t.Coefficient);
                 }
-                // The token after "/" is the denominator, so the quotient's "/(...)^2" is added to
-                // it here.
+                // The token after "/" is the denominator; Solver puts the quotient together from the
+                // two derivatives, so the term after the denominator is an ordinary one again.
                 if (signtype == eSignType.edivide)
                 { // divide by previous
-                    token = "(" + token + ")";
-                    token += "/" + NextTokenString(Tokens[i], Tokens[i], token, Coefficient ) + "^2";
+                    signtype = eSignType.enone;
                 }
                 else if ( t.Sign == '/')
                 {
                     signtype = eSignType.edivide;
-                    token += NextTokenString(Tokens[i], Tokens[i+1], token, Coefficient);
                     itemp = 0;
                 }
                 else

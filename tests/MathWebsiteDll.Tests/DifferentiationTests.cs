@@ -22,6 +22,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("cos(2x)", cSimplify.Simplify("cos(x)^2-sin(x)^2"));
             Assert.Equal("cos(2x)", cSimplify.Simplify("1-2sin(x)^2"));
             Assert.Equal("3sinx^2+1", cSimplify.Simplify("3sin(x)^2+1"));
+            // A table result with a minus, and a leading minus on the first term.
+            Assert.Equal("-sinx^2", cSimplify.Simplify("cos(x)^2-1"));
+            Assert.Equal("-sinx^2", cSimplify.Simplify("-sin(x)^2"));
         }
 
         [Fact]
@@ -43,6 +46,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2x", Derive("x^2-2"));
             Assert.Equal("3x^2-2", Derive("x^3-2x+1"));
             Assert.Equal("0", Derive("5"));
+            Assert.Equal("-6x+2", Derive("-3x^2+2x"));
+            // A '-' straight after the variable.
+            Assert.Equal("3-2x", Derive("3x-x^2"));
         }
 
         [Fact]
@@ -58,6 +64,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2/(2x+1)", Derive("ln(2x+1)"));
             Assert.Equal("2*3cos(2x)", Derive("3sin(2x)"));
             Assert.Equal("2x+sin(x)", Derive("x^2-cos(x)"));
+            // A power of a function keeps its argument and the function's sign.
+            Assert.Equal("-2cos(x)sin(x)", Derive("cos(x)^2"));
         }
 
         [Fact]
@@ -65,6 +73,13 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal("e^x+xe^x", Derive("xe^x-1"));
             Assert.Equal("sinx+xcosx", Derive("xsin(x)"));
+            // A product after the first term, joined by '+' and by '-'.
+            Assert.Equal("2x+sinx+xcosx", Derive("x^2+xsin(x)"));
+            Assert.Equal("2x-sinx-xcosx", Derive("x^2-xsin(x)"));
+            // Quotient rule: both halves, a constant numerator, and a power before the '/'.
+            Assert.Equal("(xcosx-sinx)/(x)^2", Derive("sin(x)/x"));
+            Assert.Equal("-6x/(x^2)^2", Derive("3/x^2"));
+            Assert.Equal("(2xsinx-x^2cosx)/(sinx)^2", Derive("x^2/sin(x)"));
         }
     }
 }
