@@ -39,22 +39,23 @@ namespace FenvaLix
             }
             // rowNum was incremented once past the last step.
             rowNum = rowNum - 1;
+            string sAnswer = rowNum.ToString();
             if (number < 0)
             {
-                cAddString.AddString("" + "∵ " + "number become negative,∴ Square Root of for given number(" + Samenumber + "), doesn't exists", EColorName.ERed_);
+                sAnswer = "" + "∵ " + "number become negative,∴ Square Root of for given number(" + Samenumber + "), doesn't exists";
+                cAddString.AddString(sAnswer, EColorName.ERed_);
             }
             else
             {
                 cAddString.AddString(
                     "From " + Samenumber + ",We have subtracted successive odd number starting from 1 and obtained 0 at " + rowNum + " step ∴ √" + Samenumber + "= " + rowNum, EColorName.EOrange_);
             }
-            // The short answer returns the step count even when no square root exists, and 0 for
-            // input 0 or less.
+            // The short answer is the step count, or the message when no square root exists.
             if(OnlySolution == true)
             {
                 // The steps are not shown, so rendering them only empties the queue for the next caller.
                 cAddString.AddStringToFinalString(1, "OneLiner");
-                return rowNum.ToString();
+                return sAnswer;
             }
             else
             {

@@ -62,6 +62,7 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("∴ √16= 4", Text(new SqaureRootThroughSubtraction().GenerateSolution(16)));
             Assert.Equal("7", CMaths.GetSquareRootBySubtraction(49));
             Assert.Contains("Square Root of for given number(15), doesn't exists", Text(new SqaureRootThroughSubtraction().GenerateSolution(15)));
+            Assert.Equal("∵ number become negative,∴ Square Root of for given number(20), doesn't exists", CMaths.GetSquareRootBySubtraction(20));
         }
 
         [Fact]
