@@ -714,8 +714,8 @@ public class cQuadratic
                     new cDivisionRow(GenerateDenoNum(" Or ",EColorName_:MathAlgoLibrary.EColorName.EOrange_),1),
                     new cDivisionRow(GenerateDenoNum(VariableName,EColorName_:MathAlgoLibrary.EColorName.EAqua_),1),
                     new cDivisionRow(GenerateDenoNum("=",EColorName_:MathAlgoLibrary.EColorName.EYellow_),1),
-                    new cDivisionRow(GenerateDenoNum(((-1)*x2NumDiv).ToString()
-                    ,EColorName_:MathAlgoLibrary.EColorName.EAqua_,HighLightString:str11),1)
+                    new cDivisionRow(GenerateDenoNum(((-1)*x2NumDiv*Math.Sign(x1NumDiv)).ToString()
+                    ,EColorName_:MathAlgoLibrary.EColorName.EAqua_,HighLightString:Math.Abs(x1NumDiv).ToString()),1)
                 };
                 Solution = MathAlgoLibrary.cAddString.AddStringToFinalString(1, "OneLiner");
                 Solution += GenerateDivisionRow2(MyDeno, "DivisionDTD", true, true, false);
@@ -749,8 +749,8 @@ public class cQuadratic
                     new cDivisionRow(GenerateDenoNum(" Or ", EColorName_:MathAlgoLibrary.EColorName.EOrange_),1),
                     new cDivisionRow(GenerateDenoNum(VariableName, EColorName_:MathAlgoLibrary.EColorName.EAqua_),1),
                     new cDivisionRow(GenerateDenoNum("=", EColorName_:MathAlgoLibrary.EColorName.EYellow_),1),
-                    new cDivisionRow(GenerateDenoNum(((-1)*x2NumDiv).ToString()
-                    , EColorName_:MathAlgoLibrary.EColorName.EAqua_, HighLightString: str11),1)
+                    new cDivisionRow(GenerateDenoNum(((-1)*x2NumDiv*Math.Sign(x1NumDiv)).ToString()
+                    , EColorName_:MathAlgoLibrary.EColorName.EAqua_, HighLightString: Math.Abs(x1NumDiv).ToString()),1)
                 };
                 Solution = MathAlgoLibrary.cAddString.AddStringToFinalString(1, "OneLiner");
                 Solution += GenerateDivisionRow2(MyDeno, "DivisionDTD", true, true, false);

@@ -119,7 +119,10 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("1/2x^2-5/2x+3=0"));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("1/3x^2+2/3x^2-5/2x-5/2x+6=0"));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("0.5x^2-2.5x+3=0"));
-            Assert.Contains("(X-2)(-X+3)=0", Quadratic("-x^2+5x-6=0"));
+            // A negative x^2 term gives the second root a divisor of -1: with the second pair
+            // taken out with a minus, then with a plus.
+            Assert.EndsWith("(X-2)(-X+3)=0 (X-2)=0 or (-X+3)=0 X = 2 Or X = 3", Quadratic("-x^2+5x-6=0"));
+            Assert.EndsWith("(2X+3)(-X+2)=0 (2X+3)=0 or (-X+2)=0 X = -3 2 Or X = 2", Quadratic("-2x^2+x+6=0"));
         }
 
         [Fact]
