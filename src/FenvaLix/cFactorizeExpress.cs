@@ -1013,7 +1013,9 @@ namespace FenvaLix
                             {
                                 string ssolu1 = "";
 
-                                if (sObjFactExpress[i].dCoefficient != 1 || sObjFactExpress[i].ExpressVar == null)
+                                // A term whose letters all cancelled against the common
+                                // factor is a bare number too, so its 1 is kept.
+                                if (sObjFactExpress[i].dCoefficient != 1 || sObjFactExpress[i].sExpression == "")
                                 {
                                     ssolu1 = sObjFactExpress[i].dCoefficient.ToString();
                                 }

@@ -153,6 +153,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("(x+3)(x+2)", new cFactorizeExpress().SolveForFactorization("x^2+5x+6", true, true));
             Assert.Equal("(2X+3)(2X-3)", new cFactorizeExpress().SolveForFactorization("4x^2-9", true, true));
             Assert.Equal("2(X+3)(X+3)", new cFactorizeExpress().SolveForFactorization("2x^2+12x+18", true, true));
+            // The last term's letters all go into the common factor, leaving a bare 1.
+            Assert.Equal("X(X+1)(X+1)", new cFactorizeExpress().SolveForFactorization("x^3+2x^2+x", true, true));
 
             string common = Text(new cFactorizeExpress().SolveForFactorization("6x^2+9x", false));
             Assert.Contains("Common Factors for a given expression is 3*x=3X", common);
