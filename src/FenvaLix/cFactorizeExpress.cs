@@ -1116,9 +1116,11 @@ namespace FenvaLix
 
                     Matrixstring += "</table>";
                     sFinalMatrixString = Matrixstring;
-                    if (bOnlySolution) sFinalMatrixString = GetFinalSolution();
+                    if (bOnlySolution && sFactorSolution.sFactors != null) sFinalMatrixString = GetFinalSolution();
                 }
-                else
+                // A trinomial whose middle term cannot be split leaves no factors, so it is
+                // answered as a wrong question too.
+                if (sFactorSolution.sFactors == null)
                 {
                     cAddString.ResetString();
                     cAddString.AddString("Please Check the Question", MathAlgoLibrary.EColorName.ERed_);

@@ -164,6 +164,8 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("=> (y+3)(x-2)", Text(new cFactorizeExpress().SolveForFactorization("xy-2y+3x-6", false)));
 
             Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^3+2x", true, true)));
+            // A trinomial whose middle term cannot be split.
+            Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+5", true, true)));
             Assert.Equal("Please Re-Check the Question again. Question should be of Regrouping Type.",
                 Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+2", false)));
         }
