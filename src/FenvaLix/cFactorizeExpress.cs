@@ -792,6 +792,7 @@ namespace FenvaLix
                 double dProduct = 2;
                 double dFirst = 1;
                 double dProdCoff = 1;
+                int iSquareSign = 0;
                 // For each term, checks whether it is a perfect square: the coefficient must have
                 // a whole square root and every positive power must be even. dProduct builds
                 // 2*√a*√b for the middle term. For example, for 4X^2+12XY+9Y^2 it gives 2*2*3 =
@@ -819,6 +820,7 @@ namespace FenvaLix
                         if (bIsperfectSquare)
                         {
                             dProduct *= DSqrt;
+                            iSquareSign += Math.Sign(sObjFactExpress[i].dCoefficient);
                             iTotalSqrt++;
                         }
 
@@ -830,6 +832,9 @@ namespace FenvaLix
                         dFirst = Math.Abs(sObjFactExpress[i].dCoefficient);
                     }
                 }
+                // Two squares of different signs, as in x^2-6x-9, are no square of a sum, so the
+                // three terms are tried by splitting the middle term.
+                if (iExpressCountNew == 3 && iTotalSqrt == 2 && iSquareSign == 0) iTotalSqrt = 1;
                 double dProduct1 = 1;
                 int iTotalExpressPower = 0;
                 string sSolutionStr = "2";
@@ -884,6 +889,13 @@ namespace FenvaLix
                 {
                     int iAlonPosition = -1;
                     int iTotalDoneSqrt = 0;
+                    // A negative x^2 term (both squares negative, or A of the split) goes into the
+                    // common factor, so -x^2+x+6 is worked as -(x^2-x-6).
+                    if (objFactorIdentity4.bIsTypeFour ? sObjFactExpress[objFactorIdentity4.dFirstPos].dCoefficient < 0 : iSquareSign < 0)
+                    {
+                        for (int i = 0; i < iExpressCountNew; i++) sObjFactExpress[i].dCoefficient *= -1;
+                        sCommonTerm = GenrateCommonExp(-dCommonVarValue, ScommonExpress.ToUpper());
+                    }
                     if (!objFactorIdentity4.bIsTypeFour)
                     {
                         dProduct1 = 2;

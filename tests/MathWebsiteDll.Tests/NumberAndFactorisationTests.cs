@@ -155,6 +155,10 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2(X+3)(X+3)", new cFactorizeExpress().SolveForFactorization("2x^2+12x+18", true, true));
             // The last term's letters all go into the common factor, leaving a bare 1.
             Assert.Equal("X(X+1)(X+1)", new cFactorizeExpress().SolveForFactorization("x^3+2x^2+x", true, true));
+            // A negative x^2 term is taken out as -1: when splitting the middle term, and when
+            // both squares are negative.
+            Assert.Equal("-(x+2)(x-3)", new cFactorizeExpress().SolveForFactorization("-x^2+x+6", true, true));
+            Assert.Equal("-(X-3)(X-3)", new cFactorizeExpress().SolveForFactorization("-x^2+6x-9", true, true));
 
             string common = Text(new cFactorizeExpress().SolveForFactorization("6x^2+9x", false));
             Assert.Contains("Common Factors for a given expression is 3*x=3X", common);
@@ -166,6 +170,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^3+2x", true, true)));
             // A trinomial whose middle term cannot be split.
             Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+5", true, true)));
+            // Two squares of different signs are no perfect square.
+            Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^2-6x-9", true, true)));
             Assert.Equal("Please Re-Check the Question again. Question should be of Regrouping Type.",
                 Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+2", false)));
         }
