@@ -84,9 +84,10 @@ namespace FenvaLix
         /// <summary>
         /// Only called when the numerator and the denominator each parsed to a single term. It
         /// builds its table in Matrixstring, which SolveAlgebraicExDivision then returns. The
-        /// quotient is each term with the common factor divided out: numerator over denominator.
+        /// quotient is each term with the common factor divided out: numerator over denominator,
+        /// with iSign, the product of the two terms' signs, in front.
         /// </summary>
-        public void SolveDivMonobyMonomial()
+        public void SolveDivMonobyMonomial(int iSign = 1)
         {
             Matrixstring = "<table class=\"SolutionTable\">";
             Matrixstring += CommonTermMatrix();
@@ -96,7 +97,7 @@ namespace FenvaLix
             Matrixstring += "<td class = \"FactorAnswer\"> " + s_CommonTerms + "=" + sCommonTerm + " </td>";
             Matrixstring += "</tr>";
             string sDeno = CFactorisationClass8.GetInfoAfterFindingCommon(false, 1);
-            Matrixstring += "<tr><td class = \"FactorAnswer\"> Quotient is </td><td class = \"FactorAnswer\"> " + CFactorisationClass8.GetInfoAfterFindingCommon(false, 0) + (sDeno == "1" ? "" : "/" + sDeno) + " </td></tr>";
+            Matrixstring += "<tr><td class = \"FactorAnswer\"> Quotient is </td><td class = \"FactorAnswer\"> " + (iSign < 0 ? "-" : "") + CFactorisationClass8.GetInfoAfterFindingCommon(false, 0) + (sDeno == "1" ? "" : "/" + sDeno) + " </td></tr>";
             Matrixstring += "</table>";
         }
 
@@ -123,20 +124,22 @@ namespace FenvaLix
         private string s_CommonTerms = "";
         #region Solving Division
         /// <summary>
-        /// Parses the numerator and then the denominator into the same term array. The
-        /// denominator's terms are counted as the growth after the numerator. For example, a
-        /// numerator with 2 terms followed by a denominator with 1 term gives 3 - 2 = 1. Like terms
-        /// in the denominator that match a numerator term merge into that term and are not counted.
+        /// Parses the numerator and then, on its own, the denominator, and puts the denominator's
+        /// terms after the numerator's in one term array. A denominator term like a numerator
+        /// term, as in 12ab/4ab, so stays a term of its own.
         /// </summary>
         public string SolveAlgebraicExDivision(string sNumerator, string sDenominator)
 
         {
             SolveExpression(sNumerator.Trim().ToUpper());
             iNumeratorCount = iExpressCountNew;
+            sNewExpress_[] sNumeratorTerms = sExpressNew;
+            sExpressNew = null;
+            iExpressCountNew = 0;
             SolveExpression(sDenominator.Trim().ToUpper());
-            // This holds only because SolveExpression appends to sExpressNew and never clears it
-            // between the two calls.
-            iDenominatorCount = iExpressCountNew - iNumeratorCount;
+            iDenominatorCount = iExpressCountNew;
+            sExpressNew = sNumeratorTerms.Concat(sExpressNew).ToArray();
+            iExpressCountNew += iNumeratorCount;
 
             string[] strArray;
             int[] iSignArray;
@@ -146,7 +149,7 @@ namespace FenvaLix
             for (int i = 0; i < iExpressCountNew; i++)
             {
                 // The magnitude and the sign are stored apart, because the common-factor search is
-                // given unsigned terms. The signs are added back when the terms are displayed.
+                // given unsigned terms. The signs give the quotient's sign.
                 strArray[i] = Math.Abs(sExpressNew[i].Value).ToString() + sExpressNew[i].Expression;
                 iSignArray[i] = sExpressNew[i].Value < 0 ? -1 : 1;
             }
@@ -162,7 +165,7 @@ namespace FenvaLix
 
             if (iNumeratorCount == 1 && iDenominatorCount == 1)
             {
-                SolveDivMonobyMonomial();
+                SolveDivMonobyMonomial(iSignArray[0] * iSignArray[1]);
             }
             return Matrixstring;
         }

@@ -202,6 +202,9 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("Quotient is 2x", Text(new cFactorizeExpress().SolveAlgebraicExDivision("6x^2y", "3xy")));
             Assert.EndsWith("Quotient is 3a^2b", Text(new cFactorizeExpress().SolveAlgebraicExDivision("12a^3b^2", "4ab")));
             Assert.EndsWith("Quotient is 3x/2", Text(new cFactorizeExpress().SolveAlgebraicExDivision("6x^2y", "4xy")));
+            // A negative term, and a denominator with the numerator's letters and powers.
+            Assert.EndsWith("Quotient is -3x^2", Text(new cFactorizeExpress().SolveAlgebraicExDivision("-12x^3y", "4xy")));
+            Assert.EndsWith("Quotient is 3", Text(new cFactorizeExpress().SolveAlgebraicExDivision("12ab", "4ab")));
         }
     }
 }
