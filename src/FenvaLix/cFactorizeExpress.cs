@@ -84,9 +84,10 @@ namespace FenvaLix
         /// <summary>
         /// Only called when the numerator and the denominator each parsed to a single term. It
         /// builds its table in Matrixstring, which SolveAlgebraicExDivision then returns. The
-        /// quotient is each term with the common factor divided out: numerator over denominator.
+        /// quotient is each term with the common factor divided out: numerator over denominator,
+        /// with iSign, the product of the two terms' signs, in front.
         /// </summary>
-        public void SolveDivMonobyMonomial()
+        public void SolveDivMonobyMonomial(int iSign = 1)
         {
             Matrixstring = "<table class=\"SolutionTable\">";
             Matrixstring += CommonTermMatrix();
@@ -96,7 +97,7 @@ namespace FenvaLix
             Matrixstring += "<td class = \"FactorAnswer\"> " + s_CommonTerms + "=" + sCommonTerm + " </td>";
             Matrixstring += "</tr>";
             string sDeno = CFactorisationClass8.GetInfoAfterFindingCommon(false, 1);
-            Matrixstring += "<tr><td class = \"FactorAnswer\"> Quotient is </td><td class = \"FactorAnswer\"> " + CFactorisationClass8.GetInfoAfterFindingCommon(false, 0) + (sDeno == "1" ? "" : "/" + sDeno) + " </td></tr>";
+            Matrixstring += "<tr><td class = \"FactorAnswer\"> Quotient is </td><td class = \"FactorAnswer\"> " + (iSign < 0 ? "-" : "") + CFactorisationClass8.GetInfoAfterFindingCommon(false, 0) + (sDeno == "1" ? "" : "/" + sDeno) + " </td></tr>";
             Matrixstring += "</table>";
         }
 
@@ -123,20 +124,22 @@ namespace FenvaLix
         private string s_CommonTerms = "";
         #region Solving Division
         /// <summary>
-        /// Parses the numerator and then the denominator into the same term array. The
-        /// denominator's terms are counted as the growth after the numerator. For example, a
-        /// numerator with 2 terms followed by a denominator with 1 term gives 3 - 2 = 1. Like terms
-        /// in the denominator that match a numerator term merge into that term and are not counted.
+        /// Parses the numerator and then, on its own, the denominator, and puts the denominator's
+        /// terms after the numerator's in one term array. A denominator term like a numerator
+        /// term, as in 12ab/4ab, so stays a term of its own.
         /// </summary>
         public string SolveAlgebraicExDivision(string sNumerator, string sDenominator)
 
         {
             SolveExpression(sNumerator.Trim().ToUpper());
             iNumeratorCount = iExpressCountNew;
+            sNewExpress_[] sNumeratorTerms = sExpressNew;
+            sExpressNew = null;
+            iExpressCountNew = 0;
             SolveExpression(sDenominator.Trim().ToUpper());
-            // This holds only because SolveExpression appends to sExpressNew and never clears it
-            // between the two calls.
-            iDenominatorCount = iExpressCountNew - iNumeratorCount;
+            iDenominatorCount = iExpressCountNew;
+            sExpressNew = sNumeratorTerms.Concat(sExpressNew).ToArray();
+            iExpressCountNew += iNumeratorCount;
 
             string[] strArray;
             int[] iSignArray;
@@ -146,7 +149,7 @@ namespace FenvaLix
             for (int i = 0; i < iExpressCountNew; i++)
             {
                 // The magnitude and the sign are stored apart, because the common-factor search is
-                // given unsigned terms. The signs are added back when the terms are displayed.
+                // given unsigned terms. The signs give the quotient's sign.
                 strArray[i] = Math.Abs(sExpressNew[i].Value).ToString() + sExpressNew[i].Expression;
                 iSignArray[i] = sExpressNew[i].Value < 0 ? -1 : 1;
             }
@@ -162,7 +165,7 @@ namespace FenvaLix
 
             if (iNumeratorCount == 1 && iDenominatorCount == 1)
             {
-                SolveDivMonobyMonomial();
+                SolveDivMonobyMonomial(iSignArray[0] * iSignArray[1]);
             }
             return Matrixstring;
         }
@@ -792,6 +795,7 @@ namespace FenvaLix
                 double dProduct = 2;
                 double dFirst = 1;
                 double dProdCoff = 1;
+                int iSquareSign = 0;
                 // For each term, checks whether it is a perfect square: the coefficient must have
                 // a whole square root and every positive power must be even. dProduct builds
                 // 2*√a*√b for the middle term. For example, for 4X^2+12XY+9Y^2 it gives 2*2*3 =
@@ -819,6 +823,7 @@ namespace FenvaLix
                         if (bIsperfectSquare)
                         {
                             dProduct *= DSqrt;
+                            iSquareSign += Math.Sign(sObjFactExpress[i].dCoefficient);
                             iTotalSqrt++;
                         }
 
@@ -830,6 +835,9 @@ namespace FenvaLix
                         dFirst = Math.Abs(sObjFactExpress[i].dCoefficient);
                     }
                 }
+                // Two squares of different signs, as in x^2-6x-9, are no square of a sum, so the
+                // three terms are tried by splitting the middle term.
+                if (iExpressCountNew == 3 && iTotalSqrt == 2 && iSquareSign == 0) iTotalSqrt = 1;
                 double dProduct1 = 1;
                 int iTotalExpressPower = 0;
                 string sSolutionStr = "2";
@@ -884,6 +892,13 @@ namespace FenvaLix
                 {
                     int iAlonPosition = -1;
                     int iTotalDoneSqrt = 0;
+                    // A negative x^2 term (both squares negative, or A of the split) goes into the
+                    // common factor, so -x^2+x+6 is worked as -(x^2-x-6).
+                    if (objFactorIdentity4.bIsTypeFour ? sObjFactExpress[objFactorIdentity4.dFirstPos].dCoefficient < 0 : iSquareSign < 0)
+                    {
+                        for (int i = 0; i < iExpressCountNew; i++) sObjFactExpress[i].dCoefficient *= -1;
+                        sCommonTerm = GenrateCommonExp(-dCommonVarValue, ScommonExpress.ToUpper());
+                    }
                     if (!objFactorIdentity4.bIsTypeFour)
                     {
                         dProduct1 = 2;
@@ -1013,7 +1028,9 @@ namespace FenvaLix
                             {
                                 string ssolu1 = "";
 
-                                if (sObjFactExpress[i].dCoefficient != 1 || sObjFactExpress[i].ExpressVar == null)
+                                // A term whose letters all cancelled against the common
+                                // factor is a bare number too, so its 1 is kept.
+                                if (sObjFactExpress[i].dCoefficient != 1 || sObjFactExpress[i].sExpression == "")
                                 {
                                     ssolu1 = sObjFactExpress[i].dCoefficient.ToString();
                                 }
@@ -1114,9 +1131,11 @@ namespace FenvaLix
 
                     Matrixstring += "</table>";
                     sFinalMatrixString = Matrixstring;
-                    if (bOnlySolution) sFinalMatrixString = GetFinalSolution();
+                    if (bOnlySolution && sFactorSolution.sFactors != null) sFinalMatrixString = GetFinalSolution();
                 }
-                else
+                // A trinomial whose middle term cannot be split leaves no factors, so it is
+                // answered as a wrong question too.
+                if (sFactorSolution.sFactors == null)
                 {
                     cAddString.ResetString();
                     cAddString.AddString("Please Check the Question", MathAlgoLibrary.EColorName.ERed_);

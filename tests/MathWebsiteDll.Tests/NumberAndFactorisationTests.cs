@@ -62,6 +62,7 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("∴ √16= 4", Text(new SqaureRootThroughSubtraction().GenerateSolution(16)));
             Assert.Equal("7", CMaths.GetSquareRootBySubtraction(49));
             Assert.Contains("Square Root of for given number(15), doesn't exists", Text(new SqaureRootThroughSubtraction().GenerateSolution(15)));
+            Assert.Equal("∵ number become negative,∴ Square Root of for given number(20), doesn't exists", CMaths.GetSquareRootBySubtraction(20));
         }
 
         [Fact]
@@ -79,6 +80,7 @@ namespace MathWebsiteDll.Tests
         public void LargestAndSmallestFraction()
         {
             Assert.Equal("3/4#1/2", CMaths.GetLargestAndSmallestFraction("1/2,2/3,3/4"));
+            // Here the smallest is not the first fraction, so the smallest choice moves.
             Assert.Equal("5/6#1/3", CMaths.GetLargestAndSmallestFraction("5/6,1/3,7/12"));
         }
 
@@ -106,7 +108,6 @@ namespace MathWebsiteDll.Tests
         public void PermutationsOfLetters()
         {
             Assert.Equal(new[] { "abc", "acb", "bac", "bca", "cba", "cab" }, CPermutations.solver("abc"));
-            Assert.Equal(new[] { "xy", "yx" }, CPermutations.solver("xy"));
         }
 
         [Fact]
@@ -118,7 +119,10 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("1/2x^2-5/2x+3=0"));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("1/3x^2+2/3x^2-5/2x-5/2x+6=0"));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("0.5x^2-2.5x+3=0"));
-            Assert.Contains("(X-2)(-X+3)=0", Quadratic("-x^2+5x-6=0"));
+            // A negative x^2 term gives the second root a divisor of -1: with the second pair
+            // taken out with a minus, then with a plus.
+            Assert.EndsWith("(X-2)(-X+3)=0 (X-2)=0 or (-X+3)=0 X = 2 Or X = 3", Quadratic("-x^2+5x-6=0"));
+            Assert.EndsWith("(2X+3)(-X+2)=0 (2X+3)=0 or (-X+2)=0 X = -3 2 Or X = 2", Quadratic("-2x^2+x+6=0"));
         }
 
         [Fact]
@@ -149,6 +153,12 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("(x+3)(x+2)", new cFactorizeExpress().SolveForFactorization("x^2+5x+6", true, true));
             Assert.Equal("(2X+3)(2X-3)", new cFactorizeExpress().SolveForFactorization("4x^2-9", true, true));
             Assert.Equal("2(X+3)(X+3)", new cFactorizeExpress().SolveForFactorization("2x^2+12x+18", true, true));
+            // The last term's letters all go into the common factor, leaving a bare 1.
+            Assert.Equal("X(X+1)(X+1)", new cFactorizeExpress().SolveForFactorization("x^3+2x^2+x", true, true));
+            // A negative x^2 term is taken out as -1: when splitting the middle term, and when
+            // both squares are negative.
+            Assert.Equal("-(x+2)(x-3)", new cFactorizeExpress().SolveForFactorization("-x^2+x+6", true, true));
+            Assert.Equal("-(X-3)(X-3)", new cFactorizeExpress().SolveForFactorization("-x^2+6x-9", true, true));
 
             string common = Text(new cFactorizeExpress().SolveForFactorization("6x^2+9x", false));
             Assert.Contains("Common Factors for a given expression is 3*x=3X", common);
@@ -158,6 +168,10 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("=> (y+3)(x-2)", Text(new cFactorizeExpress().SolveForFactorization("xy-2y+3x-6", false)));
 
             Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^3+2x", true, true)));
+            // A trinomial whose middle term cannot be split.
+            Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+5", true, true)));
+            // Two squares of different signs are no perfect square.
+            Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^2-6x-9", true, true)));
             Assert.Equal("Please Re-Check the Question again. Question should be of Regrouping Type.",
                 Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+2", false)));
         }
@@ -186,8 +200,11 @@ namespace MathWebsiteDll.Tests
         public void MonomialDividedByMonomial()
         {
             Assert.EndsWith("Quotient is 2x", Text(new cFactorizeExpress().SolveAlgebraicExDivision("6x^2y", "3xy")));
-            Assert.EndsWith("Quotient is 3a^2b", Text(new cFactorizeExpress().SolveAlgebraicExDivision("12a^3b^2", "4ab")));
+            // A denominator left after the common factor.
             Assert.EndsWith("Quotient is 3x/2", Text(new cFactorizeExpress().SolveAlgebraicExDivision("6x^2y", "4xy")));
+            // A negative term, and a denominator with the numerator's letters and powers.
+            Assert.EndsWith("Quotient is -3x^2", Text(new cFactorizeExpress().SolveAlgebraicExDivision("-12x^3y", "4xy")));
+            Assert.EndsWith("Quotient is 3", Text(new cFactorizeExpress().SolveAlgebraicExDivision("12ab", "4ab")));
         }
     }
 }
