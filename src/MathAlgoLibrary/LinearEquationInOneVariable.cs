@@ -417,19 +417,6 @@ namespace MathAlgoLibrary
                 }
                 else if (Ch.ToString() == "=")
                 {
-                    // A denominator written after the variable, as in "X/2", is only stored when
-                    // the next '=', '+' or '-' closes the term. A numerator of 0 is taken as 1.
-                    // The sign is multiplied in twice, so it cancels out.
-                    if (bDivisionFound && IsVariable)
-                    {
-                        if (strVariableInfo[strVariableInfoCounter - 1].Coefficeint == 0)
-                        {
-                            strVariableInfo[strVariableInfoCounter - 1].Coefficeint = 1;
-                        }
-                        strVariableInfo[strVariableInfoCounter - 1].CoefficeintD = iSignValue * ((NumericValue) /
-                                   (Math.Pow(10, IsDecimalCounter))) * iSignValue;
-                        bDivisionFound = false;
-                    }
                     // Closes the last left-side term before bEqualSignFound is set, so that term
                     // is still stored as left side.
                     isLastIsNumeric = false;
@@ -443,32 +430,12 @@ namespace MathAlgoLibrary
                 }
                 else if (Ch.ToString() == "+")
                 {
-                    if (bDivisionFound && IsVariable)
-                    {
-                        if (strVariableInfo[strVariableInfoCounter - 1].Coefficeint == 0)
-                        {
-                            strVariableInfo[strVariableInfoCounter - 1].Coefficeint = 1;
-                        }
-                        strVariableInfo[strVariableInfoCounter - 1].CoefficeintD = iSignValue * ((NumericValue) /
-                                    (Math.Pow(10, IsDecimalCounter))) * iSignValue;
-                        bDivisionFound = false;
-                    }
                     isLastIsNumeric = false;
                     ResetValues();
                     iSignValue = 1;
                 }
                 else if (Ch.ToString() == "-")
                 {
-                    if (bDivisionFound && IsVariable)
-                    {
-                        if (strVariableInfo[strVariableInfoCounter - 1].Coefficeint == 0)
-                        {
-                            strVariableInfo[strVariableInfoCounter - 1].Coefficeint = 1;
-                        }
-                        strVariableInfo[strVariableInfoCounter - 1].CoefficeintD = iSignValue * ((NumericValue) /
-                                 (Math.Pow(10, IsDecimalCounter))) * iSignValue;
-                        bDivisionFound = false;
-                    }
                     // After '*', the pending factor is kept so that a sign between the two factors
                     // still applies to the product.
                     if(!ISlastMultiplySign)
@@ -497,6 +464,19 @@ namespace MathAlgoLibrary
         }
         private void ResetValues()
         {
+            // A denominator written after the variable, as in "X/2", is stored here, wherever the
+            // term ends. A numerator of 0 is taken as 1. The sign is multiplied in twice, so it
+            // cancels out.
+            if (bDivisionFound && IsVariable)
+            {
+                if (strVariableInfo[strVariableInfoCounter - 1].Coefficeint == 0)
+                {
+                    strVariableInfo[strVariableInfoCounter - 1].Coefficeint = 1;
+                }
+                strVariableInfo[strVariableInfoCounter - 1].CoefficeintD = iSignValue * ((NumericValue) /
+                           (Math.Pow(10, IsDecimalCounter))) * iSignValue;
+                bDivisionFound = false;
+            }
             // A number becomes a constant only when it was not a variable's coefficient and is not
             // a factor still waiting for its partner after '*'.
             if (!IsVariable && IsNumeric && !isLastIsNumeric)

@@ -32,6 +32,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(-1.0 / 3, Linear("2x=5x+1").GetFinalSolution(), 12);
             Assert.Equal(6, Linear("x/2=3").GetFinalSolution());
             Assert.Equal(3, Linear("x/2+1/2=2").GetFinalSolution());
+            // Denominators whose term ends at a space and at the end of the text.
+            Assert.Equal(4, Linear("x/4 + 1 = x/2").GetFinalSolution());
         }
 
         [Fact]
