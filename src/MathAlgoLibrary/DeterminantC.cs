@@ -43,8 +43,10 @@ namespace MathAlgoLibrary
             bTraverse = Enumerable.Repeat(true, iOrder).ToArray(); ;
 
             // Expansion starts on row 0 with all columns free. Each cofactor term is also written
-            // into sFinalSolution through AddString, so the returned string holds those steps.
+            // into sFinalSolution through AddString, so the returned string holds those steps,
+            // followed by the determinant.
             FinalSolution = CalculateDeterminant(0, 0, iOrder, bTraverse);
+            sFinalSolution = sFinalSolution + "<h3>" + FinalSolution.ToString() + "</h3>";
 
             return sFinalSolution;
 

@@ -99,8 +99,9 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void DeterminantListsMinorsAndElements()
         {
-            Assert.Equal("<h3>4</h3><h3>1</h3><h3>3</h3><h3>2</h3>", new DeterminantC().Calculate(2, "1:2:3:4:", 0));
-            Assert.Equal("<h3>6</h3><h3>5</h3><h3>7</h3><h3>-1</h3>", new DeterminantC().Calculate(2, "5:-1:7:6:", 0));
+            Assert.Equal("<h3>4</h3><h3>1</h3><h3>3</h3><h3>2</h3><h3>-2</h3>", new DeterminantC().Calculate(2, "1:2:3:4:", 0));
+            // A 3x3 expands each minor again, over the columns still free.
+            Assert.EndsWith("<h3>-306</h3>", new DeterminantC().Calculate(3, "6:1:1:4:-2:5:2:8:7:", 0));
         }
 
         [Fact]
