@@ -146,8 +146,8 @@ namespace MathAlgoLibrary
         /// <summary>
         /// For each unsolved equation, looks for other non-constant equations that share a
         /// variable. When one shares with a solved equation, or two share with unsolved ones, the
-        /// equation is solved as a two-variable system together with the last matching equation,
-        /// iFoundJ.
+        /// values already found are put in. One unknown left is solved alone; two are solved as a
+        /// two-variable system together with the last matching equation, iFoundJ.
         /// </summary>
         public void SolveExpression()
         {
@@ -214,14 +214,44 @@ namespace MathAlgoLibrary
 
                     if (IsSolved_ || iMoreCount == 2)
                     {
-                        EquationInTwoVariable objsf = new EquationInTwoVariable();
-                        objsf.Solver(ObjMatOperation[i].objLinear.GetEquationString(), ObjMatOperation[iFoundJ].objLinear.GetEquationString(), 0, false);
-                        string[] sorried = objsf.GetFinalSolutionArray();
-
-                        // Takes exactly two entries of the two-variable result, one per unknown.
-                        for (int fj = 0; fj < 2; fj++)
+                        // The values found so far are put into the reduced equation; the terms
+                        // left go to the one-variable solver.
+                        LinearEquationInOneVariable objKnown = new LinearEquationInOneVariable();
+                        objKnown.Solver(ObjMatOperation[i].objLinear.GetEquationString(), ObjMatOperation[i].MyVariables.Length, "");
+                        ReduceVariableInfo[] sReduce = null;
+                        double dConstant = 0;
+                        objKnown.GetCondensedValues(ref sReduce, ref dConstant);
+                        string sRest = "";
+                        foreach (var r in sReduce)
                         {
-                            AddValues(sorried[fj]);
+                            string sTerm = (r.Coefficeint < 0 ? "" : "+") + r.Coefficeint.ToString() + r.VariableName;
+                            for (int v = 0; v < ValueCounter; v++)
+                            {
+                                if (sFinalValue[v].StartsWith(r.VariableName + "="))
+                                {
+                                    dConstant -= r.Coefficeint * double.Parse(sFinalValue[v].Substring(r.VariableName.Length + 1));
+                                    sTerm = "";
+                                }
+                            }
+                            sRest += sTerm;
+                        }
+                        LinearEquationInOneVariable objRest = new LinearEquationInOneVariable();
+                        objRest.Solver(sRest + "=" + dConstant.ToString(), 1, "");
+                        if (objRest.ESolutionStatus == ESolutionStatus_.ESolved_)
+                        {
+                            AddValues(objRest.SolvedFinalSolution());
+                        }
+                        else if (objRest.ESolutionStatus == ESolutionStatus_.EMoreVariable_)
+                        {
+                            EquationInTwoVariable objsf = new EquationInTwoVariable();
+                            objsf.Solver(ObjMatOperation[i].objLinear.GetEquationString(), ObjMatOperation[iFoundJ].objLinear.GetEquationString(), 0, false);
+                            string[] sorried = objsf.GetFinalSolutionArray();
+
+                            // Takes exactly two entries of the two-variable result, one per unknown.
+                            for (int fj = 0; fj < 2; fj++)
+                            {
+                                AddValues(sorried[fj]);
+                            }
                         }
                         ObjMatOperation[i].IsSolved = true;
                     }

@@ -125,6 +125,8 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal(new[] { "X=2", "Y=5" }, Pieces(new MatrixOperations().SolveEqualMatrix(2, 2, "x+1:2:y:4", "3:2:5:4"), "chartreuse"));
             Assert.Equal(new[] { "X=3", "Y=2" }, Pieces(new MatrixOperations().SolveEqualMatrix(2, 2, "x+y:2:x-y:4", "5:2:1:4"), "chartreuse"));
+            // X is solved by its own cell and put into x+y=5, leaving one unknown.
+            Assert.Equal(new[] { "X=3", "Y=2" }, Pieces(new MatrixOperations().SolveEqualMatrix(2, 2, "x+y:2:x:4", "5:2:3:4"), "chartreuse"));
         }
 
         [Fact]
