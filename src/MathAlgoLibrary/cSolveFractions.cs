@@ -85,8 +85,14 @@ namespace MathAlgoLibrary
 
         static void FinalSolution()
         {
-            // The HCF is taken on absolute values, and the sign stays on the numerator. For
-            // example, 4/6 has HCF 2 and becomes 2/3.
+            // A decimal numerator is scaled by 10 until whole, so 0.75 becomes 75/100. The HCF is
+            // taken on absolute values, and the sign stays on the numerator. For example, 4/6 has
+            // HCF 2 and becomes 2/3.
+            while (dExpressFinalNumerator.ToString().Contains("."))
+            {
+                dExpressFinalNumerator = dExpressFinalNumerator * 10;
+                dExpressDenominator = dExpressDenominator * 10;
+            }
             double HCF = CMaths.GetHCFValue(Math.Abs(dExpressFinalNumerator).ToString() + "," + Math.Abs(dExpressDenominator).ToString());
             dExpressFinalNumerator = dExpressFinalNumerator / HCF;
             dExpressDenominator = dExpressDenominator / HCF;
@@ -174,8 +180,15 @@ namespace MathAlgoLibrary
             bool IsReducible = false;
             for (int i = 0; i < iExpressCount; i++)
             {
-                // Whole numbers have denominator 1 and are left as they are.
-                if (sObjExpressValue[i].dDenominator != 1)
+                // Whole numbers have denominator 1 and are left as they are. A fraction with a
+                // decimal part is divided out to a decimal over 1.
+                if (sObjExpressValue[i].dDenominator != 1 && (sObjExpressValue[i].dNumerator.ToString().Contains(".") || sObjExpressValue[i].dDenominator.ToString().Contains(".")))
+                {
+                    sObjExpressValue[i].dNumerator = sObjExpressValue[i].dNumerator / sObjExpressValue[i].dDenominator;
+                    sObjExpressValue[i].dDenominator = 1;
+                    IsReducible = true;
+                }
+                else if (sObjExpressValue[i].dDenominator != 1)
                 {
                     double HCF = CMaths.GetHCFValue(Math.Abs(sObjExpressValue[i].dNumerator).ToString() + "," + Math.Abs(sObjExpressValue[i].dDenominator).ToString());
                     sObjExpressValue[i].dNumerator = sObjExpressValue[i].dNumerator / HCF;

@@ -148,6 +148,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("5/6", cSolveFractions.sFinalSolution());
             cSolveFractions.Solver("1/2-1/3");
             Assert.Equal("1/6", cSolveFractions.sFinalSolution());
+            // 1.5/2 is divided out to 0.75, and the decimal sum 0.95 is scaled to 95/100.
+            cSolveFractions.Solver("1.5/2+0.2");
+            Assert.Equal("19/20", cSolveFractions.sFinalSolution());
         }
 
         [Fact]
