@@ -1104,9 +1104,12 @@ namespace MathAlgoLibrary
                 sValue[i] = sValue[i].Replace(" ", string.Empty);
             }
             // bForTesting is set after the values are generated but before the matrix is rendered,
-            // so it controls whether every answer box is filled in.
+            // so it controls whether every answer box is filled in; it is set back once the sheet
+            // is made.
             bForTesting = IsTesting;
-            return GenerateMatrixForLCMAndHCF();
+            string sSheet = GenerateMatrixForLCMAndHCF();
+            bForTesting = false;
+            return sSheet;
         }
 
         public static String TestExpandingForm(int iMaxDigit, bool IsTesting = false)
@@ -1138,7 +1141,9 @@ namespace MathAlgoLibrary
                 sSolution[i] = sSolution[i].Replace(" ", string.Empty);
             }
             bForTesting = IsTesting;
-            return GenerateMatrixForLCMAndHCF();
+            string sSheet = GenerateMatrixForLCMAndHCF();
+            bForTesting = false;
+            return sSheet;
         }
         #endregion
 
@@ -1172,7 +1177,9 @@ namespace MathAlgoLibrary
             }
 
             bForTesting = IsTesting;
-            return GenerateMatrixForLCMAndHCF();
+            string sSheet = GenerateMatrixForLCMAndHCF();
+            bForTesting = false;
+            return sSheet;
         }
 
         public static string TestIsPerfectRoot(int iType, bool IsTesting = false)
@@ -1246,7 +1253,9 @@ namespace MathAlgoLibrary
                 }
             }
             bForTesting = IsTesting;
-            return GenerateMatrixIsNumberPerfect(iType);
+            string sSheet = GenerateMatrixIsNumberPerfect(iType);
+            bForTesting = false;
+            return sSheet;
         }
 
         public static string TestCubeRoot(bool IsTesting = false)
@@ -1272,7 +1281,9 @@ namespace MathAlgoLibrary
             }
 
             bForTesting = IsTesting;
-            return GenerateMatrixForLCMAndHCF();
+            string sSheet = GenerateMatrixForLCMAndHCF();
+            bForTesting = false;
+            return sSheet;
         }
 
         public static string TestSquareeRoot(bool IsTesting = false)
@@ -1299,7 +1310,9 @@ namespace MathAlgoLibrary
             }
 
             bForTesting = IsTesting;
-            return GenerateMatrixForLCMAndHCF();
+            string sSheet = GenerateMatrixForLCMAndHCF();
+            bForTesting = false;
+            return sSheet;
         }
 
 

@@ -275,6 +275,9 @@ namespace MathWebsiteDll.Tests
         {
             var q = Questions(cTestYourSelf.TestStandardForm(3));
             Assert.Equal(q.Select(v => new cSolvePostFix().SolvePostFix(v).ToString()), cTestYourSelf.GetAnswers().Split(','));
+            // A testing sheet fills all 11 answers; a later sheet fills row 0's alone again.
+            Assert.Equal(11, Regex.Matches(cTestYourSelf.TestStandardForm(3, true), "value =\"").Count);
+            Assert.Single(Regex.Matches(cTestYourSelf.TestLCM(), "value =\""));
             q = Questions(cTestYourSelf.TestExpandingForm(3));
             Assert.Equal(q, cTestYourSelf.GetAnswers().Split(',').Select(k => new cSolvePostFix().SolvePostFix(k).ToString()));
             foreach (var sheet in new Tuple<Func<string>, int>[] { Tuple.Create<Func<string>, int>(() => cTestYourSelf.TestSquareRootThroughSubtraction(), 2),
