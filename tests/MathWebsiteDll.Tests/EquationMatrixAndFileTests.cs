@@ -32,6 +32,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(-1.0 / 3, Linear("2x=5x+1").GetFinalSolution(), 12);
             Assert.Equal(6, Linear("x/2=3").GetFinalSolution());
             Assert.Equal(3, Linear("x/2+1/2=2").GetFinalSolution());
+            // Denominators whose term ends at a space and at the end of the text.
+            Assert.Equal(4, Linear("x/4 + 1 = x/2").GetFinalSolution());
         }
 
         [Fact]
@@ -97,8 +99,9 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void DeterminantListsMinorsAndElements()
         {
-            Assert.Equal("<h3>4</h3><h3>1</h3><h3>3</h3><h3>2</h3>", new DeterminantC().Calculate(2, "1:2:3:4:", 0));
-            Assert.Equal("<h3>6</h3><h3>5</h3><h3>7</h3><h3>-1</h3>", new DeterminantC().Calculate(2, "5:-1:7:6:", 0));
+            Assert.Equal("<h3>4</h3><h3>1</h3><h3>3</h3><h3>2</h3><h3>-2</h3>", new DeterminantC().Calculate(2, "1:2:3:4:", 0));
+            // A 3x3 expands each minor again, over the columns still free.
+            Assert.EndsWith("<h3>-306</h3>", new DeterminantC().Calculate(3, "6:1:1:4:-2:5:2:8:7:", 0));
         }
 
         [Fact]
@@ -122,6 +125,8 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal(new[] { "X=2", "Y=5" }, Pieces(new MatrixOperations().SolveEqualMatrix(2, 2, "x+1:2:y:4", "3:2:5:4"), "chartreuse"));
             Assert.Equal(new[] { "X=3", "Y=2" }, Pieces(new MatrixOperations().SolveEqualMatrix(2, 2, "x+y:2:x-y:4", "5:2:1:4"), "chartreuse"));
+            // X is solved by its own cell and put into x+y=5, leaving one unknown.
+            Assert.Equal(new[] { "X=3", "Y=2" }, Pieces(new MatrixOperations().SolveEqualMatrix(2, 2, "x+y:2:x:4", "5:2:3:4"), "chartreuse"));
         }
 
         [Fact]
@@ -143,6 +148,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("5/6", cSolveFractions.sFinalSolution());
             cSolveFractions.Solver("1/2-1/3");
             Assert.Equal("1/6", cSolveFractions.sFinalSolution());
+            // 1.5/2 is divided out to 0.75, and the decimal sum 0.95 is scaled to 95/100.
+            cSolveFractions.Solver("1.5/2+0.2");
+            Assert.Equal("19/20", cSolveFractions.sFinalSolution());
         }
 
         [Fact]
@@ -267,6 +275,9 @@ namespace MathWebsiteDll.Tests
         {
             var q = Questions(cTestYourSelf.TestStandardForm(3));
             Assert.Equal(q.Select(v => new cSolvePostFix().SolvePostFix(v).ToString()), cTestYourSelf.GetAnswers().Split(','));
+            // A testing sheet fills all 11 answers; a later sheet fills row 0's alone again.
+            Assert.Equal(11, Regex.Matches(cTestYourSelf.TestStandardForm(3, true), "value =\"").Count);
+            Assert.Single(Regex.Matches(cTestYourSelf.TestLCM(), "value =\""));
             q = Questions(cTestYourSelf.TestExpandingForm(3));
             Assert.Equal(q, cTestYourSelf.GetAnswers().Split(',').Select(k => new cSolvePostFix().SolvePostFix(k).ToString()));
             foreach (var sheet in new Tuple<Func<string>, int>[] { Tuple.Create<Func<string>, int>(() => cTestYourSelf.TestSquareRootThroughSubtraction(), 2),
