@@ -136,7 +136,9 @@ namespace MathAlgoLibrary
                 }
                 else if (aChar >= 65 && aChar <= 91)
                 {
-                    if (IsNumeric)
+                    // A closed bracket before a name multiplies it, so "(3)COS(3)" reads as
+                    // 3*COS(3).
+                    if ((IsNumeric) || (cLastChar == ")"))
                     {
                         IncreaseExpressionCount("*");
                         ResetValues();
@@ -151,7 +153,7 @@ namespace MathAlgoLibrary
                 }
                 else if (aChar >= 97 && aChar <= 123)
                 {
-                    if (IsNumeric)
+                    if ((IsNumeric) || (cLastChar == ")"))
                     {
                         IncreaseExpressionCount("*");
                         ResetValues();

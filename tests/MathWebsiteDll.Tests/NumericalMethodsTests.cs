@@ -50,6 +50,8 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal(1.41421, Math.Round(double.Parse(NumericalAnalysis.cNewtonRaphsonMethod.Solve("x^2-2", "x=1")), 5));
             Assert.Equal(0.567143, Math.Round(double.Parse(NumericalAnalysis.cNewtonRaphsonMethod.Solve("x*e^x-1", "x=1")), 6));
+            // The slope x*cos(x) is evaluated as "(3)cos(3)": a bracketed value before a name is a product.
+            Assert.Equal(2.798386, Math.Round(double.Parse(NumericalAnalysis.cNewtonRaphsonMethod.Solve("x*sin(x)+cos(x)", "x=3")), 6));
         }
 
         [Fact]
