@@ -106,6 +106,15 @@ namespace MathAlgoLibrary
                 int iValue;
                 bool IsNum = Int32.TryParse(aChar.ToString(), out iValue);
                 string SChar = aChar.ToString().Trim();
+                // A sign before a bracket, a name or a root is carried as -1 times it, so "-(3+2)"
+                // gives -5.
+                if ((iSignValue == -1) && ((SChar == "(") || (SChar == "√") || (char.IsLetter(aChar))))
+                {
+                    NumericValue = 1;
+                    IsNumeric = true;
+                    Addconstants();
+                    IncreaseExpressionCount("*");
+                }
 
                 if (IsNum)
                 {
@@ -187,7 +196,7 @@ namespace MathAlgoLibrary
                 {
                     // A minus at the start, or after "+", "(", "*" or "/", is a sign, not an
                     // operator. It sets iSignValue, which Addconstants applies to the next number
-                    // only. A minus before a bracket or a name is not carried to that value.
+                    // only.
                     if ((cLastChar == "+") || (cLastChar == "("))
                     {
                         iSignValue = -1;
@@ -711,42 +720,7 @@ namespace MathAlgoLibrary
                     if (FindValue(sExpressions, out TempDouble) == true)
                     {
                         TempDouble = Math.Round(TempDouble, DecimalPlace);
-                        // Merges the sign of a negative value into the preceding operator, so
-                        // "5-X" with X=-2 becomes "5+2" and "5+X" becomes "5-2", avoiding "--" and
-                        // "+-".
-                        if (TempDouble < 0)
-                        {
-                            if (MyNewString.Length > 0)
-                            {
-                                char cLastchar = MyNewString[MyNewString.Length - 1];
-                                if (cLastchar == '+')
-                                {
-                                    MyNewString = MyNewString.Remove(MyNewString.Length - 1, 1);
-                                    MyNewString += TempDouble.ToString().Trim();
-                                }
-                                else if (cLastchar == '-')
-                                {
-                                    TempDouble = TempDouble * -1;
-                                    if (TempDouble > 0)
-                                    {
-                                        MyNewString = MyNewString.Remove(MyNewString.Length - 1, 1) + "+";
-                                    }
-                                    MyNewString += TempDouble.ToString().Trim();
-                                }
-                                else
-                                {
-                                    MyNewString += TempDouble.ToString().Trim();
-                                }
-                            }
-                            else
-                            {
-                                MyNewString += TempDouble.ToString().Trim();
-                            }
-                        }
-                        else
-                        {
-                            MyNewString += TempDouble.ToString().Trim();
-                        }
+                        AddValue(TempDouble);
 
 
                         sExpressions = "";
@@ -785,7 +759,7 @@ namespace MathAlgoLibrary
                 if (FindValue(sExpressions, out TempDouble) == true)
                 {
                     TempDouble = Math.Round(TempDouble, DecimalPlace);
-                    MyNewString += TempDouble.ToString().Trim();
+                    AddValue(TempDouble);
                     sExpressions = "";
                 }
                 else
@@ -798,6 +772,51 @@ namespace MathAlgoLibrary
             }
 
             return MyNewString;
+        }
+        /// <summary>
+        /// Writes a substituted value, mid-text or at the end of the text.
+        /// </summary>
+        void AddValue(Double TempDouble)
+        {
+            // Merges the sign of a negative value into the preceding operator, so
+            // "5-X" with X=-2 becomes "5+2" and "5+X" becomes "5-2", avoiding "--" and
+            // "+-".
+            if (TempDouble < 0)
+            {
+                if (MyNewString.Length > 0)
+                {
+                    char cLastchar = MyNewString[MyNewString.Length - 1];
+                    if (cLastchar == '+')
+                    {
+                        MyNewString = MyNewString.Remove(MyNewString.Length - 1, 1);
+                        MyNewString += TempDouble.ToString().Trim();
+                    }
+                    else if (cLastchar == '-')
+                    {
+                        TempDouble = TempDouble * -1;
+                        // A minus that is a sign, at the start or after "+", "(", "*" or "/", is
+                        // dropped, so "-B" with B=-4 becomes "4".
+                        MyNewString = MyNewString.Remove(MyNewString.Length - 1, 1);
+                        if ((MyNewString.Length > 0) && ("+(*/".IndexOf(MyNewString[MyNewString.Length - 1]) < 0))
+                        {
+                            MyNewString += "+";
+                        }
+                        MyNewString += TempDouble.ToString().Trim();
+                    }
+                    else
+                    {
+                        MyNewString += TempDouble.ToString().Trim();
+                    }
+                }
+                else
+                {
+                    MyNewString += TempDouble.ToString().Trim();
+                }
+            }
+            else
+            {
+                MyNewString += TempDouble.ToString().Trim();
+            }
         }
         void AddNumericValue()
         {

@@ -176,6 +176,10 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(2, new cSolvePostFix().SolvePostFix("SEC(60)", "", 2));
             Assert.Equal(5, new cSolvePostFix().SolvePostFix("√16+1", "", 1));
             Assert.Equal(7, new cSolvePostFix().SolvePostFix("2X+1", "X=3", 1));
+            // A sign before a bracket; a negative value at the end after '-'; a leading sign before a negative value.
+            Assert.Equal(-5, new cSolvePostFix().SolvePostFix("-(3+2)", "", 1));
+            Assert.Equal(4, new cSolvePostFix().SolvePostFix("X2-X1", "X1=-1,X2=3", 1));
+            Assert.Equal(1, new cSolvePostFix().SolvePostFix("-B/(2*A)", "A=2,B=-4", 1));
             Assert.Equal("<h4>3*4=12</h4><h4>2+12=14</h4>", new cSolvePostFix().SolvePostFixS("2+3*4", "", 1));
         }
 
