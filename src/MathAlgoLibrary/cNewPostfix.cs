@@ -203,10 +203,6 @@ namespace MathAlgoLibrary
 
                             AddWholeExpression();
 
-                            // Continues reducing against the incoming operator after the trig
-                            // result, so lower-precedence pending operators are also resolved.
-                            CheckOperatorPrecedence(EValue);
-
                             sEOperatorResultAssigned = true;
 
                             break;

@@ -190,6 +190,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("14", answer("2+3*4"));
             Assert.Equal("7", answer("8-3+2"));
             Assert.Equal("1", answer("sin(30)*2"));
+            // A bracketed function leaves the pending '+' to wait for the '*' after it.
+            Assert.Equal("3", answer("1+sin(30)*4"));
         }
 
         // The practice sheets: each answer key is checked against the questions shown on the sheet.
