@@ -276,8 +276,8 @@ namespace FenvaLix
         }
         /// <summary>
         /// The last '_' field is the table id and the fields before it are inputs in order. Blank
-        /// fields are unknowns. At least one input must be non-empty, because the trailing-comma
-        /// Remove needs a non-empty Arguments.
+        /// fields are unknowns on a pattern table, where at least one input must be non-empty,
+        /// because the trailing-comma Remove needs a non-empty Arguments.
         /// </summary>
         public string GetSubmitAnswerA(string sValue, bool IsByPass = false, bool IsTesting = false)
         {
@@ -340,9 +340,11 @@ namespace FenvaLix
                 // Pattern id 0 means the table id itself is the row to evaluate.
                 Pos = TableId;
             }
+            // A blank field is an unknown only on a pattern table; elsewhere it is passed on blank,
+            // so CalculateAnswer answers "Input Cannot be empty".
             for (int i = 0; i < ActualSize; i++)
             {
-                if (StringValues[i] != "")
+                if (StringValues[i] != "" || CommonClass.sTableInfo[Pos].iPatternID == 0)
                     Arguments = Arguments + CommonClass.sTableInfo[Pos].sInputTextInfo[i].sTextID + "=" + StringValues[i] + ",";
             }
             Arguments = Arguments.Remove(Arguments.Length - 1, 1);
@@ -1094,9 +1096,7 @@ namespace FenvaLix
             {
                 if (ByPassCode == false && sFinalA.Split(':').Length > 1)
                 {
-                    // This branch reads after '=' instead, so sFinalA must contain '=' and a
-                    // number there, or Parse throws.
-                    dfinalSolution = double.Parse(sFinalA.Split('=')[1]);
+                    double.TryParse(sFinalA.Split(':')[1], out dfinalSolution);
                 }
                 if (sResult == "")
                 {

@@ -13,13 +13,17 @@ namespace MathWebsiteDll.Tests
         {
             TempFolder.Run(() =>
             {
-                File.WriteAllText("Area.csv", "SubHeading,FormulaText,FormulaCount,InputCount,OtherValue\n" +
-                    "Rectangle,Area = L*B,1,2,Area:L*B,Length,L,Breadth,B\n");
+                File.WriteAllText("Area.csv", "SubHeading,FormulaText,FormulaCountEqual,FormulaCount,InputCount,OtherValue\n" +
+                    "Rectangle,Area = L*B,0,1,2,Area:L*B,Length,L,Breadth,B\n" +
+                    "Slope,m = (Y2-Y1)/(X2-X1),1,1,4,D=X2-X1,Slope:(Y2-Y1)/D,X1,X1,Y1,Y1,X2,X2,Y2,Y2\n");
                 string page = new CAutoFileGeneration().Initalize("Data", "Area.csv", "Mensuration", "Submit(this.id)", 1);
                 Assert.Contains("id = L_B_0", page);
                 Assert.Equal("Area:20", new CAutoFileGeneration().GetSubmitAnswerA("4_5_0"));
                 Assert.Equal("Area:10", new CAutoFileGeneration().GetSubmitAnswerA("2.5_4_0"));
                 Assert.Contains("Input Cannot be empty", new CAutoFileGeneration().GetSubmitAnswerA(" _5_0"));
+                Assert.Contains("Input Cannot be empty", new CAutoFileGeneration().GetSubmitAnswerA("_5_0"));
+                // A named formula first, then a formula that reads it; a negative value closes "X2-X1".
+                Assert.Equal("D=4,Answer is =>Slope:2", new CAutoFileGeneration().GetSubmitAnswerA("-1_2_3_10_1"));
             });
         }
 
