@@ -77,6 +77,8 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("3-1=2", Text(r.GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 6 }, { 1, 1, 1 } }, 3, 3)).Trim());
             Assert.Equal(2, r.GetRank());
             Assert.Equal("2", new cRankOfMatrix().GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 6 }, { 1, 1, 1 } }, 3, 3, false));
+            // The pivot of row 2 shifts past two zero columns into the last one.
+            Assert.Equal("2", new cRankOfMatrix().GenerateRankMatrix(new double[,] { { 1, 2, 3, 4 }, { 2, 4, 6, 9 }, { 3, 6, 9, 14 } }, 3, 4, false));
             r = new cRankOfMatrix();
             r.GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 7 }, { 1, 1, 2 } }, 3, 3, true, true, true);
             Assert.Equal(2, r.GetRank());

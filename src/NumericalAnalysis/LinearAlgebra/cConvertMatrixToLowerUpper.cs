@@ -184,33 +184,31 @@ namespace NumericalAnalysis.LinearAlgebra
                 iEndingRow = Row;
             }
             bool IsAllelementsZeroOftheColumn = true;
+            // Keeps the pivot off the last column of an augmented matrix, which holds the
+            // constants; a plain matrix may pivot in every column.
+            int iPivotEnd = AugmentedMatrix ? Col - 1 : Col;
             for (int i = 0; i < iEndingRow; i++)
             {
                 // Pivoting
-                if (WithPivoting)
+                if (WithPivoting && iPivot < iPivotEnd)
                 {
                     DoPivoting<T>(ref Matrix, i, iPivot, Row, Col);
                 }
 
-                // Keeps the pivot off the last column, which holds the constants of an augmented
-                // matrix, and within the rows being processed.
-                if (iPivot < Col - 1 && iPivot < iEndingRow)
+                if (iPivot < iPivotEnd)
                 {
                     // Check if all the element are zero of the column
-                    if ((dynamic)Matrix[i, iPivot] == 0)
+                    // When the pivot entry is zero, a lower row with a nonzero entry is swapped
+                    // in. Only when every such entry is zero does the pivot shift right, column
+                    // by column, up to the last column it may take.
+                    while ((dynamic)Matrix[i, iPivot] == 0 && UpdatePivot<T>(Matrix, i, Row, Col, cConvertMatrixToLowerUpper.ELowerUpper_.EUpperType) && iPivot < iPivotEnd - 1)
                     {
-                        // When the diagonal entry is zero, a lower row with a nonzero entry is
-                        // swapped in. Only when every such entry is zero does the pivot shift one
-                        // column right.
-                        if (UpdatePivot<T>(Matrix, iPivot, Row, Col, cConvertMatrixToLowerUpper.ELowerUpper_.EUpperType))
+                        if (fullsolution)
                         {
-                            if (fullsolution)
-                            {
-                                string sDiplayNewLine = "Since the diaganol element is zero also all element below diaganol,are zero so shift pivot to right.";
-                                AddStringWithMouseMove(sDiplayNewLine, EColorName.ERed_, i, iPivot);
-                            }
-                            iPivot++;
+                            string sDiplayNewLine = "Since the diaganol element is zero also all element below diaganol,are zero so shift pivot to right.";
+                            AddStringWithMouseMove(sDiplayNewLine, EColorName.ERed_, i, iPivot);
                         }
+                        iPivot++;
                     }
                     // Reset for each row. It stays true until the first operation on this column,
                     // so the heading is shown once and the "all zero" message appears only when no
