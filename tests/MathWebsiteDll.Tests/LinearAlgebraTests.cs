@@ -126,6 +126,10 @@ namespace MathWebsiteDll.Tests
             Near(new double[] { 1, 2, -1 }, LastMatrix(new cGaussSidel().SolveLinearEquation(new double[,] { { 10, -1, 2, 6 }, { -1, 11, -1, 22 }, { 2, -1, 10, -10 } }, 3)), 2);
             Near(new double[] { 1, 2 }, LastMatrix(new cJacobiMethod().SolveLinearEquation(new double[,] { { 4, 1, 6 }, { 1, 3, 7 } }, 2)), 2);
             Near(new double[] { 1, 2, -1 }, LastMatrix(new cJacobiMethod().SolveLinearEquation(new double[,] { { 10, -1, 2, 6 }, { -1, 11, -1, 22 }, { 2, -1, 10, -10 } }, 3)), 2);
+            // Rows out of order: pivoting on the first column keeps 2,4,1 in its slot against the
+            // equal 2 below it, and stops there, as the rows are then diagonally dominant.
+            Near(new double[] { 1, 1, 1 }, LastMatrix(new cGaussSidel().SolveLinearEquation(new double[,] { { 2, 4, 1, 7 }, { 5, 1, 1, 7 }, { 2, 6, 10, 18 } }, 3)), 2);
+            Near(new double[] { 1, 1, 1 }, LastMatrix(new cJacobiMethod().SolveLinearEquation(new double[,] { { 2, 4, 1, 7 }, { 5, 1, 1, 7 }, { 2, 6, 10, 18 } }, 3, 30)), 2);
         }
 
         [Fact]

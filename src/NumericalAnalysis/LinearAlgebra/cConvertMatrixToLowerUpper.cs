@@ -131,10 +131,13 @@ namespace NumericalAnalysis.LinearAlgebra
                     T SortedValue = (T)Convert.ChangeType(sSplit[iSortedArray], typeof(T));
                     T AbsValue = Math.Abs((dynamic)Matrix[cntr, cCol]);
                     // When a row already sits in its target slot, it is not swapped.
-                    if (SortedValue == (dynamic)AbsValue && (SortedArrayCntr + cRow) != cntr)
+                    if (SortedValue == (dynamic)AbsValue)
                     {
-                        PerformRowInterchange<T>(ref Matrix, (SortedArrayCntr + cRow), cntr, iMaxCol);
-                        DoPivoting = true;
+                        if ((SortedArrayCntr + cRow) != cntr)
+                        {
+                            PerformRowInterchange<T>(ref Matrix, (SortedArrayCntr + cRow), cntr, iMaxCol);
+                            DoPivoting = true;
+                        }
                         break;
                     }
                 }
@@ -152,6 +155,30 @@ namespace NumericalAnalysis.LinearAlgebra
 
                 CounterZ++;
             }
+        }
+
+        /// <summary>
+        /// True when, in each of the first iOrder rows, the diagonal entry is at least the sum of
+        /// the other entries of its first iOrder columns, all taken without sign.
+        /// </summary>
+        protected bool IsDiagonallyDominant<T>(T[,] Matrix, int iOrder)
+        {
+            for (int i = 0; i < iOrder; i++)
+            {
+                dynamic dSum = 0;
+                for (int j = 0; j < iOrder; j++)
+                {
+                    if (j != i)
+                    {
+                        dSum += Math.Abs((dynamic)Matrix[i, j]);
+                    }
+                }
+                if (Math.Abs((dynamic)Matrix[i, i]) < dSum)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>

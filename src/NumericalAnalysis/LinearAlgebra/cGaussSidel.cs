@@ -52,10 +52,12 @@ namespace NumericalAnalysis.LinearAlgebra
             /////Just Initalize MatrixAU////
             T[,] MatrixAU = new T[iMatrixOrder, iMatrixOrder];
             MaxColumn = iMatrixOrder + 1;
-            for (int icnt = 0; icnt < iMatrixOrder; icnt++)
+            // Pivoting runs column by column until the rows are in a diagonally dominant order,
+            // so a system given in one keeps it.
+            for (int icnt = 0; icnt < iMatrixOrder && !IsDiagonallyDominant(MatrixAugmnented, iMatrixOrder); icnt++)
             {
-                // Pivoting runs for every column before the diagonal is inverted below; a zero
-                // left on the diagonal gives an infinite or failed 1/a[i,i].
+                // Pivoting runs before the diagonal is inverted below; a zero left on the
+                // diagonal gives an infinite or failed 1/a[i,i].
                 DoPivoting(ref MatrixAugmnented, icnt, icnt, iMatrixOrder, iMatrixOrder + 1);
             }
 

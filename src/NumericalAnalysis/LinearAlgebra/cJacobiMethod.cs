@@ -31,9 +31,10 @@ namespace NumericalAnalysis.LinearAlgebra
            
             T[,] Bk = new T[iMatrixOrder,iMatrixOrder];
             MaxColumn = iMatrixOrder + 1;
-            // Pivoting every column first puts the largest usable entry on the diagonal, since
-            // line 39 divides by each diagonal entry and a zero there fails.
-            for (int col=0; col < iMatrixOrder; col++)
+            // Pivoting column by column puts the largest usable entry on the diagonal, since the
+            // loop below divides by each diagonal entry and a zero there fails. It stops once the
+            // rows are in a diagonally dominant order, so a system given in one keeps it.
+            for (int col=0; col < iMatrixOrder && !IsDiagonallyDominant(MatrixAugmnented, iMatrixOrder); col++)
             {
                 DoPivoting(ref MatrixAugmnented, col, col, iMatrixOrder, iMatrixOrder+1);
             }
