@@ -196,6 +196,8 @@ namespace MathWebsiteDll.Tests
             Near(new double[] { 7, 10, 15, 22 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, 4 } }, 2, 2)));
             Near(new double[] { 8, 0, 0, 0, 267, 532, 0, 532, 1065 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 2, 0, 0 }, { 0, 3, 4 }, { 0, 4, 9 } }, 3, 3)));
             Near(new double[] { 1, 2, 3, -1 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, -1 } }, 2, 1)));
+            // Two steps down: A^-2 takes A^-1 from its own equation, whose A^-1 coefficient is -2.
+            Near(new double[] { 5.5, -2.5, -3.75, 1.75 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, 4 } }, 2, -2)));
         }
 
         [Fact]

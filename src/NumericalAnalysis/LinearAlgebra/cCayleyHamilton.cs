@@ -390,6 +390,10 @@ namespace NumericalAnalysis.LinearAlgebra
             cCvalueExpress_ LastValue = MyCValueExpress.Find(m => m.Power == power);
             if (LastValue != null)
             {
+                // The expansion is still an equation equal to zero, so the power stands for its
+                // other terms divided by minus its own coefficient; going down, that coefficient
+                // is a multiple of the determinant, not 1.
+                Coefficient /= LastValue.MyPowerEpress.Find(m => m.Power == power).Coefficient;
                 for (int i = 0; i < LastValue.MyPowerEpress.Count; i++)
                 {
                     if (MyCValueExpress[Index].MyPowerEpress == null)
