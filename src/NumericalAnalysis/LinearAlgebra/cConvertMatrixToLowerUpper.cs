@@ -131,10 +131,13 @@ namespace NumericalAnalysis.LinearAlgebra
                     T SortedValue = (T)Convert.ChangeType(sSplit[iSortedArray], typeof(T));
                     T AbsValue = Math.Abs((dynamic)Matrix[cntr, cCol]);
                     // When a row already sits in its target slot, it is not swapped.
-                    if (SortedValue == (dynamic)AbsValue && (SortedArrayCntr + cRow) != cntr)
+                    if (SortedValue == (dynamic)AbsValue)
                     {
-                        PerformRowInterchange<T>(ref Matrix, (SortedArrayCntr + cRow), cntr, iMaxCol);
-                        DoPivoting = true;
+                        if ((SortedArrayCntr + cRow) != cntr)
+                        {
+                            PerformRowInterchange<T>(ref Matrix, (SortedArrayCntr + cRow), cntr, iMaxCol);
+                            DoPivoting = true;
+                        }
                         break;
                     }
                 }
@@ -152,6 +155,30 @@ namespace NumericalAnalysis.LinearAlgebra
 
                 CounterZ++;
             }
+        }
+
+        /// <summary>
+        /// True when, in each of the first iOrder rows, the diagonal entry is at least the sum of
+        /// the other entries of its first iOrder columns, all taken without sign.
+        /// </summary>
+        protected bool IsDiagonallyDominant<T>(T[,] Matrix, int iOrder)
+        {
+            for (int i = 0; i < iOrder; i++)
+            {
+                dynamic dSum = 0;
+                for (int j = 0; j < iOrder; j++)
+                {
+                    if (j != i)
+                    {
+                        dSum += Math.Abs((dynamic)Matrix[i, j]);
+                    }
+                }
+                if (Math.Abs((dynamic)Matrix[i, i]) < dSum)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>
@@ -184,33 +211,31 @@ namespace NumericalAnalysis.LinearAlgebra
                 iEndingRow = Row;
             }
             bool IsAllelementsZeroOftheColumn = true;
+            // Keeps the pivot off the last column of an augmented matrix, which holds the
+            // constants; a plain matrix may pivot in every column.
+            int iPivotEnd = AugmentedMatrix ? Col - 1 : Col;
             for (int i = 0; i < iEndingRow; i++)
             {
                 // Pivoting
-                if (WithPivoting)
+                if (WithPivoting && iPivot < iPivotEnd)
                 {
                     DoPivoting<T>(ref Matrix, i, iPivot, Row, Col);
                 }
 
-                // Keeps the pivot off the last column, which holds the constants of an augmented
-                // matrix, and within the rows being processed.
-                if (iPivot < Col - 1 && iPivot < iEndingRow)
+                if (iPivot < iPivotEnd)
                 {
                     // Check if all the element are zero of the column
-                    if ((dynamic)Matrix[i, iPivot] == 0)
+                    // When the pivot entry is zero, a lower row with a nonzero entry is swapped
+                    // in. Only when every such entry is zero does the pivot shift right, column
+                    // by column, up to the last column it may take.
+                    while ((dynamic)Matrix[i, iPivot] == 0 && UpdatePivot<T>(Matrix, i, Row, Col, cConvertMatrixToLowerUpper.ELowerUpper_.EUpperType) && iPivot < iPivotEnd - 1)
                     {
-                        // When the diagonal entry is zero, a lower row with a nonzero entry is
-                        // swapped in. Only when every such entry is zero does the pivot shift one
-                        // column right.
-                        if (UpdatePivot<T>(Matrix, iPivot, Row, Col, cConvertMatrixToLowerUpper.ELowerUpper_.EUpperType))
+                        if (fullsolution)
                         {
-                            if (fullsolution)
-                            {
-                                string sDiplayNewLine = "Since the diaganol element is zero also all element below diaganol,are zero so shift pivot to right.";
-                                AddStringWithMouseMove(sDiplayNewLine, EColorName.ERed_, i, iPivot);
-                            }
-                            iPivot++;
+                            string sDiplayNewLine = "Since the diaganol element is zero also all element below diaganol,are zero so shift pivot to right.";
+                            AddStringWithMouseMove(sDiplayNewLine, EColorName.ERed_, i, iPivot);
                         }
+                        iPivot++;
                     }
                     // Reset for each row. It stays true until the first operation on this column,
                     // so the heading is shown once and the "all zero" message appears only when no
