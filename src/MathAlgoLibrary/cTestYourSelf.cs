@@ -1104,12 +1104,9 @@ namespace MathAlgoLibrary
                 sValue[i] = sValue[i].Replace(" ", string.Empty);
             }
             // bForTesting is set after the values are generated but before the matrix is rendered,
-            // so it controls whether every answer box is filled in; it is set back once the sheet
-            // is made.
+            // so it controls whether every answer box is filled in; the renderer sets it back.
             bForTesting = IsTesting;
-            string sSheet = GenerateMatrixForLCMAndHCF();
-            bForTesting = false;
-            return sSheet;
+            return GenerateMatrixForLCMAndHCF();
         }
 
         public static String TestExpandingForm(int iMaxDigit, bool IsTesting = false)
@@ -1141,9 +1138,7 @@ namespace MathAlgoLibrary
                 sSolution[i] = sSolution[i].Replace(" ", string.Empty);
             }
             bForTesting = IsTesting;
-            string sSheet = GenerateMatrixForLCMAndHCF();
-            bForTesting = false;
-            return sSheet;
+            return GenerateMatrixForLCMAndHCF();
         }
         #endregion
 
@@ -1177,9 +1172,7 @@ namespace MathAlgoLibrary
             }
 
             bForTesting = IsTesting;
-            string sSheet = GenerateMatrixForLCMAndHCF();
-            bForTesting = false;
-            return sSheet;
+            return GenerateMatrixForLCMAndHCF();
         }
 
         public static string TestIsPerfectRoot(int iType, bool IsTesting = false)
@@ -1253,9 +1246,7 @@ namespace MathAlgoLibrary
                 }
             }
             bForTesting = IsTesting;
-            string sSheet = GenerateMatrixIsNumberPerfect(iType);
-            bForTesting = false;
-            return sSheet;
+            return GenerateMatrixIsNumberPerfect(iType);
         }
 
         public static string TestCubeRoot(bool IsTesting = false)
@@ -1281,9 +1272,7 @@ namespace MathAlgoLibrary
             }
 
             bForTesting = IsTesting;
-            string sSheet = GenerateMatrixForLCMAndHCF();
-            bForTesting = false;
-            return sSheet;
+            return GenerateMatrixForLCMAndHCF();
         }
 
         public static string TestSquareeRoot(bool IsTesting = false)
@@ -1310,9 +1299,7 @@ namespace MathAlgoLibrary
             }
 
             bForTesting = IsTesting;
-            string sSheet = GenerateMatrixForLCMAndHCF();
-            bForTesting = false;
-            return sSheet;
+            return GenerateMatrixForLCMAndHCF();
         }
 
 
@@ -1627,6 +1614,8 @@ namespace MathAlgoLibrary
             }
 
             sHtml += "</table >";
+            // The sheet is made, so the next sheet or evaluation starts out of testing mode.
+            bForTesting = false;
 
             return sHtml;
         }
@@ -1742,6 +1731,8 @@ namespace MathAlgoLibrary
             }
 
             sHTML += "</table >";
+            // The sheet is made, so the next sheet or evaluation starts out of testing mode.
+            bForTesting = false;
 
             return sHTML;
         }
