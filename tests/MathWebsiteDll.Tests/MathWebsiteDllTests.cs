@@ -142,6 +142,10 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(7f, new ClsSolveExpression().Solve("2X+1", 3));
             Assert.Equal(5f, new ClsSolveExpression().Solve("X^2-4", 3));
             Assert.Equal(0.14112, new ClsSolveExpression().Solve("SINX", 3), 4);
+            // A bracket at the end, an operator after ")", and a "+" after ")" that folds the "*" before it.
+            Assert.Equal(8f, new ClsSolveExpression().Solve("2*(X+1)", 3));
+            Assert.Equal(8f, new ClsSolveExpression().Solve("(X+1)*(X-1)", 3));
+            Assert.Equal(11f, new ClsSolveExpression().Solve("2*(X+1)+3", 3));
         }
 
         [Fact]

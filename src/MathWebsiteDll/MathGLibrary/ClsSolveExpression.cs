@@ -44,6 +44,7 @@ namespace MathWebsiteDll.MathGLibrary
             OperatorPrecednce.Add("LOG", 3);
             OperatorPrecednce.Add("LN", 3);
             OperatorPrecednce.Add("^", 4);
+            OperatorPrecednce.Add("(", 0);
             VariableV.Add("E", 2.7182817f);
         }
         Dictionary<string, float> VariableV = new Dictionary<string, float>();
@@ -124,7 +125,7 @@ namespace MathWebsiteDll.MathGLibrary
         /// <summary>
         /// Pushes the pending token, either as a variable lookup or as a number, and then resets
         /// Entry, isNumber and Sign. An empty Entry that is not a variable makes float.Parse throw,
-        /// for example after ")" or at the end of a formula that ends in ")".
+        /// so after ")" the callers skip it.
         /// </summary>
         private void PushValue(ref string Value)
         {
@@ -216,8 +217,8 @@ namespace MathWebsiteDll.MathGLibrary
                 }
                 else if (Current.ToString().Trim() == "+")
                 {
-                    // An empty Entry means a leading or repeated "+", which is pushed as an
-                    // operator without flushing a value.
+                    // An empty Entry, as after ")", pushes the operator without flushing a
+                    // value.
                     if (Entry != "")
                     {
                         PushValue(ref Entry);
@@ -229,6 +230,10 @@ namespace MathWebsiteDll.MathGLibrary
                     }
                     else
                     {
+                        while (Operator.Count > 0 && OperatorPrecednce[Current.ToString().Trim()] <= OperatorPrecednce[(string)Operator.Peek()])
+                        {
+                            SolveExpressions();
+                        }
                         Operator.Push(Current.ToString().Trim());
                         Sign = 1;
                     }
@@ -256,9 +261,9 @@ namespace MathWebsiteDll.MathGLibrary
                 }
                 else if (Current.ToString().Trim() == "/")
                 {
-                    // "*", "/" and "^" flush Entry unconditionally, so they must follow a number
-                    // or variable.
-                    PushValue(ref Entry);
+                    // "*", "/" and "^" flush Entry unless it is empty, as after ")".
+                    if (Entry != "")
+                        PushValue(ref Entry);
                     while (Operator.Count > 0 && OperatorPrecednce[Current.ToString().Trim()] <= OperatorPrecednce[(string)Operator.Peek()])
                     {
                         SolveExpressions();
@@ -267,7 +272,8 @@ namespace MathWebsiteDll.MathGLibrary
                 }
                 else if (Current.ToString().Trim() == "*")
                 {
-                    PushValue(ref Entry);
+                    if (Entry != "")
+                        PushValue(ref Entry);
                     while (Operator.Count > 0 && OperatorPrecednce[Current.ToString().Trim()] <= OperatorPrecednce[(string)Operator.Peek()])
                     {
                         SolveExpressions();
@@ -276,7 +282,8 @@ namespace MathWebsiteDll.MathGLibrary
                 }
                 else if (Current.ToString().Trim() == "^")
                 {
-                    PushValue(ref Entry);
+                    if (Entry != "")
+                        PushValue(ref Entry);
                     while (Operator.Count > 0 && OperatorPrecednce[Current.ToString().Trim()] <= OperatorPrecednce[(string)Operator.Peek()])
                     {
                         SolveExpressions();
@@ -300,27 +307,20 @@ namespace MathWebsiteDll.MathGLibrary
                 }
                 else if (Current.ToString().Trim() == ")")
                 {
-                    // The inner operators are solved first. The "(" itself is popped and a
-                    // trailing value flushed only when nothing was solved. When operators were
-                    // solved, "(" is never removed.
-                    Boolean Notempty = false;
+                    // The trailing value is flushed, the inner operators are solved and the "("
+                    // is popped.
+                    if (isNumber || isVariable)
+                    {
+                        PushValue(ref Entry);
+                        Entry = "";
+                        isNumber = false;
+                        isVariable = false;
+                    }
                     while ((string)Operator.Peek() != "(")
                     {
-                        Notempty = true;
                         SolveExpressions();
                     }
-                    if (!Notempty)
-                    {
-                        Operator.Pop();
-                        if (isNumber || isVariable)
-                        {
-                            PushValue(ref Entry);
-                            Entry = "";
-                            isNumber = false;
-                            isVariable = false;
-                        }
-                    }
-                        
+                    Operator.Pop();
                 }
                 // Checked after every character, so a function name becomes an operator as soon as
                 // its last letter arrives. Because of that, "SEC" is taken as soon as those
@@ -365,7 +365,8 @@ namespace MathWebsiteDll.MathGLibrary
             }
             // Flushes the last token and then folds all remaining operators. The final operand on
             // the stack is the answer.
-            PushValue(ref Entry);
+            if (Entry != "")
+                PushValue(ref Entry);
             while (Operator.Count != 0)
             {
                 SolveExpressions();
