@@ -146,6 +146,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(8f, new ClsSolveExpression().Solve("2*(X+1)", 3));
             Assert.Equal(8f, new ClsSolveExpression().Solve("(X+1)*(X-1)", 3));
             Assert.Equal(11f, new ClsSolveExpression().Solve("2*(X+1)+3", 3));
+            Assert.Equal(1f, new ClsSolveExpression().Solve("SECX", 0));
         }
 
         [Fact]

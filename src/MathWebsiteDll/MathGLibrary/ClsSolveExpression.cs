@@ -181,6 +181,8 @@ namespace MathWebsiteDll.MathGLibrary
                             Entry = "E";
                             isVariable = true;
                         }
+                        else
+                            Entry += Current.ToString();
                     }
                     // A number followed by E, as in "2E", is read as 2 times E.
                     if (isNumber)
