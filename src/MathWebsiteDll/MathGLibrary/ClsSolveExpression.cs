@@ -193,7 +193,12 @@ namespace MathWebsiteDll.MathGLibrary
                         Entry = "E";
                         isVariable = true;
                     }
-                   
+                    // A lone E, as in "E^X", is the constant.
+                    if (!isVariable)
+                    {
+                        Entry = "E";
+                        isVariable = true;
+                    }
                 }
                 else if (Current >= 65 && Current <= 91)
                 {
