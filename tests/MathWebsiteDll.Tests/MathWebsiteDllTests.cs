@@ -125,6 +125,8 @@ namespace MathWebsiteDll.Tests
 
                 string[] parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=4. PB=9.").Split(new[] { "###" }, StringSplitOptions.None);
                 Assert.EndsWith("PT=6", Text(parts[2]));
+                parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=2.5. PB=10.").Split(new[] { "###" }, StringSplitOptions.None);
+                Assert.EndsWith("PT=5", Text(parts[2]));
                 parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=4.").Split(new[] { "###" }, StringSplitOptions.None);
                 Assert.Equal("Input not sufficient please give more input", Text(parts[2]));
             }

@@ -75,9 +75,9 @@ namespace MathWebsiteDll.Class910
         public void TokenStatement(String statement)
         {
             // Commas are stripped and text is lowercased before splitting into sentences on '.'.
-            // Because of this, "2.5" is split into two sentences.
+            // A '.' between digits, as in "2.5", does not end a sentence.
             statement = statement.Replace(",","");
-            Statement = statement.ToLower().Split('.').ToList();
+            Statement = System.Text.RegularExpressions.Regex.Split(statement.ToLower(), @"(?<!\d)\.|\.(?!\d)").ToList();
             int Pos = 0;
             foreach (var item in Statement)
             {
