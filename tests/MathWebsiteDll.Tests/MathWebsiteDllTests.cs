@@ -110,6 +110,7 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("= 1", Trigo("SIN30^2+COS30^2"));
             Assert.Equal("1", Trigo("COSEC30-COT45"));
             Assert.Equal("1-1 2 = 0", Trigo("SIN30-COS60"));
+            Assert.EndsWith("= 1", Trigo("sin30+cos60"));
         }
 
         [Fact]

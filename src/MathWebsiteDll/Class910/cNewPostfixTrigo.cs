@@ -38,7 +38,7 @@ namespace MathWebsiteDll.Class910
         private bool isOperatorFound(string sOperator)
         {
             bool bFound = false;
-            // Matching ignores case, but the name is pushed as typed.
+            // Matching ignores case, and the name is pushed in upper case, as the solver reads it.
             switch (sOperator.ToUpper())
             {
                 case "TAN":
@@ -57,7 +57,7 @@ namespace MathWebsiteDll.Class910
             if (bFound)
             {
 
-                PushValueToStack(sOperator);
+                PushValueToStack(sOperator.ToUpper());
             }
             return bFound;
         }
