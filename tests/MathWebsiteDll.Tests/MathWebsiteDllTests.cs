@@ -111,6 +111,10 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("1", Trigo("COSEC30-COT45"));
             Assert.Equal("1-1 2 = 0", Trigo("SIN30-COS60"));
             Assert.EndsWith("= 1", Trigo("sin30+cos60"));
+            // An angle whose value is 0: a zero operand last and first drops out of the sum, and a zero product is 0.
+            Assert.Equal("1 2", Trigo("SIN30+SIN0"));
+            Assert.Equal("1", Trigo("SIN0+COS0"));
+            Assert.Equal("0", Trigo("SIN0*TAN45"));
         }
 
         [Fact]

@@ -1425,6 +1425,13 @@ namespace MathWebsiteDll.Class910
                 int j = 0;
                 foreach (cNumDenoSpecial RPart in output.oIndividual[i].IndividualN)
                 {
+                    // A term with a zero factor is cleared and adds nothing to the sum.
+                    RPart.RemoveIt();
+                    if (!RPart.oTrigoValue.IsFilled)
+                    {
+                        j++;
+                        continue;
+                    }
                     cNumDenoSpecial D = null;
                     // A denominator entry holding only a sign or padding (IsFilled false) is
                     // passed as null, meaning the term has no denominator.
@@ -1509,11 +1516,20 @@ namespace MathWebsiteDll.Class910
             for (int i = this.oBracketWithValue.GetExpression().Count - 1; i> 0; i--)
             {
                 string op = this.oBracketWithValue.RemoveExpression(i);
-                if (op != "+")
+                // A zero operand adds nothing to the sum.
+                if (ls[i].NumValue[0].Expression.Count == 0)
+                {
+                    ls.RemoveAt(i);
+                }
+                else if (op != "+")
                 {
                     ls[i].NumValue[0].Expression[0].FrontSign = -1;
                     ls[i].NumValue[0].Expression[0].sSign = "-";
                 }
+            }
+            if (ls.Count > 1 && ls[0].NumValue[0].Expression.Count == 0)
+            {
+                ls.RemoveAt(0);
             }
             this.oBracketWithValue.RemoveOperator(0);
             return ls;
@@ -1656,6 +1672,13 @@ namespace MathWebsiteDll.Class910
                                 ExpressInfo_ TempExpress = DeepCopy_.DeepClone<ExpressInfo_>(tsExpress[0]);
                                 this.SetColor(ref TempExpress, true);
                             }
+                            else if (this.IndiNumDeno == 0)
+                            {
+                                // Every term was zero: a lone empty term list is 0.
+                                ExpressInfo_ TempExpress = new ExpressInfo_();
+                                TempExpress.NumValue.Add(new cIndiVidualExpression());
+                                this.SetColor(ref TempExpress, true);
+                            }
                         }
                     }
                     this.IndiNumDeno++;
@@ -1684,6 +1707,7 @@ namespace MathWebsiteDll.Class910
             // operand 0 below.
             this.SkipRest();
             ExpressInfo_ ExpressReturned2 = new ExpressInfo_();
+            int iOperands = ls.Count;
             List<ExpressInfo_> AllExpress = this.GetAllExpression();
             string sPrint = this.AddExpressionAdd2(AllExpress, ref ExpressReturned2, ref LS, null, null);
             this.SetColor(ref ExpressReturned2, true);
@@ -1695,9 +1719,10 @@ namespace MathWebsiteDll.Class910
                     Solution += this.PrintInitialExpression(this.oBracketWithValue, ref LS);
                 }
             }
-            else if (AllExpress.Count > 1)
+            else if (iOperands > 1 || AllExpress[0].NumValue[0].Expression.Count == 0)
             {
-                // Operands without denominators are added with no LCM row, so the sum is printed here.
+                // Operands without denominators are added with no LCM row, so the sum is printed
+                // here, as is a value of 0.
                 Solution += this.PrintInitialExpression(this.oBracketWithValue, ref LS);
             }
 
@@ -1823,7 +1848,9 @@ namespace MathWebsiteDll.Class910
                             this.MultiplyExponentialy(ref Trig, nPower_);
                             this.MultiplyExponentialy(ref TrigInverse, nPower_);
                             string nsgin = "";
-                            string Numer = Trig.PrintNumber(out nsgin);
+                            // Printed from a copy, as printing clears a zero value.
+                            string Numer = DeepCopy_.DeepClone<cNumDenoSpecial>(Trig).PrintNumber(out nsgin);
+                            Numer = Numer == "" ? "0" : Numer;
                             string Denom = TrigInverse.PrintNumber(out nsgin);
                             // A denominator printing as "1" is left out, so only real fractions
                             // show a "/".
