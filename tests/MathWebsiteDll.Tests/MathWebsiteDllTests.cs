@@ -115,6 +115,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("1 2", Trigo("SIN30+SIN0"));
             Assert.Equal("1", Trigo("SIN0+COS0"));
             Assert.Equal("0", Trigo("SIN0*TAN45"));
+            // A factor after ")" multiplies the whole bracket; a bracket under "/" is one denominator.
+            Assert.EndsWith("= 2", Trigo("(SIN30+COS60)*2"));
+            Assert.Equal("1 4", Trigo("SIN30/(1+TAN45)"));
         }
 
         [Fact]

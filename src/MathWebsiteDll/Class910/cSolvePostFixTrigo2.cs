@@ -68,6 +68,7 @@ namespace MathWebsiteDll.Class910
             private int counter;
             private int cIndividual;
             private bool CommonAdded;
+            public bool BracketClosed;
             public List<cIndividual> oIndividual;
 
             public cIndividualNumDeno_()
@@ -163,6 +164,21 @@ namespace MathWebsiteDll.Class910
                 if (this.CommonAdded)
                 {
                     LastCounter--;
+                }
+                // A factor after the closed bracket multiplies the whole bracket, as a factor
+                // before "(" does.
+                if (this.BracketClosed)
+                {
+                    cNumDenoSpecial Common = ePos == eIndvidualPos.enumerator ? oIndividual[LastCounter].CommonN : oIndividual[LastCounter].CommonD;
+                    if (TrigoValue == "")
+                    {
+                        Common.AddNumDenoValue(Value, Power);
+                    }
+                    else
+                    {
+                        Common.AddNumDenoValue(TrigoValue, Value);
+                    }
+                    return;
                 }
                 if (ePos == eIndvidualPos.enumerator)
                 {
@@ -379,6 +395,12 @@ namespace MathWebsiteDll.Class910
             public void IncrementIndividual(eIndvidualPos eMainPos, eIndvidualPos eIndividual, int Sign, bool closedFound)
             {
                 this.Expression[Current].Increment(eMainPos, eIndividual, Sign, closedFound);
+            }
+
+            public void CloseBracket(eIndvidualPos eMainPos)
+            {
+                cBracketIndividualA A = this.Expression[Current];
+                (eMainPos == eIndvidualPos.enumerator ? A.MainNumerator : A.MainDenominator).oIndividualInfo.BracketClosed = true;
             }
 
             public bool OpenBracketFound(eIndvidualPos eMainPos, eIndvidualPos eIndividualPos)
@@ -1901,6 +1923,11 @@ namespace MathWebsiteDll.Class910
                     case ")":
                         intopencount--;
                         eSkip = eOpertorId.eSkip;
+                        if (intopencount == 0)
+                        {
+                            this.oBracketWithValue.CloseBracket(eIndivid);
+                            oBracket.CloseBracket(eIndivid);
+                        }
                         break;
                     // "/" switches later values to the denominator of the current term. Only "+",
                     // "-" or a top-level "^" switch back to the numerator.
@@ -2020,8 +2047,8 @@ namespace MathWebsiteDll.Class910
                             // A term that starts right after ")" marks its level as closed, so its
                             // bracket is printed shut.
                             bool ClosedFound = StackValues[i - 1] == ")" ? true : false;
-                            this.oBracketWithValue.IncrementIndividual(eMain, eIndivid, nSign, ClosedFound);
-                            oBracket.IncrementIndividual(eMain, eIndivid, nSign, ClosedFound);
+                            this.oBracketWithValue.IncrementIndividual(eIndivid, eMain, nSign, ClosedFound);
+                            oBracket.IncrementIndividual(eIndivid, eMain, nSign, ClosedFound);
                         }               
                     }
                 }
