@@ -118,6 +118,9 @@ namespace MathWebsiteDll.Tests
             // A factor after ")" multiplies the whole bracket; a bracket under "/" is one denominator.
             Assert.EndsWith("= 2", Trigo("(SIN30+COS60)*2"));
             Assert.Equal("1 4", Trigo("SIN30/(1+TAN45)"));
+            // A power after ")" raises the bracket alone, not the factor before it.
+            Assert.Equal("(4+2\u221A3) 4", Trigo("(SIN30+COS30)^2"));
+            Assert.Equal("2(4+2\u221A3) 4", Trigo("2(SIN30+COS30)^2"));
         }
 
         [Fact]

@@ -69,6 +69,7 @@ namespace MathWebsiteDll.Class910
             private int cIndividual;
             private bool CommonAdded;
             public bool BracketClosed;
+            public int BracketPower = 1;
             public List<cIndividual> oIndividual;
 
             public cIndividualNumDeno_()
@@ -397,10 +398,12 @@ namespace MathWebsiteDll.Class910
                 this.Expression[Current].Increment(eMainPos, eIndividual, Sign, closedFound);
             }
 
-            public void CloseBracket(eIndvidualPos eMainPos)
+            public void CloseBracket(eIndvidualPos eMainPos, int Power = 1)
             {
                 cBracketIndividualA A = this.Expression[Current];
-                (eMainPos == eIndvidualPos.enumerator ? A.MainNumerator : A.MainDenominator).oIndividualInfo.BracketClosed = true;
+                cIndividualNumDeno_ Side = (eMainPos == eIndvidualPos.enumerator ? A.MainNumerator : A.MainDenominator).oIndividualInfo;
+                Side.BracketClosed = true;
+                Side.BracketPower = Power;
             }
 
             public bool OpenBracketFound(eIndvidualPos eMainPos, eIndvidualPos eIndividualPos)
@@ -1365,10 +1368,14 @@ namespace MathWebsiteDll.Class910
                             {
                                 // A common factor opens a bracket, and BracketFound counts
                                 // brackets still open so they can be closed below.
-                                if (CommonN != null || CommonD != null)
+                                // A raised bracket opens one even with no common factor.
+                                if (CommonN != null || CommonD != null || output.BracketPower > 1)
                                 {
                                     BracketFound++;
-                                    T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(CommonN, EColorName.EAqua_, CommonD)));
+                                    if (CommonN != null || CommonD != null)
+                                    {
+                                        T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(CommonN, EColorName.EAqua_, CommonD)));
+                                    }
                                     T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum("(", EColorName.EYellow_, "")));
                                 }
                             }
@@ -1387,7 +1394,8 @@ namespace MathWebsiteDll.Class910
                 // balances.
                 while (this.BracketFound > 0)
                 {
-                    T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(")", EColorName.EYellow_, "")));
+                    string sPower = this.BracketFound == 1 && output.BracketPower > 1 ? "<sup>" + output.BracketPower.ToString() + "</sup>" : "";
+                    T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(")" + sPower, EColorName.EYellow_, "")));
                     this.BracketFound--;
 
                 }
@@ -1422,6 +1430,12 @@ namespace MathWebsiteDll.Class910
                             D = "";
                         }
                         T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(N, EColor, D)));
+                    }
+                    // A bracket not yet raised shows its power.
+                    if (output.BracketPower > 1)
+                    {
+                        T.Insert(0, new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum("(", EColorName.EYellow_, ""), 1));
+                        T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(")<sup>" + output.BracketPower.ToString() + "</sup>", EColorName.EYellow_, ""), 1));
                     }
                 }
             }
@@ -1668,6 +1682,8 @@ namespace MathWebsiteDll.Class910
                         tsExpress.Add(lsExpress);
                     }
 
+                    cIndividualNumDeno_ Side = (this.IndiNumDeno == 0 ? ls[this.MainCounter].MainNumerator : ls[this.MainCounter].MainDenominator).oIndividualInfo;
+                    int Power = Side.BracketPower;
                     // Adding is needed only with two or more terms. A single term is copied
                     // straight in as the solved value.
                     if (tsExpress.Count > 1)
@@ -1675,7 +1691,8 @@ namespace MathWebsiteDll.Class910
                         List<cMatrix.cDivisionRow5> LS2 = new List<cMatrix.cDivisionRow5>();
 
                         ExpressInfo_ ExpressReturned = new ExpressInfo_();
-                        Solution += this.AddExpressionAdd2(tsExpress, ref ExpressReturned, ref LS2, oEach.MainCommonN, oEach.MainCommonD);
+                        // A raised bracket is added without the factors outside it.
+                        Solution += this.AddExpressionAdd2(tsExpress, ref ExpressReturned, ref LS2, Power > 1 ? null : oEach.MainCommonN, Power > 1 ? null : oEach.MainCommonD);
                         this.SetColor(ref ExpressReturned, true);
                         if (LS2.Count > 0)
                         {
@@ -1694,7 +1711,7 @@ namespace MathWebsiteDll.Class910
                                 ExpressInfo_ TempExpress = DeepCopy_.DeepClone<ExpressInfo_>(tsExpress[0]);
                                 this.SetColor(ref TempExpress, true);
                             }
-                            else if (this.IndiNumDeno == 0)
+                            else if (this.IndiNumDeno == 0 && Side.oIndividual.Any(o => o.IndividualN.Count > 0))
                             {
                                 // Every term was zero: a lone empty term list is 0.
                                 ExpressInfo_ TempExpress = new ExpressInfo_();
@@ -1702,6 +1719,26 @@ namespace MathWebsiteDll.Class910
                                 this.SetColor(ref TempExpress, true);
                             }
                         }
+                    }
+                    // A power after the bracket raises its solved sum; the factors outside the
+                    // bracket then join it.
+                    if (Power > 1)
+                    {
+                        ExpressInfo_ Raised = this.GetExpression(this.IndiNumDeno);
+                        this.RaisePower(Raised, Power);
+                        if (tsExpress.Count > 1 && oEach.MainCommonN[0].oTrigoValue.IsFilled)
+                        {
+                            Raised.NCommonValue.Insert(0, new cIndiVidualExpression(oEach.MainCommonN));
+                        }
+                        if (tsExpress.Count > 1 && oEach.MainCommonD[0].oTrigoValue.IsFilled)
+                        {
+                            Raised.DCommonValue.Insert(0, new cIndiVidualExpression(oEach.MainCommonD));
+                        }
+                        Side.BracketPower = 1;
+                        this.SetColor(ref Raised, true);
+                        List<cMatrix.cDivisionRow5> LS2 = new List<cMatrix.cDivisionRow5>();
+                        Solution += this.PrintInitialExpression(this.oBracketWithValue, ref LS2, true);
+                        this.SetColor(false);
                     }
                     this.IndiNumDeno++;
                 }
@@ -1766,6 +1803,26 @@ namespace MathWebsiteDll.Class910
             }
             return Solution;
 
+        }
+
+        /// <summary>
+        /// Raises every factor of a solved side to Power, expanding each sum term by term and
+        /// adding like terms, so (1+√3)/2 squared becomes (4+2√3)/4.
+        /// </summary>
+        private void RaisePower(ExpressInfo_ Express, int Power)
+        {
+            foreach (List<cIndiVidualExpression> Factors in new[] { Express.NumValue, Express.DenoValue, Express.NCommonValue, Express.DCommonValue })
+            {
+                foreach (cIndiVidualExpression Factor in Factors)
+                {
+                    List<cNumDenoSpecial> Base = DeepCopy_.DeepClone<List<cNumDenoSpecial>>(Factor.Expression);
+                    for (int p = 1; p < Power; p++)
+                    {
+                        this.MultiplyExpression(ref Factor.Expression, Base);
+                        this.CanAddThem(ref Factor.Expression);
+                    }
+                }
+            }
         }
 
         private void Condense(ref ExpressInfo_ Express)
@@ -2026,7 +2083,13 @@ namespace MathWebsiteDll.Class910
                     // current level instead.
                     if (skip |  FoundInteger)
                     {//+ -> horozontal 
-                        if (intopencount == 0)
+                        if (intopencount == 0 && !skip && StackValues[i - 2] == ")")
+                        {
+                            // A power right after ")" raises that bracket, on its own side.
+                            this.oBracketWithValue.CloseBracket(eIndivid, Int32.Parse(StackValues[i]));
+                            oBracket.CloseBracket(eIndivid, Int32.Parse(StackValues[i]));
+                        }
+                        else if (intopencount == 0)
                         {
                             eIndivid = eIndvidualPos.enumerator;
                             if (skip)
