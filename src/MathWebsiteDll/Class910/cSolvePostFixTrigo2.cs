@@ -1980,6 +1980,7 @@ namespace MathWebsiteDll.Class910
                     case ")":
                         intopencount--;
                         eSkip = eOpertorId.eSkip;
+                        // Factors after a closed top-level bracket multiply the whole bracket.
                         if (intopencount == 0)
                         {
                             this.oBracketWithValue.CloseBracket(eIndivid);
@@ -1987,7 +1988,7 @@ namespace MathWebsiteDll.Class910
                         }
                         break;
                     // "/" switches later values to the denominator of the current term. Only "+",
-                    // "-" or a top-level "^" switch back to the numerator.
+                    // "-" or a top-level "^" not right after ")" switch back to the numerator.
                     case "/":
                         eIndivid = eIndvidualPos.edenominator;
                         eMain = eIndvidualPos.enumerator;
@@ -2078,8 +2079,8 @@ namespace MathWebsiteDll.Class910
                 }
                 else
                 {
-                    // "+" and "-" at bracket depth 0, or a "^" at depth 0, end the current
-                    // top-level operand. Inside brackets, "+" and "-" start a new term in the
+                    // "+" and "-" at bracket depth 0, or a "^" at depth 0 not right after ")", end
+                    // the current top-level operand. Inside brackets, "+" and "-" start a new term in the
                     // current level instead.
                     if (skip |  FoundInteger)
                     {//+ -> horozontal 
