@@ -110,6 +110,17 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("= 1", Trigo("SIN30^2+COS30^2"));
             Assert.Equal("1", Trigo("COSEC30-COT45"));
             Assert.Equal("1-1 2 = 0", Trigo("SIN30-COS60"));
+            Assert.EndsWith("= 1", Trigo("sin30+cos60"));
+            // An angle whose value is 0: a zero operand last and first drops out of the sum, and a zero product is 0.
+            Assert.Equal("1 2", Trigo("SIN30+SIN0"));
+            Assert.Equal("1", Trigo("SIN0+COS0"));
+            Assert.Equal("0", Trigo("SIN0*TAN45"));
+            // A factor after ")" multiplies the whole bracket; a bracket under "/" is one denominator.
+            Assert.EndsWith("= 2", Trigo("(SIN30+COS60)*2"));
+            Assert.Equal("1 4", Trigo("SIN30/(1+TAN45)"));
+            // A power after ")" raises the bracket alone, not the factor before it.
+            Assert.Equal("(4+2\u221A3) 4", Trigo("(SIN30+COS30)^2"));
+            Assert.Equal("2(4+2\u221A3) 4", Trigo("2(SIN30+COS30)^2"));
         }
 
         [Fact]
@@ -125,6 +136,8 @@ namespace MathWebsiteDll.Tests
 
                 string[] parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=4. PB=9.").Split(new[] { "###" }, StringSplitOptions.None);
                 Assert.EndsWith("PT=6", Text(parts[2]));
+                parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=2.5. PB=10.").Split(new[] { "###" }, StringSplitOptions.None);
+                Assert.EndsWith("PT=5", Text(parts[2]));
                 parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=4.").Split(new[] { "###" }, StringSplitOptions.None);
                 Assert.Equal("Input not sufficient please give more input", Text(parts[2]));
             }
@@ -142,6 +155,12 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(7f, new ClsSolveExpression().Solve("2X+1", 3));
             Assert.Equal(5f, new ClsSolveExpression().Solve("X^2-4", 3));
             Assert.Equal(0.14112, new ClsSolveExpression().Solve("SINX", 3), 4);
+            // A bracket at the end, an operator after ")", and a "+" after ")" that folds the "*" before it.
+            Assert.Equal(8f, new ClsSolveExpression().Solve("2*(X+1)", 3));
+            Assert.Equal(8f, new ClsSolveExpression().Solve("(X+1)*(X-1)", 3));
+            Assert.Equal(11f, new ClsSolveExpression().Solve("2*(X+1)+3", 3));
+            Assert.Equal(1f, new ClsSolveExpression().Solve("SECX", 0));
+            Assert.Equal(2.71828, new ClsSolveExpression().Solve("E^X", 1), 4);
         }
 
         [Fact]

@@ -68,6 +68,8 @@ namespace MathWebsiteDll.Class910
             private int counter;
             private int cIndividual;
             private bool CommonAdded;
+            public bool BracketClosed;
+            public int BracketPower = 1;
             public List<cIndividual> oIndividual;
 
             public cIndividualNumDeno_()
@@ -163,6 +165,21 @@ namespace MathWebsiteDll.Class910
                 if (this.CommonAdded)
                 {
                     LastCounter--;
+                }
+                // A factor after the closed bracket multiplies the whole bracket, as a factor
+                // before "(" does.
+                if (this.BracketClosed)
+                {
+                    cNumDenoSpecial Common = ePos == eIndvidualPos.enumerator ? oIndividual[LastCounter].CommonN : oIndividual[LastCounter].CommonD;
+                    if (TrigoValue == "")
+                    {
+                        Common.AddNumDenoValue(Value, Power);
+                    }
+                    else
+                    {
+                        Common.AddNumDenoValue(TrigoValue, Value);
+                    }
+                    return;
                 }
                 if (ePos == eIndvidualPos.enumerator)
                 {
@@ -379,6 +396,14 @@ namespace MathWebsiteDll.Class910
             public void IncrementIndividual(eIndvidualPos eMainPos, eIndvidualPos eIndividual, int Sign, bool closedFound)
             {
                 this.Expression[Current].Increment(eMainPos, eIndividual, Sign, closedFound);
+            }
+
+            public void CloseBracket(eIndvidualPos eMainPos, int Power = 1)
+            {
+                cBracketIndividualA A = this.Expression[Current];
+                cIndividualNumDeno_ Side = (eMainPos == eIndvidualPos.enumerator ? A.MainNumerator : A.MainDenominator).oIndividualInfo;
+                Side.BracketClosed = true;
+                Side.BracketPower = Power;
             }
 
             public bool OpenBracketFound(eIndvidualPos eMainPos, eIndvidualPos eIndividualPos)
@@ -1343,10 +1368,14 @@ namespace MathWebsiteDll.Class910
                             {
                                 // A common factor opens a bracket, and BracketFound counts
                                 // brackets still open so they can be closed below.
-                                if (CommonN != null || CommonD != null)
+                                // A raised bracket opens one even with no common factor.
+                                if (CommonN != null || CommonD != null || output.BracketPower > 1)
                                 {
                                     BracketFound++;
-                                    T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(CommonN, EColorName.EAqua_, CommonD)));
+                                    if (CommonN != null || CommonD != null)
+                                    {
+                                        T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(CommonN, EColorName.EAqua_, CommonD)));
+                                    }
                                     T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum("(", EColorName.EYellow_, "")));
                                 }
                             }
@@ -1365,7 +1394,8 @@ namespace MathWebsiteDll.Class910
                 // balances.
                 while (this.BracketFound > 0)
                 {
-                    T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(")", EColorName.EYellow_, "")));
+                    string sPower = this.BracketFound == 1 && output.BracketPower > 1 ? "<sup>" + output.BracketPower.ToString() + "</sup>" : "";
+                    T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(")" + sPower, EColorName.EYellow_, "")));
                     this.BracketFound--;
 
                 }
@@ -1401,6 +1431,12 @@ namespace MathWebsiteDll.Class910
                         }
                         T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(N, EColor, D)));
                     }
+                    // A bracket not yet raised shows its power.
+                    if (output.BracketPower > 1)
+                    {
+                        T.Insert(0, new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum("(", EColorName.EYellow_, ""), 1));
+                        T.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum(")<sup>" + output.BracketPower.ToString() + "</sup>", EColorName.EYellow_, ""), 1));
+                    }
                 }
             }
         }
@@ -1425,6 +1461,13 @@ namespace MathWebsiteDll.Class910
                 int j = 0;
                 foreach (cNumDenoSpecial RPart in output.oIndividual[i].IndividualN)
                 {
+                    // A term with a zero factor is cleared and adds nothing to the sum.
+                    RPart.RemoveIt();
+                    if (!RPart.oTrigoValue.IsFilled)
+                    {
+                        j++;
+                        continue;
+                    }
                     cNumDenoSpecial D = null;
                     // A denominator entry holding only a sign or padding (IsFilled false) is
                     // passed as null, meaning the term has no denominator.
@@ -1509,11 +1552,20 @@ namespace MathWebsiteDll.Class910
             for (int i = this.oBracketWithValue.GetExpression().Count - 1; i> 0; i--)
             {
                 string op = this.oBracketWithValue.RemoveExpression(i);
-                if (op != "+")
+                // A zero operand adds nothing to the sum.
+                if (ls[i].NumValue[0].Expression.Count == 0)
+                {
+                    ls.RemoveAt(i);
+                }
+                else if (op != "+")
                 {
                     ls[i].NumValue[0].Expression[0].FrontSign = -1;
                     ls[i].NumValue[0].Expression[0].sSign = "-";
                 }
+            }
+            if (ls.Count > 1 && ls[0].NumValue[0].Expression.Count == 0)
+            {
+                ls.RemoveAt(0);
             }
             this.oBracketWithValue.RemoveOperator(0);
             return ls;
@@ -1630,6 +1682,8 @@ namespace MathWebsiteDll.Class910
                         tsExpress.Add(lsExpress);
                     }
 
+                    cIndividualNumDeno_ Side = (this.IndiNumDeno == 0 ? ls[this.MainCounter].MainNumerator : ls[this.MainCounter].MainDenominator).oIndividualInfo;
+                    int Power = Side.BracketPower;
                     // Adding is needed only with two or more terms. A single term is copied
                     // straight in as the solved value.
                     if (tsExpress.Count > 1)
@@ -1637,7 +1691,8 @@ namespace MathWebsiteDll.Class910
                         List<cMatrix.cDivisionRow5> LS2 = new List<cMatrix.cDivisionRow5>();
 
                         ExpressInfo_ ExpressReturned = new ExpressInfo_();
-                        Solution += this.AddExpressionAdd2(tsExpress, ref ExpressReturned, ref LS2, oEach.MainCommonN, oEach.MainCommonD);
+                        // A raised bracket is added without the factors outside it.
+                        Solution += this.AddExpressionAdd2(tsExpress, ref ExpressReturned, ref LS2, Power > 1 ? null : oEach.MainCommonN, Power > 1 ? null : oEach.MainCommonD);
                         this.SetColor(ref ExpressReturned, true);
                         if (LS2.Count > 0)
                         {
@@ -1656,7 +1711,34 @@ namespace MathWebsiteDll.Class910
                                 ExpressInfo_ TempExpress = DeepCopy_.DeepClone<ExpressInfo_>(tsExpress[0]);
                                 this.SetColor(ref TempExpress, true);
                             }
+                            else if (this.IndiNumDeno == 0 && Side.oIndividual.Any(o => o.IndividualN.Count > 0))
+                            {
+                                // Every term was zero: a lone empty term list is 0.
+                                ExpressInfo_ TempExpress = new ExpressInfo_();
+                                TempExpress.NumValue.Add(new cIndiVidualExpression());
+                                this.SetColor(ref TempExpress, true);
+                            }
                         }
+                    }
+                    // A power after the bracket raises its solved sum; the factors outside the
+                    // bracket then join it.
+                    if (Power > 1)
+                    {
+                        ExpressInfo_ Raised = this.GetExpression(this.IndiNumDeno);
+                        this.RaisePower(Raised, Power);
+                        if (tsExpress.Count > 1 && oEach.MainCommonN[0].oTrigoValue.IsFilled)
+                        {
+                            Raised.NCommonValue.Insert(0, new cIndiVidualExpression(oEach.MainCommonN));
+                        }
+                        if (tsExpress.Count > 1 && oEach.MainCommonD[0].oTrigoValue.IsFilled)
+                        {
+                            Raised.DCommonValue.Insert(0, new cIndiVidualExpression(oEach.MainCommonD));
+                        }
+                        Side.BracketPower = 1;
+                        this.SetColor(ref Raised, true);
+                        List<cMatrix.cDivisionRow5> LS2 = new List<cMatrix.cDivisionRow5>();
+                        Solution += this.PrintInitialExpression(this.oBracketWithValue, ref LS2, true);
+                        this.SetColor(false);
                     }
                     this.IndiNumDeno++;
                 }
@@ -1684,6 +1766,7 @@ namespace MathWebsiteDll.Class910
             // operand 0 below.
             this.SkipRest();
             ExpressInfo_ ExpressReturned2 = new ExpressInfo_();
+            int iOperands = ls.Count;
             List<ExpressInfo_> AllExpress = this.GetAllExpression();
             string sPrint = this.AddExpressionAdd2(AllExpress, ref ExpressReturned2, ref LS, null, null);
             this.SetColor(ref ExpressReturned2, true);
@@ -1695,9 +1778,10 @@ namespace MathWebsiteDll.Class910
                     Solution += this.PrintInitialExpression(this.oBracketWithValue, ref LS);
                 }
             }
-            else if (AllExpress.Count > 1)
+            else if (iOperands > 1 || AllExpress[0].NumValue[0].Expression.Count == 0)
             {
-                // Operands without denominators are added with no LCM row, so the sum is printed here.
+                // Operands without denominators are added with no LCM row, so the sum is printed
+                // here, as is a value of 0.
                 Solution += this.PrintInitialExpression(this.oBracketWithValue, ref LS);
             }
 
@@ -1719,6 +1803,26 @@ namespace MathWebsiteDll.Class910
             }
             return Solution;
 
+        }
+
+        /// <summary>
+        /// Raises every factor of a solved side to Power, expanding each sum term by term and
+        /// adding like terms, so (1+√3)/2 squared becomes (4+2√3)/4.
+        /// </summary>
+        private void RaisePower(ExpressInfo_ Express, int Power)
+        {
+            foreach (List<cIndiVidualExpression> Factors in new[] { Express.NumValue, Express.DenoValue, Express.NCommonValue, Express.DCommonValue })
+            {
+                foreach (cIndiVidualExpression Factor in Factors)
+                {
+                    List<cNumDenoSpecial> Base = DeepCopy_.DeepClone<List<cNumDenoSpecial>>(Factor.Expression);
+                    for (int p = 1; p < Power; p++)
+                    {
+                        this.MultiplyExpression(ref Factor.Expression, Base);
+                        this.CanAddThem(ref Factor.Expression);
+                    }
+                }
+            }
         }
 
         private void Condense(ref ExpressInfo_ Express)
@@ -1823,7 +1927,9 @@ namespace MathWebsiteDll.Class910
                             this.MultiplyExponentialy(ref Trig, nPower_);
                             this.MultiplyExponentialy(ref TrigInverse, nPower_);
                             string nsgin = "";
-                            string Numer = Trig.PrintNumber(out nsgin);
+                            // Printed from a copy, as printing clears a zero value.
+                            string Numer = DeepCopy_.DeepClone<cNumDenoSpecial>(Trig).PrintNumber(out nsgin);
+                            Numer = Numer == "" ? "0" : Numer;
                             string Denom = TrigInverse.PrintNumber(out nsgin);
                             // A denominator printing as "1" is left out, so only real fractions
                             // show a "/".
@@ -1874,9 +1980,15 @@ namespace MathWebsiteDll.Class910
                     case ")":
                         intopencount--;
                         eSkip = eOpertorId.eSkip;
+                        // Factors after a closed top-level bracket multiply the whole bracket.
+                        if (intopencount == 0)
+                        {
+                            this.oBracketWithValue.CloseBracket(eIndivid);
+                            oBracket.CloseBracket(eIndivid);
+                        }
                         break;
                     // "/" switches later values to the denominator of the current term. Only "+",
-                    // "-" or a top-level "^" switch back to the numerator.
+                    // "-" or a top-level "^" not right after ")" switch back to the numerator.
                     case "/":
                         eIndivid = eIndvidualPos.edenominator;
                         eMain = eIndvidualPos.enumerator;
@@ -1967,12 +2079,18 @@ namespace MathWebsiteDll.Class910
                 }
                 else
                 {
-                    // "+" and "-" at bracket depth 0, or a "^" at depth 0, end the current
-                    // top-level operand. Inside brackets, "+" and "-" start a new term in the
+                    // "+" and "-" at bracket depth 0, or a "^" at depth 0 not right after ")", end
+                    // the current top-level operand. Inside brackets, "+" and "-" start a new term in the
                     // current level instead.
                     if (skip |  FoundInteger)
                     {//+ -> horozontal 
-                        if (intopencount == 0)
+                        if (intopencount == 0 && !skip && StackValues[i - 2] == ")")
+                        {
+                            // A power right after ")" raises that bracket, on its own side.
+                            this.oBracketWithValue.CloseBracket(eIndivid, Int32.Parse(StackValues[i]));
+                            oBracket.CloseBracket(eIndivid, Int32.Parse(StackValues[i]));
+                        }
+                        else if (intopencount == 0)
                         {
                             eIndivid = eIndvidualPos.enumerator;
                             if (skip)
@@ -1993,8 +2111,8 @@ namespace MathWebsiteDll.Class910
                             // A term that starts right after ")" marks its level as closed, so its
                             // bracket is printed shut.
                             bool ClosedFound = StackValues[i - 1] == ")" ? true : false;
-                            this.oBracketWithValue.IncrementIndividual(eMain, eIndivid, nSign, ClosedFound);
-                            oBracket.IncrementIndividual(eMain, eIndivid, nSign, ClosedFound);
+                            this.oBracketWithValue.IncrementIndividual(eIndivid, eMain, nSign, ClosedFound);
+                            oBracket.IncrementIndividual(eIndivid, eMain, nSign, ClosedFound);
                         }               
                     }
                 }
