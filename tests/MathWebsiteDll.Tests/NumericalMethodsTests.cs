@@ -57,6 +57,8 @@ namespace MathWebsiteDll.Tests
         {
             Assert.EndsWith("root of equations are: 2,3", Text(new cGraeffeMethod().Solver("x^2-5x+6")));
             Assert.EndsWith("root of equations are: 1,2,3", Text(new cGraeffeMethod().Solver("x^3-6x^2+11x-6")));
+            // A bare -x is read as -1x, and a negative root keeps its sign.
+            Assert.EndsWith("root of equations are: -2,3", Text(new cGraeffeMethod().Solver("x^2-x-6")));
         }
 
         [Fact]
@@ -66,6 +68,8 @@ namespace MathWebsiteDll.Tests
             Assert.Contains("b 4 =0.500579", Text(html));
             Assert.Equal(1.9661, Last(html));
             Assert.Equal(1.9824, Last(new cRamanujanMethod().Solver("x^2-5x+6")));
+            // A bare -x, which also opens the rewritten bracket with a minus.
+            Assert.Equal(-2.0882, Last(new cRamanujanMethod().Solver("x^2-x-6")));
         }
 
         [Fact]

@@ -238,12 +238,11 @@ namespace MathWebsiteDll.MathGLibrary
                 }
                 else if ((item) >= 'A' && (item) <= '[')
                 {
-                    dCoffecient = 1;
+                    // A bare variable takes the last sign as its coefficient, so "-X" is -1.
+                    dCoffecient = iSign;
                     if (IsACo)
                     {
-                        // The sign is applied here, when a variable follows the digits. A bare
-                        // variable keeps coefficient 1, so "-X" comes out as 1 rather than -1 on
-                        // this path.
+                        // Digits before the variable are the coefficient, signed here.
                         dCoffecient = iSign * double.Parse(strCLla);
                         IsACo = false;
                         strCLla = "";
@@ -253,7 +252,7 @@ namespace MathWebsiteDll.MathGLibrary
                 }
                 else if ((item) >= 'a' && (item) <= '{')
                 {
-                    dCoffecient = 1;
+                    dCoffecient = iSign;
                     if (IsACo)
                     {
                         dCoffecient = iSign * double.Parse(strCLla);
