@@ -70,6 +70,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(1.9824, Last(new cRamanujanMethod().Solver("x^2-5x+6")));
             // A bare -x, which also opens the rewritten bracket with a minus.
             Assert.Equal(-2.0882, Last(new cRamanujanMethod().Solver("x^2-x-6")));
+            // A positive constant below 1 keeps every sign; as a decimal it is not reduced.
+            Assert.Equal(0.4995, Last(new cRamanujanMethod().Solver("x^2-1.5x+0.5")));
         }
 
         [Fact]

@@ -100,8 +100,8 @@ namespace NumericalAnalysis.RootOfEquation
             // Starts at 1 for the constant, then becomes -1 for every later power, which moves
             // those terms to the other side of the equation.
             int negation = 1;
-            // Set to -1 when the constant is below 1 (this includes fractions between 0 and 1),
-            // which flips every sign so the constant comes out as +1.
+            // Set to -1 when the constant is negative, which flips every sign so the constant
+            // comes out as +1.
             int GlobType = 1;
             for (;PowerIndex <=iMaxPowwer; PowerIndex++)
             {
@@ -115,7 +115,7 @@ namespace NumericalAnalysis.RootOfEquation
                         if (PowerIndex == 0)
                         {
                             HCF = Math.Abs(item.Coefficient);
-                            if (item.Coefficient < 1) GlobType = -1;
+                            if (item.Coefficient < 0) GlobType = -1;
                         }
                         else
                         {
