@@ -212,8 +212,9 @@ namespace ORManagement
             Array.Resize(ref SDemand, SDemand.Length - 1);
             Array.Resize(ref SSupply, SSupply.Length - 1);
 
-            // One allocation slot and one "used" flag per cost cell. A resize keeps the old
-            // values, so a second call on the same object starts with the previous allocations.
+            // One allocation slot and one "used" flag per cost cell; MODI flags its basic cells,
+            // a zero allocation among them. A resize keeps the old values, so a second call on
+            // the same object starts with the previous allocations.
             Array.Resize(ref Allocations, Scost.Length);
             Array.Resize(ref bCostAllocated, Scost.Length);
 
@@ -309,9 +310,10 @@ namespace ORManagement
 
                 bool bRepaeat = true;
 
-                // Alternates two passes until neither fixes a new potential. For an allocated
-                // cell, u + v = cost gives v = cost - u, and then u = cost - v. Only cells with an
-                // allocation above zero take part. A row or column never reached keeps 0.
+                // Alternates two passes until neither fixes a new potential. For a basic cell,
+                // u + v = cost gives v = cost - u, and then u = cost - v. When the passes stall
+                // with a row or column unreached, a zero allocation joins it to a reached one,
+                // so the basis keeps m+n-1 cells.
                 while (bRepaeat)
                 {
                     bRepaeat = false;
@@ -327,7 +329,7 @@ namespace ORManagement
                         {
                             rep = GetCostPos(k, l);
 
-                            if (Allocations[rep] > 0)
+                            if (bCostAllocated[rep])
                             {
                                 if (bvj[l]) continue;
 
@@ -349,7 +351,7 @@ namespace ORManagement
                         for (int k = 0; k < iSupplyPoint; k++)
                         {
                             rep = GetCostPos(k, l);
-                            if (Allocations[rep] > 0)
+                            if (bCostAllocated[rep])
                             {
                                 if (bui[k]) continue;
                                 bui[k] = true;
@@ -357,6 +359,16 @@ namespace ORManagement
                                 bRepaeat = true;
                             }
 
+                        }
+                    }
+                    for (int l = 0; l < dCost.Length && !bRepaeat; l++)
+                    {
+                        int row = 0, col = 0;
+                        GetCostRowCol(l, ref row, ref col);
+                        if (bui[row] != bvj[col])
+                        {
+                            bCostAllocated[l] = true;
+                            bRepaeat = true;
                         }
                     }
                 }
@@ -455,12 +467,13 @@ namespace ORManagement
             CreateTable("<h1 class=\"SolutionTable\">Total Cost of Transportation is :" + iTotalCost + "</h1>");
         }
         /// <summary>
-        /// Shifts theta around the loop. The entering cell receives theta, plus cells gain it and
-        /// minus cells lose it. The minus cell holding exactly theta drops to 0 and leaves the
-        /// basis.
+        /// Shifts theta around the loop. The entering cell receives theta and joins the basis, plus
+        /// cells gain it and minus cells lose it. The first minus cell holding exactly theta drops
+        /// to 0 and leaves the basis; on a tie the others stay in it with 0.
         /// </summary>
         private void UpdateDemandAndSupply()
         {
+            bool bLeft = false;
             // Cleared before rendering so the table shows the plain new allocations, without
             // potentials or the loop.
             IsModiSolver = false;
@@ -470,6 +483,7 @@ namespace ORManagement
                 if (LoopPositions[i] == iMinCij_vj_ui)
                 {
                     Allocations[LoopPositions[i]] = iLowestTheta;
+                    bCostAllocated[LoopPositions[i]] = true;
                     continue;
                 }
 
@@ -480,6 +494,11 @@ namespace ORManagement
                 else
                 {
                     Allocations[LoopPositions[i]] = Allocations[LoopPositions[i]] - iLowestTheta;
+                    if (Allocations[LoopPositions[i]] == 0 && !bLeft)
+                    {
+                        bCostAllocated[LoopPositions[i]] = false;
+                        bLeft = true;
+                    }
                 }
             }
             CurrentDemand = -1;
@@ -516,15 +535,14 @@ namespace ORManagement
             int iSign = 1;
 
             Array.Resize(ref LoopPositionSign, LoopPositionCounts);
-            iLowestTheta = 0;
+            iLowestTheta = int.MaxValue;
             for (int i = LoopPositionCounts - 1; i >= 0; i--)
             {
                 LoopPositionSign[i] = iSign;
                 if (LoopPositionSign[i] == -1)
                 {
-                    // 0 stands for "not set yet". This works because every loop cell other than
-                    // the entering cell has an allocation above zero.
-                    iLowestTheta = (iLowestTheta == 0 ? Allocations[LoopPositions[i]] : Math.Min(Allocations[LoopPositions[i]], iLowestTheta));
+                    // A basic cell may hold 0, and then theta is 0.
+                    iLowestTheta = Math.Min(Allocations[LoopPositions[i]], iLowestTheta);
                 }
 
                 iSign *= -1;
@@ -551,7 +569,7 @@ namespace ORManagement
             LoopPositions[LoopPositionCounts - 1] = Positions;
         }
         /// <summary>
-        /// Depth-first search over allocated cells, switching between row and column legs. A cell
+        /// Depth-first search over basic cells, switching between row and column legs. A cell
         /// is added on the way back once the loop has closed, so the list runs from the cell
         /// nearest the end back to the start.
         /// </summary>
@@ -568,7 +586,7 @@ namespace ORManagement
                         break;
                     }
                     int rep = GetCostPos(row, i);
-                    if (Allocations[rep] > 0 && !iAllocationTravelled[rep])
+                    if (bCostAllocated[rep] && !iAllocationTravelled[rep])
                     {
 
                         // Marked before recursing so a cell is never used twice in one search.
@@ -592,7 +610,7 @@ namespace ORManagement
                         break;
                     }
                     int rep = GetCostPos(i, col);
-                    if (Allocations[rep] > 0 && !iAllocationTravelled[rep])
+                    if (bCostAllocated[rep] && !iAllocationTravelled[rep])
                     {
 
                         iAllocationTravelled[rep] = true;
@@ -1109,6 +1127,7 @@ namespace ORManagement
                         SDemand[j] += "<h1 class=\"NewDemandSupply\">" + dDemandS[j] + "</h1>";
                         SSupply[i] += "<h1 class=\"NewDemandSupply\">" + dSupplyS[i] + "</h1>";
 
+                        bCostAllocated[k] = true;
                         Allocations[k] = FinalAllocation;
                         AllocationCellid = k;
 

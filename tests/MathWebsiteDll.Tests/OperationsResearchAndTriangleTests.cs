@@ -16,6 +16,10 @@ namespace MathWebsiteDll.Tests
         [InlineData("2:3:1:5:4:8:", "20:30:20:", "30:40:", 3, 2, 1, 210)]
         [InlineData("2:3:1:5:4:8:", "20:30:20:", "30:40:", 3, 2, 2, 210)]
         [InlineData("2:3:1:5:4:8:", "20:30:20:", "30:40:", 3, 2, 3, 210)]
+        // MODI: a theta tie empties two cells, one leaves and the other stays in the basis with 0.
+        [InlineData("10:2:20:11:12:7:9:20:4:14:16:18:", "5:15:15:15:", "15:25:10:", 4, 3, 3, 435)]
+        // MODI: the north-west start has fewer than m+n-1 cells, so a zero allocation joins them.
+        [InlineData("2:3:11:7:1:0:6:1:5:8:15:9:", "7:5:3:2:", "6:1:10:", 4, 3, 3, 100)]
         [InlineData("2:3:0:5:4:0:", "20:30:20:", "30:40:", 3, 2, 1, 150)]
         [InlineData("0:2:3:0:5:4:", "20:20:30:", "30:40:", 3, 2, 2, 150)]
         [InlineData("16:50:7:31:46:12:3:28:11:", "17:40:18:", "20:40:15:", 3, 3, 2, 2070)]
