@@ -136,12 +136,12 @@ namespace ORManagement
             // on the break below when arbitrary allocations run out.
             while (Cnt < iTotalJobs)
             {
-                // The previous round left zeros neither assigned nor crossed. The next round
-                // starts with an arbitrary zero, and Iterations counts these attempts.
+                // The previous round could not assign every row. The next round starts with an
+                // arbitrary zero, and Iterations counts these attempts.
+                iArbitaryPosCol = 0;
+                iArbitaryPosRow = 0;
                 if (UnableToProceed)
                 {
-                    iArbitaryPosCol = 0;
-                    iArbitaryPosRow = 0;
                     Iterations++;
                 }
                 Cnt = 0;
@@ -159,7 +159,7 @@ namespace ORManagement
                 // a single open zero.
                 while (IsZeroAllocated)
                 {
-                    // The arbitrary allocation is made only once per round, before the first pass.
+                    // A retried round starts with an arbitrary allocation, before the first pass.
                     if(bInitialization)
                     {
                         InitialArbitaryAllocation();
@@ -171,6 +171,12 @@ namespace ORManagement
                     {
                         StartZeroAllocationsRow();
                         StartZeroAllocationsColumn();
+                        // The passes assigned nothing while zeros are still open: one of them is
+                        // allocated arbitrarily and the passes go on.
+                        if (!IsZeroAllocated && iTotalZeros != iTotalZerosAssigned)
+                        {
+                            InitialArbitaryAllocation();
+                        }
                     }
                     bInitialization = false;
 
@@ -221,11 +227,15 @@ namespace ORManagement
                     iTickLableCounter++;
                     sHTML = sHTML + CreateTickMatrix("Line Crossing Matrix", true);
                     ReduceMatrixWithThetaValue();
-                    // MinThetaValue stays -1 when no cell is left uncovered by lines.
+                    // MinThetaValue stays -1 when no cell is left uncovered by lines: the arbitrary
+                    // choices left a row unassigned, so the round is retried from another zero.
                     if (MinThetaValue < 0)
                     {
                         //No more Line crossing possible
                         sHTML = sHTML + GenerateMessage("Since all line are ticked ,so there is no minimum theta");
+                        UnableToProceed = true;
+                        if (Iterations > iTotalZeros - 1)
+                            break;
                     }
                     else
                     {
@@ -975,31 +985,34 @@ namespace ORManagement
         private bool[,] IsLinePassingCol;
         #region Util Methods
         /// <summary>
-        /// Picks the first zero, in row-major order, that has not been tried before and is still
-        /// zero. It is assigned, and the other zeros in its column and row are struck out. bGoNext
-        /// starts true only during an arbitrary round, so the outer loop keeps scanning rows until
-        /// it finds a zero.
+        /// Picks the first open zero, in row-major order, that has not been tried before, or else the
+        /// first open zero. It is assigned, and the other zeros in its column and row are struck
+        /// out. bGoNext keeps the outer loop scanning rows until it finds an untried zero.
         /// </summary>
         private void InitialArbitaryAllocation()
         {
             int MaxAllocatedRow = 0; ;
             int MaxAllocatedCol = 0;
-            bool bGoNext = UnableToProceed;
+            bool bGoNext = true;
             for (int i = 1; i <= iTotalJobs; i++)
             {
                 int CntZeros = 0;
                 for (int j = 1; j <= iTotalJobs; j++)
                 {
 
-                    if (GetCostValue(i, j) == 0 && !GetUnableToProceedZeroStatePos(i, j))
+                    if (GetCostValue(i, j) == 0 && IsJobUnAllocated[i - 1, j - 1] == ZeroStatus.ENone_ && MaxAllocatedRow == 0)
                     {
-                        SetUnableToProceedZeroStatePos(i, j);
+                        MaxAllocatedRow = i;
+                        MaxAllocatedCol = j;
+                    }
+                    if (GetCostValue(i, j) == 0 && IsJobUnAllocated[i - 1, j - 1] == ZeroStatus.ENone_ && !GetUnableToProceedZeroStatePos(i, j))
+                    {
                         MaxAllocatedRow = i;
                         MaxAllocatedCol = j;
 
                         CntZeros++;
                         // Clearing the flag ends the row scan once a zero is taken, so only one
-                        // zero is allocated per round.
+                        // zero is allocated per call.
                         bGoNext = false;
                         //no longer trying for multiple zeros in current state
                         break;
@@ -1012,6 +1025,7 @@ namespace ORManagement
                     break;
 
             }
+            SetUnableToProceedZeroStatePos(MaxAllocatedRow, MaxAllocatedCol);
 
             //Assign Zero Allocations
             iZeroAssignedCount++;

@@ -41,6 +41,10 @@ namespace MathWebsiteDll.Tests
         [InlineData(3, "9:2:7:6:4:3:5:8:1:", 2, "R1C3:7 R2C1:6 R3C2:8")]
         [InlineData(2, "1:1:1:1:", 1, "R1C1:1 R2C2:1")]
         [InlineData(4, "10:15:24:30:16:20:28:9:12:18:30:16:9:24:32:8:", 1, "R1C3:24 R2C4:9 R3C2:18 R4C1:9")]
+        // The passes stall again after an arbitrary allocation: another one is made in the same round.
+        [InlineData(3, "1:1:1:1:1:1:1:1:1:", 1, "R1C1:1 R2C2:1 R3C3:1")]
+        // The arbitrary choices leave a row unassigned with every line ticked: the round is retried from another zero.
+        [InlineData(4, "6:8:6:6:8:7:1:1:2:4:8:8:3:5:4:7:", 1, "R1C3:6 R2C4:1 R3C1:2 R4C2:5")]
         public void AssignmentProblemAllocatesEveryRow(int jobs, string costs, int type, string allocation)
         {
             string html = new cAssignmentProblem().Solver(jobs, costs, type);
