@@ -1042,7 +1042,8 @@ namespace ORManagement
                     i++;
                 }
 
-                // A round that found only zero-cost cells allocates to one of them.
+                // Every round with an open cell allocates to the cell chosen above, a zero-cost
+                // cell only once no other cell is open.
                 if (bRetRun)
                 {
                     int iFinAllocation = Math.Min(dDemandS[iSelDemand], dSupplyS[iSelSupply]);
