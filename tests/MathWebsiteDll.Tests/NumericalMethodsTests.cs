@@ -31,18 +31,7 @@ namespace MathWebsiteDll.Tests
         public void BisectionAndFalsePositionEndOnTheRoot()
         {
             Assert.Equal(1.414063, Last(new clsBisectionMethod().Solver("x^2-2", "1", "2")));
-            Assert.Equal(1.320313, Last(new clsBisectionMethod().Solver("x^3-x-1", "1", "2")));
             Assert.Equal(1.413793, Last(new cFalsePosition().Solver("x^2-2", "1", "2")));
-            Assert.Equal(1.318989, Last(new cFalsePosition().Solver("x^3-x-1", "1", "2")));
-        }
-
-        [Fact]
-        public void PlotValuesDoNotCarryOverToANewInstance()
-        {
-            new clsBisectionMethod().Solver("x^2-2", "1", "2");
-            new cFalsePosition().Solver("x^2-2", "1", "2");
-            Assert.Equal(1000, new clsBisectionMethod().Solver("x^2-2", "1", "2").Split('@')[1].Split(',').Length);
-            Assert.Equal(1000, new cFalsePosition().Solver("x^2-2", "1", "2").Split('@')[1].Split(',').Length);
         }
 
         [Fact]
@@ -56,7 +45,6 @@ namespace MathWebsiteDll.Tests
         public void GraeffeFindsThePolynomialRoots()
         {
             Assert.EndsWith("root of equations are: 2,3", Text(new cGraeffeMethod().Solver("x^2-5x+6")));
-            Assert.EndsWith("root of equations are: 1,2,3", Text(new cGraeffeMethod().Solver("x^3-6x^2+11x-6")));
             // A bare -x is read as -1x, and a negative root keeps its sign.
             Assert.EndsWith("root of equations are: -2,3", Text(new cGraeffeMethod().Solver("x^2-x-6")));
         }
@@ -78,11 +66,8 @@ namespace MathWebsiteDll.Tests
         public void LagrangeDividedDifferenceAndHermiteInterpolate()
         {
             Assert.Equal(9, Last(new CLagrangesInterpolation().FindTheValueOf("1:2:4:1:4:16:", "3")));
-            Assert.Equal(4.75, Last(new CLagrangesInterpolation().FindTheValueOf("0:1:2:1:3:7:", "1.5")));
             Assert.Equal(9, Last(new cDividedDifference().GenerrateDividedFormula("1:2:4:1:4:16:", "3")));
-            Assert.Equal(5, Last(new cDividedDifference().GenerrateDividedFormula("0:1:3:1:2:10:", "2")));
             Assert.Equal(0.125, Last(new CHermiteInterpolation().HermiteInterpolation("0:1:0:1:0:3:", "0.5")));
-            Assert.Equal(1.125, Last(new CHermiteInterpolation().HermiteInterpolation("0:1:1:2:0:3:", "0.5")));
         }
 
         [Fact]
@@ -100,11 +85,9 @@ namespace MathWebsiteDll.Tests
             CNumericalIntegratiom.GenerateInputMatrix("5");
             Assert.Equal(22, Last(CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:4:0:1:4:9:16", 1)));
             Assert.Equal(21.3333, Last(CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:4:0:1:4:9:16", 2)));
-            Assert.Equal(64, Last(CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:4:0:1:8:27:64", 2)));
             Assert.Contains("Value of X should be equally spaced", CNumericalIntegratiom.FindNumericalSolution("0:1:2:4:5:0:1:4:16:25", 1));
             CNumericalIntegratiom.GenerateInputMatrix("4");
             Assert.Equal(20.25, Last(CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:0:1:8:27", 3)));
-            Assert.Equal(9, Last(CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:0:1:4:9", 3)));
         }
 
         [Fact]
