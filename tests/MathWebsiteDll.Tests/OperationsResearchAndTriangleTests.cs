@@ -78,7 +78,9 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void RightTriangleMessages()
         {
+            // No hypotenuse and only one other side.
             Assert.Equal("0#$#<h1 class=\"ErrorText\" > At least two value's required</h1>", new cTrigonometry().Solve("", "4", "", "A:B:C"));
+            // A hypotenuse with neither base nor perpendicular: the last else.
             Assert.Equal("0#$#<h1 class=\"ErrorText\" > At least two value's required</h1>", new cTrigonometry().Solve("5", "", "", "A:B:C"));
             Assert.Equal("0#$#<h1 class=\"ErrorText\" >Hypotenuse cannot be less than Base </h1>", new cTrigonometry().Solve("3", "4", "", "A:B:C"));
             Assert.Equal("0#$#<h1 class=\"ErrorText\" >Hypotenuse cannot be less than Perpandicular </h1>", new cTrigonometry().Solve("3", "", "4", "A:B:C"));
