@@ -16,6 +16,10 @@ namespace MathWebsiteDll.Tests
         [InlineData("2:3:1:5:4:8:", "20:30:20:", "30:40:", 3, 2, 1, 210)]
         [InlineData("2:3:1:5:4:8:", "20:30:20:", "30:40:", 3, 2, 2, 210)]
         [InlineData("2:3:1:5:4:8:", "20:30:20:", "30:40:", 3, 2, 3, 210)]
+        // MODI: a theta tie empties two cells, one leaves and the other stays in the basis with 0.
+        [InlineData("10:2:20:11:12:7:9:20:4:14:16:18:", "5:15:15:15:", "15:25:10:", 4, 3, 3, 435)]
+        // MODI: the north-west start has fewer than m+n-1 cells, so a zero allocation joins them.
+        [InlineData("2:3:11:7:1:0:6:1:5:8:15:9:", "7:5:3:2:", "6:1:10:", 4, 3, 3, 100)]
         [InlineData("2:3:0:5:4:0:", "20:30:20:", "30:40:", 3, 2, 1, 150)]
         [InlineData("0:2:3:0:5:4:", "20:20:30:", "30:40:", 3, 2, 2, 150)]
         [InlineData("16:50:7:31:46:12:3:28:11:", "17:40:18:", "20:40:15:", 3, 3, 2, 2070)]
@@ -37,6 +41,10 @@ namespace MathWebsiteDll.Tests
         [InlineData(3, "9:2:7:6:4:3:5:8:1:", 2, "R1C3:7 R2C1:6 R3C2:8")]
         [InlineData(2, "1:1:1:1:", 1, "R1C1:1 R2C2:1")]
         [InlineData(4, "10:15:24:30:16:20:28:9:12:18:30:16:9:24:32:8:", 1, "R1C3:24 R2C4:9 R3C2:18 R4C1:9")]
+        // The passes stall again after an arbitrary allocation: another one is made in the same round.
+        [InlineData(3, "1:1:1:1:1:1:1:1:1:", 1, "R1C1:1 R2C2:1 R3C3:1")]
+        // The arbitrary choices leave a row unassigned with every line ticked: the round is retried from another zero.
+        [InlineData(4, "6:8:6:6:8:7:1:1:2:4:8:8:3:5:4:7:", 1, "R1C3:6 R2C4:1 R3C1:2 R4C2:5")]
         public void AssignmentProblemAllocatesEveryRow(int jobs, string costs, int type, string allocation)
         {
             string html = new cAssignmentProblem().Solver(jobs, costs, type);
@@ -70,7 +78,9 @@ namespace MathWebsiteDll.Tests
         [Fact]
         public void RightTriangleMessages()
         {
+            // No hypotenuse and only one other side.
             Assert.Equal("0#$#<h1 class=\"ErrorText\" > At least two value's required</h1>", new cTrigonometry().Solve("", "4", "", "A:B:C"));
+            // A hypotenuse with neither base nor perpendicular: the last else.
             Assert.Equal("0#$#<h1 class=\"ErrorText\" > At least two value's required</h1>", new cTrigonometry().Solve("5", "", "", "A:B:C"));
             Assert.Equal("0#$#<h1 class=\"ErrorText\" >Hypotenuse cannot be less than Base </h1>", new cTrigonometry().Solve("3", "4", "", "A:B:C"));
             Assert.Equal("0#$#<h1 class=\"ErrorText\" >Hypotenuse cannot be less than Perpandicular </h1>", new cTrigonometry().Solve("3", "", "4", "A:B:C"));
