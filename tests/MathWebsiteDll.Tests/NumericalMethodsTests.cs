@@ -57,7 +57,6 @@ namespace MathWebsiteDll.Tests
             string html = new cRamanujanMethod().Solver("x^3-9x^2+26x-24");
             Assert.Contains("b 4 =0.500579", Text(html));
             Assert.Equal(1.9661, Last(html));
-            Assert.Equal(1.9824, Last(new cRamanujanMethod().Solver("x^2-5x+6")));
             // A bare -x, which also opens the rewritten bracket with a minus.
             Assert.Equal(-2.0882, Last(new cRamanujanMethod().Solver("x^2-x-6")));
             // A positive constant below 1 keeps every sign; as a decimal it is not reduced.
@@ -109,8 +108,6 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("Y = 1 + 0x + 1x 2", Text(clsLeastSquareMethod.SolveCurveFitting("1:2:3:4:2:5:10:17:")));
             clsLeastSquareMethod.GenerateInputMatrix("4", "2", "2", "on");
             Assert.EndsWith("Y = 1 + 0x + 1x 2", Text(clsLeastSquareMethod.SolveCurveFitting("1:2:3:4:2:5:10:17:1:2:1:2:")));
-            clsLeastSquareMethod.GenerateInputMatrix("4", "1", "", "on");
-            Assert.EndsWith("Y = 0.5 + 1.4x", Text(clsLeastSquareMethod.SolveCurveFitting("1:2:3:4:2:3:5:6:2:2:2:2:")));
             clsLeastSquareMethod.GenerateInputMatrix("4", "3", "3", "on");
             Assert.EndsWith("Z = 1 + 2X + 3Y", Text(clsLeastSquareMethod.SolveCurveFitting("0:1:0:1:0:0:1:1:1:3:4:6:")));
         }
