@@ -128,10 +128,10 @@ namespace Differentiation
                 if (sign == '/')
                 {
                     // A number still pending is the power of the last token after '^', or else a
-                    // constant numerator.
+                    // constant numerator unless it follows the variable, as in "x1/x".
                     if (Lsign == '^')
                         UpdatePower(Lsign, ref _coefficient);
-                    else if (_coefficient != 0)
+                    else if (_coefficient != 0 && Lsign.ToString() != Variable)
                         AddValue(TokenType.eConstant, 0, _coefficient);
                     _coefficient = 0;
                     ChangeSignToMultiplyOrDivide('/');

@@ -41,6 +41,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(0.567143, Math.Round(double.Parse(NumericalAnalysis.cNewtonRaphsonMethod.Solve("x*e^x-1", "x=1")), 6));
             // The slope x*cos(x) is evaluated as "(3)cos(3)": a bracketed value before a name is a product.
             Assert.Equal(2.798386, Math.Round(double.Parse(NumericalAnalysis.cNewtonRaphsonMethod.Solve("x*sin(x)+cos(x)", "x=3")), 6));
+            // The slope of x*log(x) holds the 1 of log's 1/x after the variable, which is no numerator of its own.
+            Assert.Equal(2.740646, Math.Round(double.Parse(NumericalAnalysis.cNewtonRaphsonMethod.Solve("x*log(x)-1.2", "x=2")), 6));
         }
 
         [Fact]
