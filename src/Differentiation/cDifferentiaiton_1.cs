@@ -367,32 +367,6 @@ namespace Differentiation
             }
             return Solution == "" ? "0" : Solution;
         }
-        private string NextTokenString(cTokenValue CurrentTokenA, cTokenValue CurrentTokenB , string Sign, int DCoefficient, bool PerformDiff = true)
-        { 
-            cTokenValue T1 = CurrentTokenA;
-            cTokenValue T2 = CurrentTokenB;
-            
-
-            // Multiplies both coefficients by DCoefficient. A result of 1 is not written, so 1 * 1
-            // * 1 gives no leading number.
-            int Coefficient = T1.Coefficient * T2.Coefficient * (DCoefficient);
-            var sValue = Coefficient == 1 ? "" : Coefficient.ToString();
-            if (PerformDiff)
-            {
-                if (T1.eTokenType == TokenType.eTrigo || T1.eTokenType == TokenType.ePowerTrigo)
-                {
-                    sValue += DiffVariable.TrigoDiffValue[T1.Pos].Replace("*", "");
-                }
-                else if (T1.eTokenType == TokenType.eSpecial || T1.eTokenType == TokenType.ePowerSpecial)
-                {
-                    sValue += DiffVariable.GetSpecialDiff(T1.Pos, "", T1.Coefficient);
-                }
-            }
-            sValue += cSimplify.GetExpression(T2, ' ', 1).Trim();
-
-            return Sign + sValue;
-            
-        }
         /// <summary>
         /// Combines the joining operator with the next trig function's derivative sign; for
         /// example, "-cos" gives -1 * -1 = +1. A quotient flips the sign once more.

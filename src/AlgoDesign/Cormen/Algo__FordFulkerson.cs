@@ -213,23 +213,6 @@ namespace AlgoDesign.Cormen
             }
         }
         /// <summary>
-        /// Returns the slot of CN in N's adjacency list. If CN is not found it returns 0, the first
-        /// slot.
-        /// </summary>
-        private static int FindElementPos(int N, int CN)
-        {
-            int n = 0;
-            for (int i = 0; i < cGraph.MyGraphs[N].NCount; i++)
-            {
-                if (cGraph.MyGraphs[N].CNodes[i].NodeId == CN)
-                {
-                    n = i; break;
-                }
-            }
-            return n;
-        }
-
-        /// <summary>
         /// Solver logic
         /// </summary>
         private static void SolverA(int G, string P)
