@@ -307,6 +307,21 @@ namespace Differentiation
             sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Second.differentationValue.ChildDiff + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
             return sValue;
         }
+        /// <summary>
+        /// Writes the signed derivative d times the factor h as one term. A derivative that starts
+        /// with a digit takes h's number into its own and h's rest after its rest, and h over
+        /// itself, as in x times 1/(x), cancels. Any other derivative goes after h.
+        /// </summary>
+        private static string Times(string d, string h)
+        {
+            if (!Char.IsDigit(d[1]))
+                return d.Insert(1, h);
+            string c = new string(d.Skip(1).TakeWhile(Char.IsDigit).ToArray()), ch = new string(h.TakeWhile(Char.IsDigit).ToArray());
+            string rest = d.Substring(1 + c.Length), hrest = h.Substring(ch.Length);
+            if (rest == "/(" + hrest + ")")
+                rest = hrest = "";
+            return d[0] + (int.Parse(c) * (ch == "" ? 1 : int.Parse(ch))).ToString() + rest + hrest;
+        }
         public string Solver(string value)
         {
             var Tokens = cTokenize.Token(value);
@@ -346,14 +361,13 @@ namespace Differentiation
                     else if (cValue.Sign == '/')
                     {
                         // Quotient rule (gf' - fg')/g^2: GetSign has turned the sign of g' and a
-                        // constant f is in g' already. A derivative that starts with a digit goes
-                        // before the other factor, any other after it.
+                        // constant f is in g' already.
                         var Den = Tokens[x + 1];
                         string f = cSimplify.GetExpression(cValue, ' '), g = cSimplify.GetExpression(Den, ' ');
                         Den.SkipIt = true;
                         string fd = Single(1, cValue), gd = (Den.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Single(1, Den).Substring(1);
-                        var Temp = (cValue.differentationValue.sValue == "" ? "" : Char.IsDigit(fd[1]) ? fd + g : fd.Insert(1, g))
-                            + (Den.differentationValue.sValue == "" ? "" : cValue.eTokenType == TokenType.eConstant ? gd : Char.IsDigit(gd[1]) ? gd + f : gd.Insert(1, f));
+                        var Temp = (cValue.differentationValue.sValue == "" ? "" : Times(fd, g))
+                            + (Den.differentationValue.sValue == "" ? "" : cValue.eTokenType == TokenType.eConstant ? gd : Times(gd, f));
                         Temp = cSimplify.Simplify(Temp.TrimStart('+'));
                         if (cValue.differentationValue.sValue != "" && Den.differentationValue.sValue != "")
                             Temp = "(" + Temp + ")";

@@ -80,6 +80,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("(xcosx-sinx)/(x)^2", Derive("sin(x)/x"));
             Assert.Equal("-6x/(x^2)^2", Derive("3/x^2"));
             Assert.Equal("(2xsinx-x^2cosx)/(sinx)^2", Derive("x^2/sin(x)"));
+            // A number below the line multiplies the derivative's coefficient, and x times 1/(x) is 1.
+            Assert.Equal("6x/(3)^2", Derive("x^2/3"));
+            Assert.Equal("(1-lnx)/(x)^2", Derive("ln(x)/x"));
         }
     }
 }
