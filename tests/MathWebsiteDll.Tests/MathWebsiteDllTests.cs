@@ -121,6 +121,8 @@ namespace MathWebsiteDll.Tests
             // A power after ")" raises the bracket alone, not the factor before it.
             Assert.Equal("(4+2\u221A3) 4", Trigo("(SIN30+COS30)^2"));
             Assert.Equal("2(4+2\u221A3) 4", Trigo("2(SIN30+COS30)^2"));
+            // A power after a plain number raises that number alone.
+            Assert.Equal("1 8", Trigo("COS60/2^2"));
         }
 
         [Fact]

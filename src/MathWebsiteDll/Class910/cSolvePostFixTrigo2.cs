@@ -2036,6 +2036,13 @@ namespace MathWebsiteDll.Class910
                     if (eSkip == eOpertorId.eNone_)
                     {
                         Value = Double.Parse(StackValues[i]);
+                        // A power after a plain number is read ahead as "number ^ n" and raises
+                        // that number, as a power after a trig value does.
+                        if (StackValues.Count > i + 2 && StackValues[i + 1] == "^")
+                        {
+                            Value = Math.Pow(Value, Int32.Parse(StackValues[i + 2]));
+                            i += 2;
+                        }
                     }
                     eIndvidualPos eTemp = eIndivid;
                     eIndvidualPos eTemp2 = eMain;
