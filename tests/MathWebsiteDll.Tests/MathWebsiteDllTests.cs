@@ -162,6 +162,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(8f, new ClsSolveExpression().Solve("(X+1)*(X-1)", 3));
             Assert.Equal(11f, new ClsSolveExpression().Solve("2*(X+1)+3", 3));
             Assert.Equal(1f, new ClsSolveExpression().Solve("SECX", 0));
+            Assert.Equal(1.18840, new ClsSolveExpression().Solve("COSECX", 1), 4);
             Assert.Equal(2.71828, new ClsSolveExpression().Solve("E^X", 1), 4);
         }
 

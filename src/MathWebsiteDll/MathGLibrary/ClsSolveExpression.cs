@@ -156,8 +156,9 @@ namespace MathWebsiteDll.MathGLibrary
             Operator = new Stack();
 
             String Entry = "";
-            foreach (char Current in SExpression)
+            for (int i = 0; i < SExpression.Length; i++)
             {
+                char Current = SExpression[i];
                 if (int.TryParse(Current.ToString(), out int result))
                 {
                     Entry += Current.ToString().Trim();
@@ -330,8 +331,8 @@ namespace MathWebsiteDll.MathGLibrary
                     Operator.Pop();
                 }
                 // Checked after every character, so a function name becomes an operator as soon as
-                // its last letter arrives. Because of that, "SEC" is taken as soon as those
-                // letters are read.
+                // its last letter arrives. "COS" waits when an 'E' follows, so "COSEC" is read
+                // whole.
                 switch (Entry)
                 {
                     case "SIN":
@@ -339,6 +340,8 @@ namespace MathWebsiteDll.MathGLibrary
                         Entry = "";
                         break;
                     case "COS":
+                        if (i + 1 < SExpression.Length && SExpression[i + 1] == 'E')
+                            break;
                         Operator.Push(Entry);
                         Entry = "";
                         break;
