@@ -121,6 +121,8 @@ namespace MathWebsiteDll.Tests
             // A power after ")" raises the bracket alone, not the factor before it.
             Assert.Equal("(4+2\u221A3) 4", Trigo("(SIN30+COS30)^2"));
             Assert.Equal("2(4+2\u221A3) 4", Trigo("2(SIN30+COS30)^2"));
+            // A power after a plain number raises that number alone.
+            Assert.Equal("1 8", Trigo("COS60/2^2"));
         }
 
         [Fact]
@@ -160,6 +162,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(8f, new ClsSolveExpression().Solve("(X+1)*(X-1)", 3));
             Assert.Equal(11f, new ClsSolveExpression().Solve("2*(X+1)+3", 3));
             Assert.Equal(1f, new ClsSolveExpression().Solve("SECX", 0));
+            Assert.Equal(1.18840, new ClsSolveExpression().Solve("COSECX", 1), 4);
             Assert.Equal(2.71828, new ClsSolveExpression().Solve("E^X", 1), 4);
         }
 
