@@ -340,17 +340,18 @@ namespace DesignAndAlgorithms
                     {
                         if (j != iBinomialHeapCount-1 || MaxWidth>800)
                         {
-                            // Exceeding 800 leaves tree j out of this row. Setting j = EndPost
-                            // below makes tree j start the next row.
+                            // Exceeding 800 leaves tree j out of this row, unless it alone passes
+                            // 800 (below). Setting j = EndPost makes tree j start the next row.
                             EndPost = j - 1;
                         }
                         else
                         {
                             EndPost = j;
                         }
-                        if (iBinomialHeapCount==1)
+                        if (MaxWidth>800 && MaxWidth==MyBinomialHeap[j].iMaxWidth)
                         {
-                            EndPost = 0;
+                            startPos = j;
+                            EndPost = j;
                         }
                         MYTempGraphInfo = null;
                             MyTempLineInfo = null;
@@ -376,9 +377,9 @@ namespace DesignAndAlgorithms
                             }
                             l= MyBinomialHeap[startPos].iMaxWidth;
                         }
-                        if (iBinomialHeapCount==1)
+                        if (EndPost == startPos)
                         {
-                            // A single tree may be wider than 800. The canvas widens to fit it.
+                            // A tree alone in its row may be wider than 800. The canvas widens to fit it.
                             l1 = Math.Max(l, l1);
                         }
                         sRect[iRect].PosX = 0;

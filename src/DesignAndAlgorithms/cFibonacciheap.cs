@@ -339,11 +339,12 @@ public static class cFibonacciheap
                         {
                             EndAt = iTemp;
                         }
-                        // With a single tree, the row must still contain it even if it alone is
-                        // wider than 800.
-                        if(iFibonacciheapCount == 1)
+                        // A tree that passes 800 with no drawn tree before it in the row starts
+                        // the row and takes it alone.
+                        if(iWidthTotal > 800 && iWidthTotal == MyFibonacciheap[iTemp].iMaxWidth)
                         {
-                            EndAt = 0;
+                            StartAt = iTemp;
+                            EndAt = iTemp;
                         }
                         MYTempGraphInfo = null;
                         MyTempLineInfo = null;
@@ -368,9 +369,9 @@ public static class cFibonacciheap
                             
                             iTempMaxWidth = MyFibonacciheap[StartAt].iMaxWidth;
                         }
-                        if (iFibonacciheapCount == 1)
+                        if (EndAt == StartAt)
                         {
-                            // A lone tree wider than 800 widens the drawing area to fit.
+                            // A tree alone in its row wider than 800 widens the drawing area to fit.
                             iH = Math.Max(iTempMaxWidth, iH);
                         }
 

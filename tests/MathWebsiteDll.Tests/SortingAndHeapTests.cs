@@ -137,6 +137,10 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2{3{9},8}", Forest(CBinomialHeapA.ModifiyElement(1, 8), "Final Binomial Heap"));
             Assert.Equal("3{9} 8", Forest(CBinomialHeapA.DeleteElemet(2)));
             Assert.Contains("Element 99 not found", CBinomialHeapA.ModifiyElement(99, 1));
+            // With 33 items the 32-node tree, wider than 800, starts a row and takes it alone.
+            string forest = Forest(CBinomialHeapA.BinomialHeap(string.Join(",", Enumerable.Range(1, 33))));
+            Assert.StartsWith("1 2{", forest);
+            Assert.Equal(Enumerable.Range(1, 33), Regex.Matches(forest, "\\d+").Cast<Match>().Select(m => int.Parse(m.Value)).OrderBy(v => v));
         }
 
         [Fact]
@@ -175,6 +179,10 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("-6{9,-6{2},-1{13,0{4}},-3{11,5{7},1{8,2{10}}}}", Forest(cFibonacciheap.FibonacciHeap("-6,2,9,-6,0,4,13,-1,5,7,-3,11,8,1,2,10", true, true)));
             Assert.Equal("-6{2,-6{9},-1{13,0{4}},-3{11,5{7},1{8,2{10}}}}", Forest(CFibonacciFullSolution.BinomialHeap("-6,2,9,-6,0,4,13,-1,5,7,-3,11,8,1,2,10"), "Final Binomial Heap"));
             Assert.Contains("total Elements size  must be 2,4,8 or 16", CFibonacciFullSolution.BinomialHeap("1,2,3"));
+            // With 33 items the 32-node tree, wider than 800, starts a row and takes it alone.
+            string forest = Forest(cFibonacciheap.FibonacciHeap(string.Join(",", Enumerable.Range(1, 33)), true, true));
+            Assert.StartsWith("1 2{", forest);
+            Assert.Equal(Enumerable.Range(1, 33), Regex.Matches(forest, "\\d+").Cast<Match>().Select(m => int.Parse(m.Value)).OrderBy(v => v));
         }
 
         [Fact]
