@@ -155,8 +155,9 @@ public static class cFibonacciheap
             Matrixstring = Matrixstring + "</ table >";
         }
         /// <summary>
-        /// Recomputes the layout only for trees from startPoint onward. It starts from the leftmost
-        /// leaf, unlike the initial build, and takes the width from the last placed element.
+        /// Recomputes the layout only for trees from startPoint onward. Like the initial build, it
+        /// starts from the rightmost leaf, shifts the tree to keep a 50px margin, and takes the
+        /// width from the first placed element.
         /// </summary>
         private static void UpdateGraphLine(int startPoint = 0)
         {
@@ -166,15 +167,25 @@ public static class cFibonacciheap
                 // IsTraversed must be cleared first, because DrawTree skips nodes that are already
                 // marked.
                 ResetTree(MyFibonacciheap[x].MyHeap);
-                sBinomialHeapInfo_ HNode = FindLeftMostLeaf(MyFibonacciheap[x].MyHeap);
+                sBinomialHeapInfo_ HNode = FindRightMostLeaf(MyFibonacciheap[x].MyHeap);
                 HNode.SPosX = 50;
                 HNode.SPosY = iHeight * 50;
                 
                 iCurrentHeap = x;
                 DrawTree(HNode, 50, HNode.SPosY);
                 GraphLines(MyFibonacciheap[x].MyHeap);
+                int iTempPos = Math.Max(0, 50 - MyFibonacciheap[x].GraphInfo[MyFibonacciheap[x].iGraphCount - 1].PosX);
+                for (int j = 0; j < MyFibonacciheap[x].iGraphCount; j++)
+                {
+                    MyFibonacciheap[x].GraphInfo[j].PosX += iTempPos;
+                }
+                for (int j = 0; j < MyFibonacciheap[x].iLineCount; j++)
+                {
+                    MyFibonacciheap[x].MyLineInfo[j].FirstX += iTempPos;
+                    MyFibonacciheap[x].MyLineInfo[j].SecondX += iTempPos;
+                }
                 MyFibonacciheap[x].iMaxHeight = MyFibonacciheap[x].GraphInfo[0].PosY + 50;
-                MyFibonacciheap[x].iMaxWidth = MyFibonacciheap[x].GraphInfo[MyFibonacciheap[x].iGraphCount-1].PosX+50;
+                MyFibonacciheap[x].iMaxWidth = MyFibonacciheap[x].GraphInfo[0].PosX + 50;
             }
         }
         /// <summary>

@@ -175,6 +175,9 @@ namespace MathWebsiteDll.Tests
             cFibonacciheap.FibonacciHeap("1,9,3,4", true, true);
             Assert.Equal("3{9,4{8}}", Forest(cFibonacciheap.ModifiyElement(1, 8), "Final Fibonacci Heap"));
             Assert.Contains("Element 99 not found", cFibonacciheap.ModifiyElement(99, 1));
+            // A tree split off by a delete is drawn whole, grandchildren included.
+            cFibonacciheap.FibonacciHeap(string.Join(",", Enumerable.Range(1, 12)), true, true);
+            Assert.Equal("1{2,3{4}} 6 7{8} 9{10,11{12}}", Forest(cFibonacciheap.DeleteElemet(5)));
             // From 16 items a sibling has two or more children of its own.
             Assert.Equal("-6{9,-6{2},-1{13,0{4}},-3{11,5{7},1{8,2{10}}}}", Forest(cFibonacciheap.FibonacciHeap("-6,2,9,-6,0,4,13,-1,5,7,-3,11,8,1,2,10", true, true)));
             Assert.Equal("-6{2,-6{9},-1{13,0{4}},-3{11,5{7},1{8,2{10}}}}", Forest(CFibonacciFullSolution.BinomialHeap("-6,2,9,-6,0,4,13,-1,5,7,-3,11,8,1,2,10"), "Final Binomial Heap"));
