@@ -167,6 +167,8 @@ namespace Differentiation
                     }
                     else if (_coefficient != 0 && recentvarable == false)
                     {
+                        // After '^' the number is the power of the token before, as in x^2x.
+                        UpdatePower(Lsign, ref _coefficient);
                         // Inside this branch _coefficient is already non-zero.
                         if (_coefficient == 0)
                             _coefficient = 1;
@@ -191,9 +193,9 @@ namespace Differentiation
                 }
                 else if (sign == '(')
                 {
-                    // On '(' the pending number, variable or function becomes the factor that
-                    // holds the bracket as its children. A bare bracket gets coefficient 1 as that
-                    // factor.
+                    // On '(' the pending number or function becomes the factor that holds the
+                    // bracket as its children. A bare bracket, or one after a variable, gets
+                    // coefficient 1 as that factor.
                     if (CosFound)
                     {
                         UpdatePower(Lsign, ref _coefficient);
@@ -201,13 +203,13 @@ namespace Differentiation
                     }
                     else if (Lsign.ToString() == Variable)
                     {
-                        AddValue(_coefficient, _sToken, TokenType.ePower, 0);
+                        AddValue(_coefficient, null, TokenType.eConstant, 0);
                     }
                     else if (_coefficient != 0)
                     {
                         AddValue(TokenType.eConstant, 0, _coefficient);
                     }
-                    else if (muliplyrequired || Lsign == ' ' || Lsign == '/')
+                    else if (muliplyrequired || Lsign == ' ' || Lsign == '/' || Lsign == '+' || Lsign == '-')
                     {
                         if (!recentvarable)
                             AddValue(TokenType.eConstant, 0, 1);
@@ -359,14 +361,15 @@ namespace Differentiation
             return TokenValue;
         }
         /// <summary>
-        /// Applied only when the previous operator was '^'. The power is set on the last token at
-        /// the current depth, and the counter is reset to 1.
+        /// Applied only when the previous operator was '^' and a number was read after it, so the
+        /// x of "e^x" sets no power. The power is set on the last token at the current depth, and
+        /// the counter is reset to 1.
         /// </summary>
         private static void UpdatePower(char sign, ref int power)
         {
             bFindChild = false;
             //  Add power or it is starting
-            if (sign == '^')
+            if (sign == '^' && power != 0)
             {
                 if (OpenBracketCount > 0)
                 {
@@ -657,9 +660,9 @@ namespace Differentiation
                     Coefficient = -Coefficient;
                 }
 
-                // for constant value power should not appear
+                // for constant value power should not appear; a bracket's coefficient of 1 is not written
                 if (exp.eTokenType == TokenType.eConstant)
-                    return _sign + (Coefficient != 0 ? Coefficient.ToString() : "") + myanswer;
+                    return _sign + (Coefficient != 0 && (Coefficient != 1 || myanswer == "") ? Coefficient.ToString() : "") + myanswer;
                 else if (exp.Power == 1 && Coefficient == 1)
                     return _sign + _sToken + myanswer;
                 else if (exp.Power == 1)
@@ -761,9 +764,10 @@ namespace Differentiation
                     // cos(x) * cos(x) is same as (cos(x))^2
                     if (Token1.Token == Token2.Token && Token1.BracketValue == Token2.BracketValue)
                     {
-                        // The odd-product branch adds the powers but leaves combined false, so the
-                        // second token is still printed.
-                        Token1.Power = Token1.Power + Token2.Power;
+                        // The first token takes both powers and coefficients, and the second is hidden.
+                        Token1.UpdatePower(Token1.Power + Token2.Power);
+                        Token1.Coefficient = xProduct;
+                        combined = true;
                     }
                 }
             }

@@ -60,8 +60,9 @@ namespace Differentiation
         }
         public void AddChildExpression( string _ChildDiff, string _expression, int iSign, string Variable = "x")
         {
-            // A chain factor of 1 is not written, unless the derivative starts with "/" as for ln.
-            this.ChildDiff = _ChildDiff == "1" && !sValue.StartsWith("/") ? "" : _ChildDiff;
+            // A chain factor of 1 is not written, unless the derivative starts with "/" as for ln,
+            // or is empty as for a bare bracket.
+            this.ChildDiff = _ChildDiff == "1" && sValue != "" && !sValue.StartsWith("/") ? "" : _ChildDiff;
             // An empty inner expression stands for the bare variable.
             this.Expression = String.IsNullOrEmpty(_expression) ? Variable : _expression ;
             Sign = iSign == -1 ? "-" : "+";
@@ -310,7 +311,8 @@ namespace Differentiation
         /// <summary>
         /// Writes the signed derivative d times the factor h as one term. A derivative that starts
         /// with a digit takes h's number into its own and h's rest after its rest, and h over
-        /// itself, as in x times 1/(x), cancels. Any other derivative goes after h.
+        /// itself, as in x times 1/(x), cancels, and a power of x over x drops by one. Any other
+        /// derivative goes after h.
         /// </summary>
         private static string Times(string d, string h)
         {
@@ -320,6 +322,12 @@ namespace Differentiation
             string rest = d.Substring(1 + c.Length), hrest = h.Substring(ch.Length);
             if (rest == "/(" + hrest + ")")
                 rest = hrest = "";
+            else if (rest == "/(x)" && hrest.StartsWith("x^"))
+            {
+                int n = int.Parse(hrest.Substring(2)) - 1;
+                rest = "";
+                hrest = n == 1 ? "x" : "x^" + n;
+            }
             return d[0] + (int.Parse(c) * (ch == "" ? 1 : int.Parse(ch))).ToString() + rest + hrest;
         }
         public string Solver(string value)
@@ -366,15 +374,16 @@ namespace Differentiation
                         string f = cSimplify.GetExpression(cValue, ' '), g = cSimplify.GetExpression(Den, ' ');
                         Den.SkipIt = true;
                         string fd = Single(1, cValue), gd = (Den.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Single(1, Den).Substring(1);
-                        var Temp = (cValue.differentationValue.sValue == "" ? "" : Times(fd, g))
-                            + (Den.differentationValue.sValue == "" ? "" : cValue.eTokenType == TokenType.eConstant ? gd : Times(gd, f));
+                        // A bracket has a derivative even when its own part is empty.
+                        bool df = cValue.differentationValue.sValue != "" || cValue.child != null, dg = Den.differentationValue.sValue != "" || Den.child != null;
+                        var Temp = (!df ? "" : Times(fd, g)) + (!dg ? "" : !df ? gd : Times(gd, f));
                         Temp = cSimplify.Simplify(Temp.TrimStart('+'));
-                        if (cValue.differentationValue.sValue != "" && Den.differentationValue.sValue != "")
+                        if (df && dg)
                             Temp = "(" + Temp + ")";
                         Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp + "/(" + g + ")^2";
                         ++x;
                     }
-                    else if (cValue.differentationValue.sValue != "") {
+                    else if (cValue.differentationValue.sValue != "" || cValue.child != null) {
                         Solution += Single(Solution == "" ? 0 : x, cValue);
                     }
                 }
@@ -438,7 +447,7 @@ namespace Differentiation
         }
         /// <summary>
         /// Builds the derivative and the expression text from the deepest children up. A child's
-        /// sign is multiplied into the parent, and the child's result is placed into the parent's
+        /// derivative carries its own signs, and the child's result is placed into the parent's
         /// "*".
         /// </summary>
         private cSolution_ FinalSolution(List<cTokenValue> Tokens, bool bChildSolved = false)
@@ -460,13 +469,9 @@ namespace Differentiation
                     if ( t.child != null)
                     {
                         CSolutionN = FinalSolution(t.child, true);
-                        Signs *= CSolutionN.iSign;
-                        t.differentationValue.AddChildExpression(CSolutionN.Diff, CSolutionN.Expression, CSolutionN.iSign);
+                        t.differentationValue.AddChildExpression(CSolutionN.Diff, CSolutionN.Expression, Signs);
                         SolutionN = CSolutionN.Diff;
                         ExpresionN = CSolutionN.Expression;
-                        // Once a child is solved, this token is handled as a top-level term, not
-                        // as a sibling inside the child.
-                        bChildSolved = false;
                     }
                     if (!bChildSolved)
                     {
@@ -492,17 +497,11 @@ namespace Differentiation
                                 ConnectSign = t.differentationValue.GetSign(0);
                             }
                             else ConnectSign = t.differentationValue.GetSign(ichildCount);
-                            SolutionN += ConnectSign + t.differentationValue.sValue.Replace("*", ExpresionN == "" ? Variable : ExpresionN);
+                            // A function or bracket inside the bracket takes its own chain factor.
+                            SolutionN = t.child != null ? Single(ichildCount, t) : ConnectSign + t.differentationValue.sValue.Replace("*", Variable);
                             ++ichildCount;
                         }
-                        if ( I == 0)
-                        {
-                            ExpresionN = cSimplify.GetExpression2(t) + ( ExpresionN == "" ? Variable : ExpresionN);
-                        }
-                        else
-                        {
-                            ExpresionN += cSimplify.GetExpression2(t, Tokens[I-1].Sign);
-                        }
+                        ExpresionN = cSimplify.GetExpression(t, I == 0 ? ' ' : Tokens[I - 1].Sign);
                     }
                     
                     Sign = Signs;
@@ -579,8 +578,9 @@ namespace Differentiation
             {
                 var Token = exp.Token;
                 string sSign1 = sSign == '*' ? "": sSign.ToString().Trim();
+                // A bracket's coefficient of 1 is not written.
                 if (exp.eTokenType == TokenType.eVariable)
-                    value = sSign1 + (Coefficient != 0 ? Coefficient.ToString() : "");
+                    value = sSign1 + (Coefficient != 0 && (Coefficient != 1 || exp.child == null) ? Coefficient.ToString() : "");
                 else
                 {
                     if (exp.Power == 1 && Coefficient == 1)
@@ -615,7 +615,7 @@ namespace Differentiation
                 var U_X = 1;
                 string token = "";
                 // A constant numerator is taken into the derivative of its denominator.
-                var Coefficient = signtype == eSignType.edivide && Tokens[i - 1].eTokenType == TokenType.eConstant ? Tokens[i - 1].Coefficient : 1;
+                var Coefficient = signtype == eSignType.edivide && Tokens[i - 1].eTokenType == TokenType.eConstant && Tokens[i - 1].child == null ? Tokens[i - 1].Coefficient : 1;
                 // The last token joins to nothing, so its operator is set to '+'.
                 if ( Tokens[Tokens.Count-1] == t)
                 {
@@ -639,7 +639,7 @@ namespace Differentiation
                     Expression = ( i == 0 && t.Sign  == '+' ? ' ' : t.Sign) + Deri + Expression;
                 }
                 else Expression = ( i == 0 && t.Sign  == '+' ?' ' : t.Sign) + Expression;
-                if ( t.eTokenType != TokenType.eVariable)
+                if ( t.eTokenType != TokenType.eVariable || t.child != null)
                 {
                     if (IsPower(t.eTokenType))
                         token += (t.Power * t.Coefficient * Coefficient) ;
@@ -648,8 +648,9 @@ namespace Differentiation
                 }
                 if (IsPower(t.eTokenType) )
                 {
-                    // A function keeps a "*" that takes its argument later, as its derivative does.
-                    var TokenName = t.eTokenType == TokenType.ePower ? t.Token : t.Token + "*";
+                    // A function or a bracket keeps a "*" that takes its argument later, as its
+                    // derivative does.
+                    var TokenName = t.eTokenType == TokenType.ePower && t.child == null ? t.Token : t.Token + "*";
                     if (t.Power - 1 > 0)
                     {
                         if (t.Power - 1 == 1)

@@ -66,6 +66,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2x+sin(x)", Derive("x^2-cos(x)"));
             // A power of a function keeps its argument and the function's sign.
             Assert.Equal("-2cos(x)sin(x)", Derive("cos(x)^2"));
+            // A power inside the bracket, and a bracket raised to a power after a term.
+            Assert.Equal("-2xsin(x^2+1)", Derive("cos(x^2+1)"));
+            Assert.Equal("1+2(x+1)", Derive("x+(x+1)^2"));
         }
 
         [Fact]
@@ -73,6 +76,7 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal("e^x+xe^x", Derive("xe^x-1"));
             Assert.Equal("sinx+xcosx", Derive("xsin(x)"));
+            Assert.Equal("e^xcosx-e^xsinx", Derive("e^xcos(x)"));
             // A product after the first term, joined by '+' and by '-'.
             Assert.Equal("2x+sinx+xcosx", Derive("x^2+xsin(x)"));
             Assert.Equal("2x-sinx-xcosx", Derive("x^2-xsin(x)"));
@@ -83,6 +87,8 @@ namespace MathWebsiteDll.Tests
             // A number below the line multiplies the derivative's coefficient, and x times 1/(x) is 1.
             Assert.Equal("6x/(3)^2", Derive("x^2/3"));
             Assert.Equal("(1-lnx)/(x)^2", Derive("ln(x)/x"));
+            // Brackets on both sides of the line.
+            Assert.Equal("((x-1)-(x+1))/((x-1))^2", Derive("(x+1)/(x-1)"));
         }
     }
 }
