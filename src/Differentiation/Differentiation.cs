@@ -207,6 +207,7 @@ namespace Differentiation
                     }
                     else if (_coefficient != 0)
                     {
+                        UpdatePower(Lsign, ref _coefficient);
                         AddValue(TokenType.eConstant, 0, _coefficient);
                     }
                     else if (muliplyrequired || Lsign == ' ' || Lsign == '/' || Lsign == '+' || Lsign == '-')

@@ -304,8 +304,10 @@ namespace Differentiation
         private string MultiplyDerivative(int Pos, cTokenValue First, cTokenValue Second, int Join)
         {
             var sValue = "";
-            sValue = First.differentationValue.GetSign(Pos) + First.differentationValue.ChildDiff + First.differentationValue.sValue.Replace("*", First.differentationValue.Expression) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
-            sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Second.differentationValue.ChildDiff + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
+            // A bracket's chain factor of 1 is not written before the other factor.
+            string FirstChild = First.differentationValue.ChildDiff == "1" ? "" : First.differentationValue.ChildDiff, SecondChild = Second.differentationValue.ChildDiff == "1" ? "" : Second.differentationValue.ChildDiff;
+            sValue = First.differentationValue.GetSign(Pos) + FirstChild + First.differentationValue.sValue.Replace("*", First.differentationValue.Expression) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
+            sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + SecondChild + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
             return sValue;
         }
         /// <summary>
@@ -576,7 +578,8 @@ namespace Differentiation
                 return "0";
             if (!exp.SkipIt)
             {
-                var Token = exp.Token;
+                // A raised bracket is written as its contents.
+                var Token = exp.eTokenType == TokenType.ePower && exp.child != null ? exp.differentationValue?.Expression : exp.Token;
                 string sSign1 = sSign == '*' ? "": sSign.ToString().Trim();
                 // A bracket's coefficient of 1 is not written.
                 if (exp.eTokenType == TokenType.eVariable)
