@@ -155,9 +155,8 @@ public static class cFibonacciheap
             Matrixstring = Matrixstring + "</ table >";
         }
         /// <summary>
-        /// Recomputes the layout only for trees from startPoint onward. Like the initial build, it
-        /// starts from the rightmost leaf, shifts the tree to keep a 50px margin, and takes the
-        /// width from the first placed element.
+        /// Lays out the trees from startPoint onward: all of them on the first build, and only the
+        /// split-off trees after a delete.
         /// </summary>
         private static void UpdateGraphLine(int startPoint = 0)
         {
@@ -167,6 +166,8 @@ public static class cFibonacciheap
                 // IsTraversed must be cleared first, because DrawTree skips nodes that are already
                 // marked.
                 ResetTree(MyFibonacciheap[x].MyHeap);
+                // Drawing starts at the deepest rightmost leaf. FindRightMostLeaf counts the
+                // depth into iHeight, and that depth sets the leaf's y position.
                 sBinomialHeapInfo_ HNode = FindRightMostLeaf(MyFibonacciheap[x].MyHeap);
                 HNode.SPosX = 50;
                 HNode.SPosY = iHeight * 50;
@@ -174,7 +175,13 @@ public static class cFibonacciheap
                 iCurrentHeap = x;
                 DrawTree(HNode, 50, HNode.SPosY);
                 GraphLines(MyFibonacciheap[x].MyHeap);
-                int iTempPos = Math.Max(0, 50 - MyFibonacciheap[x].GraphInfo[MyFibonacciheap[x].iGraphCount - 1].PosX);
+                // The last element placed is the leftmost one. If it lands left of x=50, every
+                // point and line is shifted right so the whole tree keeps a 50px margin.
+                int iTempPos = 0;
+                if (MyFibonacciheap[x].GraphInfo[MyFibonacciheap[x].iGraphCount - 1].PosX < 50)
+                {
+                    iTempPos = Math.Abs(MyFibonacciheap[x].GraphInfo[MyFibonacciheap[x].iGraphCount - 1].PosX) + 50;
+                }
                 for (int j = 0; j < MyFibonacciheap[x].iGraphCount; j++)
                 {
                     MyFibonacciheap[x].GraphInfo[j].PosX += iTempPos;
@@ -185,6 +192,8 @@ public static class cFibonacciheap
                     MyFibonacciheap[x].MyLineInfo[j].SecondX += iTempPos;
                 }
                 MyFibonacciheap[x].iMaxHeight = MyFibonacciheap[x].GraphInfo[0].PosY + 50;
+                // The first element placed is the rightmost leaf, so its x plus the margin gives
+                // the tree's width.
                 MyFibonacciheap[x].iMaxWidth = MyFibonacciheap[x].GraphInfo[0].PosX + 50;
             }
         }
@@ -274,40 +283,7 @@ public static class cFibonacciheap
                 {
                     return "";
                 }
-                for (int i = 0; i < iFibonacciheapCount; i++)
-                {
-                    iHeight = 0;
-                    // Drawing starts at the deepest rightmost leaf. FindRightMostLeaf counts the
-                    // depth into iHeight, and that depth sets the leaf's y position.
-                    sBinomialHeapInfo_ HNode = FindRightMostLeaf(MyFibonacciheap[i].MyHeap);
-                    HNode.SPosX = 50;
-                    HNode.SPosY = iHeight * 50;
-
-                    iCurrentHeap = i;
-                    DrawTree(HNode, 50, HNode.SPosY);
-                    GraphLines(MyFibonacciheap[i].MyHeap);
-                    int iTempPos = 0;
-                    // The last element placed is the leftmost one. If it lands left of x=50, every
-                    // point and line is shifted right so the whole tree keeps a 50px margin.
-                    if(MyFibonacciheap[i].GraphInfo[MyFibonacciheap[i].iGraphCount-1].PosX < 50)
-                    { 
-                        iTempPos = Math.Abs(MyFibonacciheap[i].GraphInfo[MyFibonacciheap[i].iGraphCount - 1].PosX)+50;
-                    }
-                    for (int j = 0; j < MyFibonacciheap[i].iGraphCount; j++)
-                    {
-                        MyFibonacciheap[i].GraphInfo[j].PosX += iTempPos;
-                    }
-                    for (int j = 0; j < MyFibonacciheap[i].iLineCount; j++)
-                    {
-                        MyFibonacciheap[i].MyLineInfo[j].FirstX += iTempPos;
-                        MyFibonacciheap[i].MyLineInfo[j].SecondX += iTempPos;
-                    }
-                    
-                    MyFibonacciheap[i].iMaxHeight = MyFibonacciheap[i].GraphInfo[0].PosY + 50;
-                    // The first element placed is the rightmost leaf, so its x plus the margin
-                    // gives the tree's width.
-                    MyFibonacciheap[i].iMaxWidth = MyFibonacciheap[i].GraphInfo[0].PosX + 50;
-                }
+                UpdateGraphLine();
 
                 // The short form replaces all earlier explanation with just the tree count and a
                 // link to the full solution page.
