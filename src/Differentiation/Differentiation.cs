@@ -81,15 +81,14 @@ namespace Differentiation
 
         /// <summary>
         /// Splits the expression into a flat list of tokens with nested child lists for brackets.
-        /// All state is static, so this is not reentrant and each call resets the list, the cos
-        /// flag and the leading-minus flag.
+        /// All state is static, so this is not reentrant and each call resets the list, the
+        /// bracket depth, the cos flag and the leading-minus flag.
         /// </summary>
         public static List<cTokenValue> Token(string sValue, string variable = "x")
         {
-            // OpenBracketCount is not reset here, so an unbalanced bracket carries into the next
-            // call.
             Variable = variable;
             TokenValue = new List<cTokenValue>();
+            OpenBracketCount = 0;
             CosFound = false;
             FirstCharMinus = false;
             string _sToken = "";
@@ -194,8 +193,8 @@ namespace Differentiation
                 else if (sign == '(')
                 {
                     // On '(' the pending number or function becomes the factor that holds the
-                    // bracket as its children. A bare bracket, or one after a variable, gets
-                    // coefficient 1 as that factor.
+                    // bracket as its children. A bare bracket, one after a variable, or one straight
+                    // inside another bracket gets coefficient 1 as that factor.
                     if (CosFound)
                     {
                         UpdatePower(Lsign, ref _coefficient);
@@ -210,7 +209,7 @@ namespace Differentiation
                         UpdatePower(Lsign, ref _coefficient);
                         AddValue(TokenType.eConstant, 0, _coefficient);
                     }
-                    else if (muliplyrequired || Lsign == ' ' || Lsign == '/' || Lsign == '+' || Lsign == '-')
+                    else if (muliplyrequired || Lsign == ' ' || Lsign == '/' || Lsign == '+' || Lsign == '-' || Lsign == '(')
                     {
                         if (!recentvarable)
                             AddValue(TokenType.eConstant, 0, 1);

@@ -69,6 +69,15 @@ namespace MathWebsiteDll.Tests
             // A power inside the bracket, and a bracket raised to a power after a term.
             Assert.Equal("-2xsin(x^2+1)", Derive("cos(x^2+1)"));
             Assert.Equal("1+2(x+1)", Derive("x+(x+1)^2"));
+            // A raised bracket straight inside a function's bracket.
+            Assert.Equal("2(x+1)cos((x+1)^2)", Derive("sin((x+1)^2)"));
+        }
+
+        [Fact]
+        public void AnUnclosedBracketDoesNotCarryIntoTheNextCall()
+        {
+            Derive("(x+1");
+            Assert.Equal("2x", Derive("x^2"));
         }
 
         [Fact]
