@@ -311,6 +311,13 @@ namespace Differentiation
             return sValue;
         }
         /// <summary>
+        /// A token has a derivative when its own part is not empty, and a bracket always has one.
+        /// </summary>
+        private static bool HasDerivative(cTokenValue t)
+        {
+            return t.differentationValue.sValue != "" || t.child != null;
+        }
+        /// <summary>
         /// Writes the signed derivative d times the factor h as one term. A derivative that starts
         /// with a digit takes h's number into its own and h's rest after its rest, and h over
         /// itself, as in x times 1/(x), cancels, and a power of x over x drops by one. Any other
@@ -376,8 +383,7 @@ namespace Differentiation
                         string f = cSimplify.GetExpression(cValue, ' '), g = cSimplify.GetExpression(Den, ' ');
                         Den.SkipIt = true;
                         string fd = Single(1, cValue), gd = (Den.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Single(1, Den).Substring(1);
-                        // A bracket has a derivative even when its own part is empty.
-                        bool df = cValue.differentationValue.sValue != "" || cValue.child != null, dg = Den.differentationValue.sValue != "" || Den.child != null;
+                        bool df = HasDerivative(cValue), dg = HasDerivative(Den);
                         var Temp = (!df ? "" : Times(fd, g)) + (!dg ? "" : !df ? gd : Times(gd, f));
                         Temp = cSimplify.Simplify(Temp.TrimStart('+'));
                         if (df && dg)
@@ -385,7 +391,7 @@ namespace Differentiation
                         Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp + "/(" + g + ")^2";
                         ++x;
                     }
-                    else if (cValue.differentationValue.sValue != "" || cValue.child != null) {
+                    else if (HasDerivative(cValue)) {
                         Solution += Single(Solution == "" ? 0 : x, cValue);
                     }
                 }
