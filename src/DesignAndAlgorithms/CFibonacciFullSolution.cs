@@ -389,15 +389,17 @@ namespace DesignAndAlgorithms
                     // or when the last live heap has been reached.
                     if (iTotalWidth > MaxWidth || iLoopCount == iMaxCounter - 1)
                     {
-                        // The current heap stays in the row only if it is the last one and still
-                        // fits. Otherwise the row ends at the previous slot.
-                        if (iLoopCount == iMaxCounter - 1 && iTotalWidth <= MaxWidth)
+                        // The current heap stays in the row if it is the last one and still fits,
+                        // or if it is the first heap of the row. Otherwise the row ends at the
+                        // previous slot and the current heap is visited again for the next row.
+                        if ((iLoopCount == iMaxCounter - 1 && iTotalWidth <= MaxWidth) || I == iLastItem)
                         {
                             iLastItem1 = I;
                         }
                         else
                         {
                             iLastItem1 = I - 1;
+                            iLoopCount--;
                         }
                         MYTempGraphInfo = null;
                         MyTempLineInfo = null;

@@ -182,6 +182,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("-6{9,-6{2},-1{13,0{4}},-3{11,5{7},1{8,2{10}}}}", Forest(cFibonacciheap.FibonacciHeap("-6,2,9,-6,0,4,13,-1,5,7,-3,11,8,1,2,10", true, true)));
             Assert.Equal("-6{2,-6{9},-1{13,0{4}},-3{11,5{7},1{8,2{10}}}}", Forest(CFibonacciFullSolution.BinomialHeap("-6,2,9,-6,0,4,13,-1,5,7,-3,11,8,1,2,10"), "Final Binomial Heap"));
             Assert.Contains("total Elements size  must be 2,4,8 or 16", CFibonacciFullSolution.BinomialHeap("1,2,3"));
+            // Each of the 17 steps draws all 16 nodes, also where a row of trees overflows.
+            Assert.Equal(17 * 16, Regex.Matches(CFibonacciFullSolution.BinomialHeap(string.Join(",", Enumerable.Range(1, 16))), "<circle").Count);
             // With 33 items the 32-node tree, wider than 800, starts a row and takes it alone.
             string forest = Forest(cFibonacciheap.FibonacciHeap(string.Join(",", Enumerable.Range(1, 33)), true, true));
             Assert.StartsWith("1 2{", forest);
