@@ -192,6 +192,16 @@ namespace DesignAndAlgorithms
             double midX = X1 + (X2 - X1) * .5;
             double midY = Y1 + (Y2 - Y1) * .5;
 
+            // A horizontal segment has a vertical perpendicular, which has no finite slope.
+            if (Y2 == Y1)
+            {
+                normalX = midX;
+                normalY = midY - ALength;
+                normalX1 = midX;
+                normalY1 = midY + ALength;
+                return;
+            }
+
             // Slope of the perpendicular to the segment.
             double theta3 = -(X2 - X1) / (Y2 - Y1);
             // Both values are y offsets from the perpendicular line, taken 4 units left and right
