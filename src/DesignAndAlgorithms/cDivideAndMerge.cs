@@ -13,6 +13,8 @@ namespace DesignAndAlgorithms
         {
             string sTemp = "";
             int[] iUnSortedArray = Array.ConvertAll(sUnSortedArray.Split(','), int.Parse);
+            if (iUnSortedArray.Length == 1)
+                return iUnSortedArray[0].ToString() + ",";
             int iPower = 1;
             int iCink = Convert.ToInt16(Math.Pow(2, Convert.ToDouble(iPower)));
             // Any remainder is folded into the last block of each pass. For length 7, the first
@@ -49,11 +51,10 @@ namespace DesignAndAlgorithms
                 if (iContainer == 1)
                     break;
                 iPower = iPower + 1;
-                iCink = Convert.ToInt16(Math.Pow(2, Convert.ToDouble(iPower)));
+                iCink = Convert.ToInt32(Math.Pow(2, Convert.ToDouble(iPower)));
                 int iMOD = iUnSortedArray.Length % iCink;
-                // Once iCink exceeds the length, iContainer becomes 0 and the loop ends without
-                // the single-block pass, leaving sTemp empty. Example: length 3 gives iContainer 0
-                // after the first pass.
+                // The last pass had two or more blocks, so at least one block of the doubled size
+                // fits and iContainer stays 1 or more. A single value is returned before the loop.
                 iContainer = (iMOD == 0) ? (iUnSortedArray.Length / iCink) : ((iUnSortedArray.Length - iMOD) / iCink);
                 sTemp = sTemp.Remove(sTemp.Length - 1, 1);
                 iUnSortedArray = Array.ConvertAll(sTemp.Split(','), int.Parse);

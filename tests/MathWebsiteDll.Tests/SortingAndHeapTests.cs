@@ -63,6 +63,7 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal("1,2,2,3,4,5,6,6,", cDivideAndMerge.SortArray("5,2,4,6,1,3,2,6"));
             Assert.Equal("1,3,3,7,9,", cDivideAndMerge.SortArray("9,3,3,1,7"));
+            Assert.Equal("4,", cDivideAndMerge.SortArray("4"));
         }
 
         [Fact]
