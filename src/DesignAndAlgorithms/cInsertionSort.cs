@@ -244,8 +244,8 @@ namespace DesignAndAlgorithms
             SortArray(ref iUnSortedArray, onlyFinalSolution, istartingPos);
             if (onlyFinalSolution == false)
             {
-                // The closing tag is written with spaces inside, not as the usual table end tag.
-                Matrixstring += "</ table >";
+                // The closing tag ends the solution table opened above.
+                Matrixstring += "</table>";
             }
             if (onlyFinalSolution)
                 return sFinalSolution;
