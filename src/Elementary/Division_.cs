@@ -203,6 +203,8 @@ namespace Elementary {
                 this.DivisorCounter++;
                 this.Number = this.iDivisor * this.DivisorCounter;
                 if (this.Number < Dividened) {
+                    if (this.iDivisor <= 0)
+                        throw new ArgumentOutOfRangeException("Divisor");
                     this.FindDividend(Dividened);
                 } else if (this.Number > Dividened) {
                     this.DivisorCounter = this.DivisorCounter - 1;
