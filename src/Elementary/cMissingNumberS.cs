@@ -114,9 +114,9 @@ namespace Elementary
             
             for( int i = 0; i < iTotalQuestion; i++ )
             {
-                // Start is drawn from [MinRange + iElements, MaxRange), so MaxRange must exceed
-                // MinRange + iElements or Random.Next throws.
-                iAnswer[i] = rm.Next(MinRange+ iElements, MaxRange);
+                // Start is drawn from [MinRange, MaxRange - iElements + 1), so MaxRange must be at
+                // least MinRange + iElements - 1 or Random.Next throws.
+                iAnswer[i] = rm.Next(MinRange, MaxRange - iElements + 1);
             }
 
             return Generate_Matrix();
