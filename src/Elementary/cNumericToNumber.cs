@@ -21,6 +21,7 @@ namespace Elementary
         {
             iStartingNumber = startNumber;
             iEndingNumber = EndNumber;
+            bIsRandomNummbers = false;
 
             // A start equal to the end counts as backward, which still yields one number because
             // the total below adds one.
@@ -60,8 +61,8 @@ namespace Elementary
             return bRetVal;
         }
         /// <summary>
-        /// Fills iAnswer with distinct random numbers in [iMinRange, iMaxRange), the upper bound
-        /// excluded by Random.Next.
+        /// Fills iAnswer with random numbers in [iMinRange, iMaxRange), the upper bound excluded by
+        /// Random.Next; they are distinct unless more are asked for than the range holds.
         /// </summary>
         public void GenerateRandomNumbers()
         {
@@ -71,14 +72,14 @@ namespace Elementary
             for (int i = 0; i < iTotalNumber; i++)
             {
                 bool bIsRepeat = true;
-                // Redraws until the value is new; this never ends if iTotalNumber is larger than
-                // iMaxRange - iMinRange, since there are not enough distinct values.
+                // Redraws until the value is new; once every distinct value in the range is used,
+                // repeats are accepted.
                 while (bIsRepeat)
                 {
                     bIsRepeat = false;
 
                     iNumber = rm.Next(iMinRange, iMaxRange);
-                    bIsRepeat = CheckNumberAlreadyAssigned(i, iNumber);
+                    bIsRepeat = (i < iMaxRange - iMinRange) && CheckNumberAlreadyAssigned(i, iNumber);
                 }
 
                 iAnswer[i] = iNumber;
@@ -87,8 +88,8 @@ namespace Elementary
        
 
         /// <summary>
-        /// Random mode sets bIsRandomNummbers and never clears it, so a later GenerateMatrix call
-        /// on the same instance still renders in random mode.
+        /// Random mode sets bIsRandomNummbers; a later GenerateMatrix call on the same instance
+        /// clears it again.
         /// </summary>
         public string GenerateMatrixForRandom( int TotalQuestion, int iMinRange_, int iMaxRange_ )
         {
