@@ -50,6 +50,7 @@ namespace Elementary
         public string GenerateMatrixForTable(int TableNumber, int startNumber, int EndNumber)
         {
             iTableNumber = TableNumber;
+            bIsRandomNummbers = false;
             // This uses the previous call's bounds and is overwritten two lines later, so only the
             // later computation takes effect.
             iTotalNumber = Math.Abs(iStartingNumber - iEndingNumber) + 1;
@@ -68,8 +69,8 @@ namespace Elementary
         }
 
         /// <summary>
-        /// Random mode is never switched off again, so a later GenerateMatrixForTable on the same
-        /// instance still renders random questions.
+        /// Random mode stays on until GenerateMatrixForTable is called on the same instance,
+        /// which switches it off again.
         /// </summary>
         public string GenerateMatrixForRandomTable(int TotalQuestion, int TableNumberRange1, int TableNumberRange2,
             int MinRange, int MaxRange)
