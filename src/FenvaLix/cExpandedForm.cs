@@ -15,7 +15,7 @@ namespace FenvaLix
         {
             double iOriginalNumber = iNum;
             // The length counts every character of the number's text. A "-" or "." adds places,
-            // and more than six places runs past the end of sPos.
+            // and places past the end of sPos are named by their power of ten.
             int iNumLength = iNum.ToString().Length;
             string[] myArray = new string[iNumLength];
             string[] myOnlySolution = new string[iNumLength];
@@ -34,7 +34,7 @@ namespace FenvaLix
                     {
                         myOnlySolution[i] = mod + "*" + Math.Pow(10, i) + "+";
                     }
-                    myArray[i] = mod + " is on " + sPos[i] + " place so multiply it with " + Math.Pow(10, i);
+                    myArray[i] = mod + " is on " + (i < sPos.Length ? sPos[i] : Math.Pow(10, i) + "s") + " place so multiply it with " + Math.Pow(10, i);
                     iNum -= mod * Math.Pow(10, i);
                 }
             }
