@@ -24,22 +24,22 @@ namespace FenvaLix
 
         private void FINDPRODUCTOFNUMBER()
         {
-            for (int i = 0; i < sHCFStrings.Length - 1; i++)
+            for (int i = 0; i < sHCFFACTORS.Length - 1; i++)
             {
-                sPROCUCT_OF_NUMBERS += sHCFStrings[i] + "*";
+                sPROCUCT_OF_NUMBERS += sHCFFACTORS[i].Number.ToString() + "*";
                 // The product is kept as a double and the string as "a*b*...". The last term is
                 // added after the loop so that no trailing "*" is left.
                 lPROCUCT_OF_NUMBERS *= sHCFFACTORS[i].Number;
             }
 
             lPROCUCT_OF_NUMBERS *= sHCFFACTORS[sHCFFACTORS.Length - 1].Number;
-            sPROCUCT_OF_NUMBERS += sHCFStrings[sHCFStrings.Length - 1];
+            sPROCUCT_OF_NUMBERS += sHCFFACTORS[sHCFFACTORS.Length - 1].Number.ToString();
         }
 
         private void FindHCFUSINGLCM(string HCFStr)
         {
             cLCM lcm_ = new cLCM();
-            sLCMOFNUMBERS = lcm_.FindLCM(HCFStr, 0, true, false);
+            sLCMOFNUMBERS = lcm_.FindLCM(sHCFFACTORS[0].Number + "," + sHCFFACTORS[1].Number, 0, true, false);
             FINDPRODUCTOFNUMBER();
             // This uses the identity for two numbers that HCF × LCM equals their product. For
             // example, 12 and 18 give 216/36 = 6.
@@ -74,7 +74,7 @@ namespace FenvaLix
 
             // The two-number formula is only valid for exactly two numbers, so it is skipped for
             // three or more.
-            if (sHCFStrings.Length == 2)
+            if (sHCFFACTORS.Length == 2)
             {
                 FindHCFUSINGLCM(HCFStr);
             }
@@ -294,7 +294,7 @@ namespace FenvaLix
             sHTML += "Answer is : " + GETHCFAnswerSTRING();
             sHTML += "</td></tr>";
 
-            if (sHCFStrings.Length == 2)
+            if (sHCFFACTORS.Length == 2)
             {
                 sHTML += "<tr>";
                 sHTML += "<th colspan=" + iMatrixOrderCol.ToString() + " class = \"TopHeader\"> " + TopHeader + " Using Formula For Two Numbers  </th>";
