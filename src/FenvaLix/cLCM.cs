@@ -146,7 +146,7 @@ namespace FenvaLix
         {
             string sString = "";
 
-            foreach (var iaValue in iAnswer)
+            foreach (var iaValue in iAnswer ?? new double[0])
             {
                 int iValues = (int)iaValue;
                 sString += iValues.ToString() + "*";
@@ -189,8 +189,8 @@ namespace FenvaLix
                             iLCMNumbers[i] = iLCMNumbers[i] / iStartingPoint;
                             bGetNextNumber = true;
                         }
-                        iLCMTempNumbers[i] = iLCMNumbers[i];
                     }
+                    iLCMTempNumbers[i] = iLCMNumbers[i];
                 }
                 if (!bGetNextNumber)
                 {
@@ -381,7 +381,7 @@ namespace FenvaLix
                 sString += "</td></tr>";
             }
 
-            sString += "</ table >";
+            sString += "</table>";
             return sString;
         }
     }
