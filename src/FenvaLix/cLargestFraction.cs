@@ -37,6 +37,7 @@ namespace FenvaLix
             iNumerator = new int[iTotalNumber];
             iDenominator = new int[iTotalNumber];
             iFinalNumbers = new int[iTotalNumber];
+            sLcmString = "";
 
             int a = 0;
 
