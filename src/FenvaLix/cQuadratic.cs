@@ -278,6 +278,7 @@ public class cQuadratic
                 sExpressNew[iCorrectOrder[iDefExpressNumber]].Value /= number;
                 sExpressNew[iCorrectOrder[iDefExpressNumber]].DenoValue /= number;
                 var denovalue = newExpress.dDenoLCM / number;
+                sExpressNew[iCorrectOrder[iDefExpressNumber]].dDenoLCM = denovalue;
                 newExpress.sWholeString += (newExpress.Value / number) + "/" + denovalue + newExpress.Expression;
                 if (denovalue != 1)
                     sFinalDenoValue += denovalue + ",";
@@ -437,13 +438,14 @@ public class cQuadratic
     }
     private void SetInCorrectOrderAndVariableName()
     {
+        iCorrectOrder = new int[] { -1, -1, -1 };
         int iCounter = 0;
         for (int iDefNumber = 0; iDefNumber < iExpressCountNew; iDefNumber++)
         {
             // Groups are classified by their pattern text: an empty pattern is the constant, a
             // pattern with '^' is the squared term and anything else is the linear term, whose
-            // text also becomes the variable name. When a class is missing, its slot keeps the
-            // value it had before.
+            // text also becomes the variable name. When a class is missing, the present groups
+            // move up so the first slots list only the groups that exist.
             if (sExpressNew[iDefNumber].Expression == "")
                 iCorrectOrder[2] = iCounter; //I know this solution is fishy :)
             else if (sExpressNew[iDefNumber].Expression.Contains('^'))
@@ -455,6 +457,11 @@ public class cQuadratic
             }
             iCounter++;
         }
+        iCorrectOrder = iCorrectOrder.Where(i => i >= 0).ToArray();
+        int iFound = iCorrectOrder.Length;
+        Array.Resize(ref iCorrectOrder, 3);
+        for (int i = iFound; i < 3; i++)
+            iCorrectOrder[i] = i;
     }
     /// <summary>
     /// This sums all raw terms in each group into Value. After the fraction steps the raw terms are
