@@ -24,6 +24,7 @@ namespace MathAlgoLibrary
         public string Calculate(int iOrder, string sDeterminant, int ExpandingAlong)
         {
             IOrder = iOrder;
+            sFinalSolution = "";
 
             SDeterminant2A = new string[iOrder, iOrder];
             SDeterminantA = sDeterminant.Split(':');
