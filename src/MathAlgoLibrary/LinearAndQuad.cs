@@ -221,11 +221,11 @@ namespace MathAlgoLibrary
                         // and its sign moves into iSignValue.
                         if (isLastIsNumeric)
                         {
-                            strVariableInfo[strVariableInfoCounter - 1].iSignValue = 1;
+                            strVariableInfo[strVariableInfoCounter - 1].iSignValue = iSignValue;
 
                             if (dLastIsNumericValue < 0)
                             {
-                                strVariableInfo[strVariableInfoCounter - 1].iSignValue = -1;
+                                strVariableInfo[strVariableInfoCounter - 1].iSignValue = -iSignValue;
                             }
 
                             strVariableInfo[strVariableInfoCounter - 1].Coefficeint = (Math.Abs(dLastIsNumericValue));
