@@ -503,7 +503,7 @@ namespace MathAlgoLibrary
                 }
                 sFinalString = sFinalString + "</tr>";
             }
-            sFinalString = sFinalString + "</ table >";
+            sFinalString = sFinalString + "</table>";
 
             return sFinalString;
         }
