@@ -21,7 +21,7 @@ namespace MathAlgoLibrary
 
             // Equations are printed group by group, in the order each was added to its group, and
             // not in input order.
-            foreach (var Group in MyGroup)
+            foreach (var Group in MyGroup ?? new sGrouping[0])
             {
                 for (int j = 0; j < Group.iEquationCounter; j++)
                 {
@@ -30,7 +30,7 @@ namespace MathAlgoLibrary
                     var obj = MyEquations[i];
 
                     cAddString.AddString(obj.sGetEquation(), EColorName.EPink_);
-                    foreach (var obj1 in obj.dGetAllVariableInfo())
+                    foreach (var obj1 in obj.dGetAllVariableInfo() ?? new ReduceVariableInfo[0])
                     {
 
                         cAddString.AddString(obj1.VariableName + "=" + obj1.Coefficeint.ToString(), EColorName.EOrange_);
@@ -90,7 +90,7 @@ namespace MathAlgoLibrary
             {
                 bMakeLoopAgain = false;
                 //Find Equation with maximum variable
-                int iMaxVarValue = 0;
+                int iMaxVarValue = -1;
                 int iMaxVarIndex = 0;
                 int iEquationCounter = 0;
                 foreach (LinearAndQuad obj in MyEquations)
