@@ -109,6 +109,8 @@ namespace MathAlgoLibrary
         {
             for (int i = 0; i < iMatrixRow; i++)
                 P[i] = i + 1;
+            RowCounter = 0;
+            Matrixstring = "";
 
             // This runs one pivot-and-eliminate round per column except the last, so a system of
             // order n gets n-1 rounds. RowCounter is a field and is advanced only inside
