@@ -223,8 +223,9 @@ namespace MathAlgoLibrary
         {
             string sDenominators = "";
 
-            foreach (var Obj in sObjExpressValue)
+            for (int i = 0; i < iExpressCount; i++)
             {
+                var Obj = sObjExpressValue[i];
                 // Whole-number terms are left out of the LCM, since a denominator of 1 does not
                 // change it.
                 if (Obj.dDenominator != 1)
