@@ -208,7 +208,7 @@ namespace MathForEight
                 // A coefficient of exactly 1 is left out. The leading comma that
                 // GetVariableOfExpression adds is then dropped, so "xy" becomes "x,y" and not
                 // ",x,y".
-                if (num == 1.0)
+                if (num == 1.0 && CFactorisationClass8.objExpression[index].VariableCount > 0)
                     CFactorisationClass8.sExpressionFactors[index] = CFactorisationClass8.GetVariableOfExpression(index, ",").Remove(0, 1);
                 else
                     CFactorisationClass8.sExpressionFactors[index] = num.ToString() + CFactorisationClass8.GetVariableOfExpression(index, ",");
