@@ -85,12 +85,13 @@ namespace MathWebsiteCommon.MatriX
                 length = new List<int>();
             }
             /// <summary>
-            /// This constructor leaves MyFontColor and length null. The renderers read both, so
+            /// This constructor leaves MyFontColor null and length empty. The renderers read both, so
             /// length must be filled by passing the object to cDivisionRow, and MyFontColor must be
             /// assigned before rendering.
             /// </summary>
             public cNumDeno(List<string> Num, List<string> Deno, List<BracketType_> Bracket_,List<string> Tag)
             {
+                length = new List<int>();
                 MyNValues = Num;
                 MyDValues = Deno;
                 BracketType = Bracket_;
@@ -464,7 +465,7 @@ namespace MathWebsiteCommon.MatriX
                     sSolution += "</td>";
 
                     string Value = ")";
-                    if (eBraket != BracketType_.eNone_)
+                    if (eBraket != BracketType_.eNone_ && eBraket != BracketType_.eLeft_)
                     {
                         // When the next term opens a bracket, this closing cell prints ")(" and
                         // suppresses that term's own "(". sBackTickright keeps the new class for
@@ -946,7 +947,7 @@ namespace MathWebsiteCommon.MatriX
                 }
 
                 string Value = ")";
-                if (eBraket != BracketType_.eNone_)
+                if (eBraket != BracketType_.eNone_ && eBraket != BracketType_.eLeft_)
                 {
                     if ((i + 1) < divisionRow.MyValues.MyNValues.Count && divisionRow.MyValues.BracketType[i + 1] == BracketType_.eLeft_)
                     {
@@ -1040,7 +1041,7 @@ namespace MathWebsiteCommon.MatriX
 
 
 
-            tblmat += "</ table >";
+            tblmat += "</table>";
 
 
 
@@ -1179,7 +1180,7 @@ namespace MathWebsiteCommon.MatriX
 
 
 
-            tblmat += "</ table >";
+            tblmat += "</table>";
 
 
 
