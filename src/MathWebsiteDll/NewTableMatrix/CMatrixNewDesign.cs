@@ -1013,6 +1013,7 @@ namespace MathWebsiteDll.NewTableMatrix
                             IsStart = false;
                         }
 
+                        sEx = "";
                         IsSubFound = true;
                     }
                     else
