@@ -16,15 +16,15 @@ namespace MathWebsiteDll.PrimaryClass.ClsFour
         public string SolveExpression(string Expression)
         {
             int i = 0;
-            // Consecutive digits build one number. Any other character, including a space, ends
-            // the number and is stored as an operator.
+            // Consecutive digits build one number. Spaces are skipped, and any other character
+            // ends the number and is stored as an operator.
             foreach (char c in Expression)
             {
                 if (Char.IsNumber(c))
                 {
                     i = i * 10 + int.Parse(c.ToString());
                 }
-                else
+                else if (!Char.IsWhiteSpace(c))
                 {
                     Numbers.Add(i);
                     i = 0;
