@@ -101,6 +101,8 @@ namespace NumericalAnalysis.DifferentiationAndIntegration
             string sNum = "[";
             System.Collections.Generic.Dictionary<int, string> Breackup = new System.Collections.Generic.Dictionary<int, string>();
             double dAnswer = 0;
+            if ((TotalColumn - 1) % 3 != 0)
+                return "<table class=\"SolutionTable\">" + DesignAndAlgorithms.cMatrixDesign.GenerateText("Number of intervals should be a multiple of 3 for simpson's 3/8 rule", 1, "ErrorElement") + "</ table >";
             for (int i = 0; i < TotalColumn - 1; i = i + 3)
             {
                 for (int j = i; j < i + 4; j++)
@@ -308,6 +310,8 @@ namespace NumericalAnalysis.DifferentiationAndIntegration
             string sOddNum = "";
 
             double dAnswer = 0;
+            if ((TotalColumn - 1) % 2 != 0)
+                return "<table class=\"SolutionTable\">" + DesignAndAlgorithms.cMatrixDesign.GenerateText("Number of intervals should be even for simpson's 1/3 rule", 1, "ErrorElement") + "</ table >";
             for(int i =0; i <TotalColumn;i++)
             {
                 if (i == 0)
