@@ -225,7 +225,7 @@ namespace NumericalAnalysis.Interpolation
                 Values.MyValue.Add(oldValues.MyValue[i] - oldValues.MyValue[i-1]);
                 // A forward difference is labelled by its lower index, so ΔY0 = Y1 - Y0. A
                 // backward difference is labelled by its upper index, so ∇Y1 = Y1 - Y0.
-                int Index1 = eNewtonMethod == ETableType_.EForward ? i - 1 : i;
+                int Index1 = eNewtonMethod == ETableType_.EForward ? i - 1 : i + Operator - 1;
                 string sOperator = Operator == 1 ? "" : Operator.ToString();
                 
                 Values.Expression.Add(sTableSign[(int)eNewtonMethod] + "<sup>" + sOperator + "</sup>Y<sub>" + Index1.ToString() 
