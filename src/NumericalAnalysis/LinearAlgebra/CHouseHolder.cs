@@ -70,22 +70,29 @@ namespace NumericalAnalysis.LinearAlgebra
                 S += Math.Pow((dynamic)MatrixA[i, Iteration], 2);
             }
 
-            // S is the norm of the column below the diagonal; when it is zero, the divisions below
-            // give infinity or NaN.
+            // S is the norm of the column below the diagonal; when it is zero, the column is
+            // already reduced and the step is skipped.
             S = Math.Sqrt((dynamic)S);
+            if ((dynamic)S == 0)
+            {
+                Recursive2(ref MatrixA, Iteration + 1, isFullSolution);
+                return;
+            }
+            int sign = (dynamic)MatrixA[Iteration + 1, Iteration] < 0 ? -1 : 1;
 
             T[] V = new T[iMatrixOrder];
 
-            // Picks the reflector component so the subdiagonal entry becomes -S; for a column (3,
-            // 4) below the diagonal, S is 5 and this gives sqrt(0.5 * 1.6), about 0.894.
-            V[Iteration+1] = 0.5 * (1 + ((dynamic)MatrixA[Iteration + 1, Iteration] / S));
+            // Picks the reflector component so the subdiagonal entry becomes -S (S when it is
+            // negative); for a column (3, 4) below the diagonal, S is 5 and this gives
+            // sqrt(0.5 * 1.6), about 0.894.
+            V[Iteration+1] = 0.5 * (1 + (Math.Abs((dynamic)MatrixA[Iteration + 1, Iteration]) / S));
             V[Iteration+1] = Math.Sqrt((dynamic)V[Iteration + 1]);
 
             T w = V[Iteration + 1];
 
             for (int i = Iteration + 2; i < iMatrixOrder; i++)
             {
-                V[i] = 0.5 * (dynamic)MatrixA[i, Iteration] / ((dynamic)w * S);
+                V[i] = 0.5 * sign * (dynamic)MatrixA[i, Iteration] / ((dynamic)w * S);
             }
 
             var _IdentityMatrix = new T[iMatrixOrder, iMatrixOrder];
