@@ -77,7 +77,7 @@ namespace NumericalAnalysis.LinearAlgebra
                     string ss = (dynamic)MatrixAugmnented[i, j] > 0 ? "-" : "+";
                     if (j != i)
                     {
-                        s += ss + System.Convert.ToString(MatrixAugmnented[i, j]) + cCommonMaths.Variable(j);
+                        s += ss + System.Convert.ToString(Math.Abs((dynamic)MatrixAugmnented[i, j])) + cCommonMaths.Variable(j);
                         MatrixAU[i, j] = (dynamic)MatrixAugmnented[i, j] * t * -1;
                     }
                 }
