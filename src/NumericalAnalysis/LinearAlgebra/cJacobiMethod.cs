@@ -56,7 +56,7 @@ namespace NumericalAnalysis.LinearAlgebra
                     string sSign = ((dynamic)MatrixAugmnented[i, j] > 0 ? "-" : "+");
                     if (j != i)
                     {
-                        sDisplayString += sSign + MatrixAugmnented[i, j].ToString() + cCommonMaths.Variable (j);
+                        sDisplayString += sSign + Math.Abs((dynamic)MatrixAugmnented[i, j]).ToString() + cCommonMaths.Variable (j);
                         // The diagonal of Bk is never written and stays at its default zero, as
                         // Jacobi requires.
                         Bk[i, j] = (dynamic  )MatrixAugmnented[i, j] * dX_i * -1;
