@@ -61,6 +61,7 @@ namespace NumericalAnalysis.LinearAlgebra
         public string SolveLUDecomposition(double[,] dMatrix, int Equations, bool Fullsolution = true)
         {
             iCounter = 0;
+            MySolution.Clear();
 
             //solve the value of lower and upper matrix
             LowerM = new MatrixLU[Equations, Equations];
