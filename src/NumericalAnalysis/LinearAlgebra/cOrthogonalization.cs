@@ -169,12 +169,12 @@ namespace NumericalAnalysis.LinearAlgebra
                             if (RowI == MatrixRow - 1)
                             {
                                 str1 = str1 + Math.Round((dynamic)MatrixA[RowI, PrevColI], 4).ToString();
-                                str2 = str2 + Math.Round((dynamic)vector[RowI], 4).ToString();
+                                str2 = str2 + Math.Round(numPreCol * (dynamic)MatrixA[RowI, PrevColI], 4).ToString();
                             }
                             else
                             {
                                 str1 = str1 + Math.Round((dynamic)MatrixA[RowI, PrevColI], 4).ToString() + "&nbsp;&nbsp;&nbsp;";
-                                str2 = str2 + Math.Round((dynamic)vector[RowI], 4).ToString() + "&nbsp;&nbsp;&nbsp;";
+                                str2 = str2 + Math.Round(numPreCol * (dynamic)MatrixA[RowI, PrevColI], 4).ToString() + "&nbsp;&nbsp;&nbsp;";
                             }
                         }
 
