@@ -82,10 +82,10 @@ namespace NumericalAnalysis.RootOfEquation
 
             // The plot range is widened by 10% of each end's magnitude, using 1 for an end at
             // zero, so the curve extends past the bracket.
-            float YT1=Math.Abs(tempSecondValue) == 0 ? 1 : Math.Abs(tempSecondValue);
-            float YT2 = tempSecondValue - (float)(0.1 * YT1);
-            YT1 = Math.Abs(tempFirstValue) == 0 ? 1 : Math.Abs(tempFirstValue);
-            float YT3 = tempFirstValue + (float)(0.1 * YT1);
+            float YT1=Math.Abs(Math.Min(tempFirstValue, tempSecondValue)) == 0 ? 1 : Math.Abs(Math.Min(tempFirstValue, tempSecondValue));
+            float YT2 = Math.Min(tempFirstValue, tempSecondValue) - (float)(0.1 * YT1);
+            YT1 = Math.Abs(Math.Max(tempFirstValue, tempSecondValue)) == 0 ? 1 : Math.Abs(Math.Max(tempFirstValue, tempSecondValue));
+            float YT3 = Math.Max(tempFirstValue, tempSecondValue) + (float)(0.1 * YT1);
             XminValue = Solve(sEquation, YT2);
             XmaxValue = Solve(sEquation, YT3);
 
