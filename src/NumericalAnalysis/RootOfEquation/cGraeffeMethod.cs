@@ -295,6 +295,7 @@ namespace NumericalAnalysis.RootOfEquation
             // the 16th root.
             int Counter = 0;
             int maxCounter = 4;
+            Roots = 2;
             string str;
             while (Counter < maxCounter)
             {
