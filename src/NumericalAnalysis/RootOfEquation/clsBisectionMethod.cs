@@ -45,9 +45,10 @@ namespace NumericalAnalysis.RootOfEquation
                 p = Solve(sEquation, SecondValue);
 
                 // P0 keeps the end where f is positive and Q0 the end where it is negative. If f1
-                // is exactly zero, both become SecondValue.
-                P0 = f1 > 0 ? FirstValue : SecondValue;
-                Q0 = f1 < 0 ? FirstValue : SecondValue;
+                // is exactly zero, FirstValue takes the side opposite to the sign of f at
+                // SecondValue.
+                P0 = (f1 > 0 || (f1 == 0 && p < 0)) ? FirstValue : SecondValue;
+                Q0 = P0 == FirstValue ? SecondValue : FirstValue;
                 ymax = Math.Max(f1, p);
                 ymin = Math.Min(f1, p);
                 strh = "Since f(" + FirstValue.ToString() + ") is " + (f1 < 0 ? "Negative" : "Positive") + " with Value" + f1.ToString();
@@ -79,11 +80,11 @@ namespace NumericalAnalysis.RootOfEquation
 
             // Widens the plot by 10% of each end's size, using 1 when the end is zero. For Q0 = -2
             // and P0 = 3, the range is -2.2 to 3.3.
-            float xgap = Math.Abs(Q0) == 0 ? 1 : Math.Abs(Q0);
-            float x0 = Q0 -  (float)(0.1 * xgap);
+            float xgap = Math.Abs(Math.Min(P0, Q0)) == 0 ? 1 : Math.Abs(Math.Min(P0, Q0));
+            float x0 = Math.Min(P0, Q0) -  (float)(0.1 * xgap);
 
-            xgap = Math.Abs(P0) == 0 ? 1 : Math.Abs(P0);
-            float x1 = P0 +  (float)(0.1 * xgap);
+            xgap = Math.Abs(Math.Max(P0, Q0)) == 0 ? 1 : Math.Abs(Math.Max(P0, Q0));
+            float x1 = Math.Max(P0, Q0) +  (float)(0.1 * xgap);
 
 
             string str;
