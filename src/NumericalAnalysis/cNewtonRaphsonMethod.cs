@@ -45,7 +45,6 @@ namespace NumericalAnalysis
                 double dxyu = Evaluate(MyDerivative);
                 // Newton step: x - f(x)/f'(x). Example: f = 2 and f' = 4 at x = 1 give 0.5.
                 dValue = dValue - (FxValue / dxyu);
-                solve();
             }
         }
         /// <summary>
