@@ -332,15 +332,15 @@ public class cTrigonometry
         }
        // Bigger Side 300 units
 
-        int iChangeSizeRatio = 300 / iMax;
+        double dChangeSizeRatio = 300.0 / iMax;
 
-        if (iChangeSizeRatio > 30)
+        if (dChangeSizeRatio > 30)
         {
-            iChangeSizeRatio = 30;
+            dChangeSizeRatio = 30;
         }
 
-        int X3 = 100 + (int)(dBase * iChangeSizeRatio); //Right Side Angle
-        int Y3 = 100 + (int)(dPerpandicular * iChangeSizeRatio); //Top angle
+        int X3 = 100 + (int)(dBase * dChangeSizeRatio); //Right Side Angle
+        int Y3 = 100 + (int)(dPerpandicular * dChangeSizeRatio); //Top angle
 
 
 
