@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using AlgoDesign.Cormen;
 using AlgoDesign.Cormen.NPCompleteness;
 using Cormen.Greedy;
@@ -237,6 +238,9 @@ namespace MathWebsiteDll.Tests
                 Assert.Equal(answer.Skip(1).OrderBy(p => p), shown.Select(m => int.Parse(m.Groups[1].Value)));
                 Assert.All(shown, m => Assert.Equal(answer[0] + int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)));
             }
+            // Six values from 1 to 10 start at 4 at the latest.
+            missing.GenerateMatrix(20, 6, 1, 10);
+            Assert.All(missing.GetMatrixAnswer().Split(new[] { "##" }, StringSplitOptions.RemoveEmptyEntries), row => Assert.InRange(int.Parse(row.Split(':')[0]), 1, 4));
 
             var smallLarge = new FindSmallestAndLargest();
             html = smallLarge.GenerateMatrix(3, 5, 1, 50);
@@ -262,6 +266,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(shown.OrderBy(n => n), numbers.GetCountingAnswer().OrderBy(n => n));
             Assert.Equal(4, shown.Distinct().Count());
             Assert.All(shown, n => Assert.InRange(n, 10, 30));
+            // More numbers than the range holds repeat some, and the sheet still comes back.
+            Assert.True(Task.Run(() => new cNumericToNumber().GenerateMatrixForRandom(10, 1, 5)).Wait(5000));
 
             var table = new cWriteTable();
             table.GenerateMatrixForTable(7, 1, 10);

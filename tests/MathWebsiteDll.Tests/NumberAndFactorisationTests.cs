@@ -31,10 +31,13 @@ namespace MathWebsiteDll.Tests
             Assert.Contains("216/36=6", html);
             Assert.Equal("6", new cHCF().FindHCF("12,18", true));
             Assert.Equal(12, CMaths.GetHCFValue("24,36,60"));
+            // An entry that is not a number is left out.
+            Assert.EndsWith("Answer is : 1*2*2*3 =12", Text(new cHCF().FindHCF("12,abc")));
 
             Assert.EndsWith("Answer is : 2*2*3*1 =12", Text(new cLCM().FindLCM("4,6")));
             Assert.Equal(72, CMaths.GetLCMValue("8,12,18"));
             Assert.Equal("5", new cLCM().FindLCM("5"));
+            Assert.EndsWith("Answer is : 1 =1", Text(new cLCM().FindLCM("1,1")));
         }
 
         [Fact]
@@ -73,6 +76,7 @@ namespace MathWebsiteDll.Tests
 
             Assert.Equal("3*100+4*10+5*1", new cExpandedForm().ExpandTheNumber(345, 1));
             Assert.Equal("3*100+5*1", new cExpandedForm().ExpandTheNumber(305, 2));
+            Assert.Equal("1*1000000+2*100000+3*10000+4*1000+5*100+6*10+7*1", new cExpandedForm().ExpandTheNumber(1234567, 1));
             Assert.EndsWith("4096 = 4*1000+ 0*100+ 9*10+ 6*1", Text(new cExpandedForm().ExpandTheNumber(4096)));
         }
 
@@ -117,6 +121,7 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("X = 3 Or X = 2", Text(new CFactorixeExpression().Solve("x^2-5x+6=0")));
             Assert.EndsWith("X = 2 Or X = -3", Text(new CFactorixeExpression().Solve("x^2+x-6=0")));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("1/2x^2-5/2x+3=0"));
+            Assert.EndsWith("X = 3 Or X = 2", Quadratic("2/4x^2-5/2x+3=0"));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("1/3x^2+2/3x^2-5/2x-5/2x+6=0"));
             Assert.EndsWith("X = 3 Or X = 2", Quadratic("0.5x^2-2.5x+3=0"));
             // A negative x^2 term gives the second root a divisor of -1: with the second pair
@@ -129,6 +134,7 @@ namespace MathWebsiteDll.Tests
         public void QuadraticSpecialCasesAndMessages()
         {
             Assert.EndsWith("∴ Roots of equation are :2 and -2", Quadratic("2x^2-8=0"));
+            Assert.EndsWith("∴ Roots of equation are :2 and -2", Quadratic("1/2x^2-2=0"));
             string cIsZero = Quadratic("x^2+3x=0");
             Assert.StartsWith("X(X+3)=0 ∴ Roots of equation are :0 and -3", cIsZero);
             Assert.Equal(cIsZero, Text(new CFactorixeExpression().Solve("x^2+3x=0")));
