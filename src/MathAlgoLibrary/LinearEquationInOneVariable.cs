@@ -357,13 +357,14 @@ namespace MathAlgoLibrary
                             strVariableInfo[strVariableInfoCounter - 1].Side = ESide_.Eleft_;
                         }
                         // A factor stored by '*' becomes the coefficient, so "3*X" gives 3X. The
-                        // sign was already folded into that factor.
+                        // sign before the factor is folded into it; a '-' after the '*' is held
+                        // in iSignValue.
                         if (isLastIsNumeric)
                         {
-                            int a1 = 1;
+                            int a1 = iSignValue;
                             if (dLastIsNumericValue < 0)
                             {
-                                a1 = -1;
+                                a1 = -iSignValue;
                             }
                             strVariableInfo[strVariableInfoCounter - 1].Coefficeint = a1 * Math.Abs(dLastIsNumericValue);
                             isLastIsNumeric = false;
