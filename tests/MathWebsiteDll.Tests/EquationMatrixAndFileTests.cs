@@ -34,6 +34,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(3, Linear("x/2+1/2=2").GetFinalSolution());
             // Denominators whose term ends at a space and at the end of the text.
             Assert.Equal(4, Linear("x/4 + 1 = x/2").GetFinalSolution());
+            Assert.Equal(-2, Linear("2*-x=4").GetFinalSolution());
         }
 
         [Fact]
@@ -82,6 +83,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(new[] { "X=2", "Y=3", "Constant =12", "X=1", "Y=-1", "Constant =1" }, Pieces(html, "orange"));
             html = new SimultaneousEqu().Solver(new[] { "a+b=3", "c=2" });
             Assert.Equal(new[] { "A=1", "B=1", "Constant =3", "C=1", "Constant =2" }, Pieces(html, "orange"));
+            // A minus after '*' signs the variable; an equation without a variable is grouped too.
+            Assert.Equal(new[] { "X=-2", "Y=3", "Constant =12" }, Pieces(new SimultaneousEqu().Solver(new[] { "2*-x+3y=12" }), "orange"));
+            Assert.Equal(new[] { "X=1", "Y=1", "Constant =2", "Constant =0" }, Pieces(new SimultaneousEqu().Solver(new[] { "x+y=2", "3=3" }), "orange"));
         }
 
         [Fact]

@@ -53,6 +53,7 @@ namespace MathWebsiteDll.Tests
         public void DmasEndsWithTheValue()
         {
             Assert.Equal("13", LastPieces(new cDmas().SolveExpression("12/4+2*5"), "OnelinerNew").Last());
+            Assert.Equal("13", LastPieces(new cDmas().SolveExpression("12 / 4 + 2 * 5"), "OnelinerNew").Last());
         }
 
         [Fact]

@@ -187,6 +187,7 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal("2:3X^2Y:3,x,x,y:-6XY:-6,x,y", new cFactorizeExpress().FindTermandFactorsExpression("3x^2y-6xy", true));
             Assert.Equal("2:2AB:2,a,b:4A^2:4,a,a", new cFactorizeExpress().FindTermandFactorsExpression("2ab+4a^2", true));
+            Assert.Equal("3:X^2:x,x:2X:2,x::1", new cFactorizeExpress().FindTermandFactorsExpression("x^2+2x+1", true));
         }
 
         [Fact]
