@@ -114,6 +114,8 @@ namespace MathWebsiteDll.Tests
         {
             Near(new double[] { 1, 2 }, LastMatrix(new cGaussSidel().SolveLinearEquation(new double[,] { { 4, 1, 6 }, { 1, 3, 7 } }, 2)), 2);
             Near(new double[] { 1, 2 }, LastMatrix(new cJacobiMethod().SolveLinearEquation(new double[,] { { 4, 1, 6 }, { 1, 3, 7 } }, 2)), 2);
+            // A negative coefficient is written after the plus with its size alone.
+            Assert.Contains("[2+1X<sub>1</sub>]", new cGaussSidel().SolveLinearEquation(new double[,] { { 4, -1, 2 }, { 1, 3, 7 } }, 2));
             // Rows out of order: pivoting on the first column keeps 2,4,1 in its slot against the
             // equal 2 below it, and stops there, as the rows are then diagonally dominant.
             Near(new double[] { 1, 1, 1 }, LastMatrix(new cGaussSidel().SolveLinearEquation(new double[,] { { 2, 4, 1, 7 }, { 5, 1, 1, 7 }, { 2, 6, 10, 18 } }, 3)), 2);
@@ -169,6 +171,8 @@ namespace MathWebsiteDll.Tests
         {
             Near(new[] { 0.5858, 2, 3.4142 }, Roots(new cEigenValueSymmetric().Solver(new double[,] { { 2, -1, 0 }, { -1, 2, -1 }, { 0, -1, 2 } }, 3)));
             Near(new[] { 1.4679, 2.6527, 4.8794 }, Roots(new CHouseHolder().SolveHouseHolder(new double[,] { { 4, 1, 1 }, { 1, 3, 0 }, { 1, 0, 2 } }, 3, 3)));
+            // A column already zero below the subdiagonal is left as it is.
+            Near(new[] { 1, 1.382, 3.618 }, Roots(new CHouseHolder().SolveHouseHolder(new double[,] { { 1, 0, 0 }, { 0, 2, 1 }, { 0, 1, 3 } }, 3, 3)));
             Assert.Contains("Matrix must be symmetric.", new CHouseHolder().SolveHouseHolder(new double[,] { { 4, 2, 1 }, { 1, 3, 0 }, { 1, 0, 2 } }, 3, 3));
         }
 

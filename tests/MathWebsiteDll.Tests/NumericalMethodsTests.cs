@@ -32,6 +32,8 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal(1.414063, Last(new clsBisectionMethod().Solver("x^2-2", "1", "2")));
             Assert.Equal(1.413793, Last(new cFalsePosition().Solver("x^2-2", "1", "2")));
+            // A root at the lower end: the bracket still runs from 2 to 3.
+            Assert.Equal(2.015625, Last(new clsBisectionMethod().Solver("x^2-4", "2", "3")));
         }
 
         [Fact]
@@ -78,6 +80,7 @@ namespace MathWebsiteDll.Tests
         {
             Assert.Equal(15.625, Last(new cNewtonBackwardForwardMatrix().FindTheValueOf("1:2:3:4:1:8:27:64:", "1", "2.5")));
             Assert.Equal(42.875, Last(new cNewtonBackwardForwardMatrix().FindTheValueOf("1:2:3:4:1:8:27:64:", "2", "3.5")));
+            Assert.Contains("∇<sup>3</sup>Y<sub>3</sub>", new cNewtonBackwardForwardMatrix().FindTheValueOf("1:2:3:4:1:8:27:64:", "2", "3.5"));
             Assert.Equal(7.25, Last(new cNewtonBackwardForwardMatrix().FindTheValueOf("0:2:4:6:1:5:17:37:", "1", "2.5")));
             Assert.Contains("Value of X should be equally spaced", new cNewtonBackwardForwardMatrix().FindTheValueOf("1:2:4:5:1:8:27:64:", "1", "2.5"));
         }
@@ -89,8 +92,10 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(22, Last(CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:4:0:1:4:9:16", 1)));
             Assert.Equal(21.3333, Last(CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:4:0:1:4:9:16", 2)));
             Assert.Contains("Value of X should be equally spaced", CNumericalIntegratiom.FindNumericalSolution("0:1:2:4:5:0:1:4:16:25", 1));
+            Assert.Contains("Number of intervals should be a multiple of 3", CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:4:0:1:4:9:16", 3));
             CNumericalIntegratiom.GenerateInputMatrix("4");
             Assert.Equal(20.25, Last(CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:0:1:8:27", 3)));
+            Assert.Contains("Number of intervals should be even", CNumericalIntegratiom.FindNumericalSolution("0:1:2:3:0:1:4:9", 2));
         }
 
         [Fact]

@@ -73,6 +73,8 @@ namespace MathWebsiteDll.Tests
             string drawing = new cTrigonometry().DrawTriangle("", "4", "3", "A:B:C");
             Assert.StartsWith("1#$#5$$3$$4$$<svg", drawing);
             Assert.EndsWith("</svg>", drawing);
+            // A side over 300 is scaled down rather than to a point.
+            Assert.Contains("100,325,400,325,100,100", new cTrigonometry().DrawTriangle("", "400", "300", "A:B:C"));
         }
 
         [Fact]
