@@ -145,7 +145,7 @@ namespace DesignAndAlgorithms
             Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Given string has total size " + iArraySize.ToString() + " items as follow", iArraySize, "INFO4");
             Matrixstring = Matrixstring + cMatrixDesign.GenerateNumRow(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
             Matrixstring = Matrixstring + cMatrixDesign.GenerateNumRow(ArrBinomialHeap, 0, -1, -1, "FinalAnswer", "FinalAnswer");
-            Matrixstring = Matrixstring + "</ table >";
+            Matrixstring = Matrixstring + "</table>";
 
            
             sBinomialDToB = "";
@@ -171,7 +171,7 @@ namespace DesignAndAlgorithms
             Matrixstring = Matrixstring + cMatrixDesign.GenerateNumRow(ArrSolvedString, 0, -1, -1, "FinalAnswer", "FinalAnswer");
             Matrixstring = Matrixstring + cMatrixDesign.GenerateNumRow(Arr2ndString, 0, -1, -1, "FinalAnswer", "FinalAnswer");
             Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Sum all the value above values which is equal to total element count <b>" + iArraySize.ToString() + "</b>", ArrTempHeap.Length, "INFO3");
-            Matrixstring = Matrixstring + "</ table >";
+            Matrixstring = Matrixstring + "</table>";
         }
         /// <summary>
         /// Recomputes node positions and connector lines for trees from startPoint to the end.
@@ -249,7 +249,7 @@ namespace DesignAndAlgorithms
 
                 Matrixstring = Matrixstring + "<table class=\"SolutionTable\">";
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("There will be Total  <b>"+k.ToString() + "</b> binomial Tree."+ SDetails, iArraySize, "INFO2");
-                Matrixstring = Matrixstring + "</ table >";
+                Matrixstring = Matrixstring + "</table>";
                 for (int i = 0; i < iBinomialHeapCount; i++)
                 {
                     j = MyBinomialHeap[i].iHeapType;
@@ -315,7 +315,7 @@ namespace DesignAndAlgorithms
                     Matrixstring = "<table class=\"SolutionTable\">";
                     Matrixstring = Matrixstring + cMatrixDesign.GenerateText("There will be Total  <b>" + k.ToString() + "</b> binomial Tree." + SDetails, iArraySize, "INFO2");
                     Matrixstring = Matrixstring + cMatrixDesign.GenerateText("<a  href = \"CBinomialHeap.aspx?HeapSolution="+ sBinomialHeap+ "\" target =\"_blank\" > FullSolution </a>", iArraySize, "INFO3");
-                    Matrixstring = Matrixstring + "</ table >";
+                    Matrixstring = Matrixstring + "</table>";
                 }
             } 
             int MaxWidth = 0;
@@ -643,7 +643,7 @@ namespace DesignAndAlgorithms
             Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Whole heap below  root node will divide into binomial Trees. ", iArraySize, cMatrixDesign.sHeadingColor[2]);
             Matrixstring = Matrixstring + cMatrixDesign.GenerateText("There will be Total  <b>" + BinomialHeapA.Length.ToString() + "</b> binomial Tree. Marked Pink", iArraySize, cMatrixDesign.sHeadingColor[4]);
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("After this again we will perform Merge operation ", iArraySize, cMatrixDesign.sHeadingColor[4]);
-            Matrixstring = Matrixstring + "</ table >";
+            Matrixstring = Matrixstring + "</table>";
                 UpdateGraphLine(iBinomialHeapCount - BinomialHeapA.Length);
                 bIsUpdatingelement = true;
                 // The re-render replaces Matrixstring completely, so the explanation tables built
@@ -657,7 +657,7 @@ namespace DesignAndAlgorithms
 
                 Matrixstring = Matrixstring + "<table class=\"SolutionTable\">";
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("This is B<sub>0</sub> Tree simply remove it.", iArraySize, "INFO2");
-                Matrixstring = Matrixstring + "</ table >";
+                Matrixstring = Matrixstring + "</table>";
             }
             return (Matrixstring);
         }
@@ -755,7 +755,7 @@ namespace DesignAndAlgorithms
 
             }
 
-            Matrixstring = Matrixstring + "</ table >";
+            Matrixstring = Matrixstring + "</table>";
             bIsUpdatingelement = true;
             BinomialHeap("");
             bIsUpdatingelement = false;

@@ -147,7 +147,7 @@ namespace DesignAndAlgorithms
             Matrixstring += cMatrixDesign.GenerateNumRow(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
             Matrixstring += cMatrixDesign.GenerateNumRow(ArrBinomialHeap, 0, -1, -1, "FinalAnswer", "FinalAnswer");
 
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
 
 
             MyBinomialHeap = new sHeapInfo_[iArraySize];
@@ -408,7 +408,7 @@ namespace DesignAndAlgorithms
             Matrixstring += (cMatrixDesign.GenerateText("Final Binomial Heap  ", iArraySize, "FinalAnswerHeading"));
 
 
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
 
 
             // The highlight is cleared before the final drawing, so the last picture shows no tree

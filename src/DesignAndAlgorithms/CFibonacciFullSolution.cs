@@ -97,7 +97,7 @@ namespace DesignAndAlgorithms
             Matrixstring += cMatrixDesign.GenerateText("Given string has total size " + iArraySize.ToString() + " items as follow", iArraySize, "INFO4");
             Matrixstring += cMatrixDesign.GenerateNumRow(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
             Matrixstring += cMatrixDesign.GenerateNumRow(ArrFibonacciHeap, 0, -1, -1, "FinalAnswer", "FinalAnswer");
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             // Each number starts as its own order-0 tree, with iHeapType 0 meaning B0.
             MyFibonacci = new sHeapInfo_[iArraySize];
 
@@ -289,7 +289,7 @@ namespace DesignAndAlgorithms
             Matrixstring += "<table class=\"SolutionTable\">";
 
             Matrixstring += cMatrixDesign.GenerateText("Final Binomial Heap  ", iArraySize, "FinalAnswerHeading");
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             // The highlight from the last merge is cleared so that the final drawing shows no tree
             // as just changed.
             if (iCurrentRect != -1)

@@ -128,7 +128,7 @@ namespace DesignAndAlgorithms
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, 0, -1, -1, "SortingValueSwap", "SortingValue");
 
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
 
             BuilHeapFromArray(MyHeapInfo, 0);
@@ -142,7 +142,7 @@ namespace DesignAndAlgorithms
                 Matrixstring += ClsDrawTreeGraph.DrawTreeGraph(iHeapArray,
                                                    sElementsPos, MyLineInfo,
                                                    iElementClass, MaxWidth, MaxHeight);
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
         }
         /// <summary>
@@ -168,7 +168,7 @@ namespace DesignAndAlgorithms
                 Matrixstring += cMatrixDesign.GenerateText("Final Sorted Answer ", iArraySize, "FinalAnswerHeading");
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, 0, -1, -1, "FinalAnswer", "FinalAnswer");
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
             ResetElementClass();
             DrawTree();
@@ -223,7 +223,7 @@ namespace DesignAndAlgorithms
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
 
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
             InteralLeafNode(0, LeafNodeStart, "SVGCircleIternal", "SVGCircle");// to set color back to original. 
             DrawTree();
@@ -235,7 +235,7 @@ namespace DesignAndAlgorithms
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
 
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
 
             InteralLeafNode(LeafNodeStart, iArraySize, "SVGCircleLeaf", "SVGCircle");// to set color back to original. 
@@ -280,7 +280,7 @@ namespace DesignAndAlgorithms
                     Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArray, iElementClass);
                     Matrixstring += cMatrixDesign.GenerateText(cMatrixDesign.Position(iCounter) + " Item Traversed is " + iValue.ToString(), iArraySize, "INFO3");
                     
-                    Matrixstring += "</ table >";
+                    Matrixstring += "</table>";
                 }
                 // The tree node is looked up by value and index, so duplicate values still
                 // give the node at index i.
@@ -393,7 +393,7 @@ namespace DesignAndAlgorithms
                                 {
                                     Matrixstring += "<table class=\"SolutionTable\">";
                                     Matrixstring += cMatrixDesign.GenerateText(" Node maintains Heap Property ", iArraySize, "TextInfo");
-                                    Matrixstring += "</ table >";
+                                    Matrixstring += "</table>";
                                 }
                                 ResetElementClass();
                                 UpdateElement(position);
@@ -420,7 +420,7 @@ namespace DesignAndAlgorithms
                             if (IsHeapifing)
                                 Matrixstring += cMatrixDesign.GenerateText(" Sub Tree Not mantaning Heap Property ", iArraySize, "TextInfo");
                             Matrixstring += cMatrixDesign.GenerateText(" Left Node is " + sHeapProperty + " than Parent So Swap It ", iArraySize, "TextInfo");
-                            Matrixstring += "</ table >";
+                            Matrixstring += "</table>";
                         }
                         DrawTree();
                         // Marks that further calls are part of a cascade, which changes the
@@ -721,7 +721,7 @@ namespace DesignAndAlgorithms
                         {
                             Matrixstring += "<table class=\"SolutionTable\">";
                             Matrixstring += cMatrixDesign.GenerateText(" Parent Node is smaller <b>" + iTempParent.ToString() + "</b> than child <b>" + iTempchild.ToString() + "</b> So Swap them ", iArraySize, "TextInfo");
-                            Matrixstring += "</ table >";
+                            Matrixstring += "</table>";
 
                         }
                         DrawTree();
@@ -748,7 +748,7 @@ namespace DesignAndAlgorithms
                         {
                             Matrixstring += "<table class=\"SolutionTable\">";
                             Matrixstring += cMatrixDesign.GenerateText(" Parent Node is larger <b>" + iTempParent.ToString() + "</b> than child <b>" + iTempchild.ToString() + "</b>  So Swap them ", iArraySize, "TextInfo");
-                            Matrixstring += "</ table >";
+                            Matrixstring += "</table>";
                         }
                         DrawTree();
                         Move_TowardRoot(MyCurrentHeap.SParent, HeapTypeMax);
@@ -805,7 +805,7 @@ namespace DesignAndAlgorithms
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
                 Matrixstring += cMatrixDesign.GenerateNumRow<int>(iHeapArrayOriginal, 0, -1, -1, "SortingValueSwap", "SortingValue");
                 Matrixstring += cMatrixDesign.GenerateText("Given Tree is " + SolType1 + " heap tree. <a  class = \"INFO5\" href = \"HeapSort.aspx?HeapSort=" + sHeapArray + "_" + SolTypePara1 + "\" target =\"_blank\" > Full Solution</a>", iArraySize, "INFO3");
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
             DrawTree();
 
@@ -824,7 +824,7 @@ namespace DesignAndAlgorithms
             {
                 Matrixstring = "<table class=\"SolutionTable\">";
                 Matrixstring += cMatrixDesign.GenerateText("Below Tree show element to modify :" + CElement.ToString(), iArraySize, "INFO3");
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
 
             ResetElementClass();
@@ -842,7 +842,7 @@ namespace DesignAndAlgorithms
             {
                 Matrixstring += "<table class=\"SolutionTable\">";
                 Matrixstring += cMatrixDesign.GenerateText("Below Tree show element New Element:" + MElement.ToString(), iArraySize, "INFO3");
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
             iElementClass[GetHeapElement.position] = "SVGMODNEW1";
             DrawTree();
@@ -872,7 +872,7 @@ namespace DesignAndAlgorithms
                 Matrixstring += "<table class=\"SolutionTable\">";
                 Matrixstring += cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
 
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
 
             ResetElementClass();
@@ -961,7 +961,7 @@ namespace DesignAndAlgorithms
                     Matrixstring += "<table class=\"SolutionTable\">";
                     Matrixstring += cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
 
-                    Matrixstring += "</ table >";
+                    Matrixstring += "</table>";
                 }
 
                 ResetElementClass();
@@ -974,7 +974,7 @@ namespace DesignAndAlgorithms
             Matrixstring = "<table class=\"SolutionTable\">";
             Matrixstring += cMatrixDesign.GenerateText("Element <b>" + CElement.ToString() + " </b> not present in the Heap .", iArraySize, "ErrorElement");
 
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
 
             return Matrixstring;
         }
@@ -1009,7 +1009,7 @@ namespace DesignAndAlgorithms
             if (bFullSolution)
             {
                 Matrixstring += cMatrixDesign.GenerateText("Last leaf of the Heap is : " + LastValue.ToString(), iArraySize, "INFO2");
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
 
             }
 
@@ -1031,7 +1031,7 @@ namespace DesignAndAlgorithms
                 {
                     Matrixstring += cMatrixDesign.GenerateText("Move last leaf to the position of deleted element. ", iArraySize, "INFO4");
                 }
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
 
             }
 
@@ -1049,7 +1049,7 @@ namespace DesignAndAlgorithms
                 {
                     Matrixstring += "<table class=\"SolutionTable\">";
                     Matrixstring += cMatrixDesign.GenerateText("all elements are deleted from heap.", iArraySize, "INFO4");
-                    Matrixstring += "</ table >";
+                    Matrixstring += "</table>";
                 }
                 return Matrixstring;
             }
@@ -1080,7 +1080,7 @@ namespace DesignAndAlgorithms
                     {
                         Matrixstring += cMatrixDesign.GenerateText("Heapify at Deleted element position", iArraySize, "FinalAnswerHeading");
                     }
-                    Matrixstring += "</ table >";
+                    Matrixstring += "</table>";
 
                 }
                 // To maintain heap property; the moved leaf may also have to rise, as in
@@ -1094,7 +1094,7 @@ namespace DesignAndAlgorithms
                 Matrixstring += "<table class=\"SolutionTable\">";
                 Matrixstring += cMatrixDesign.GenerateText("Final Tree", iArraySize, "FinalAnswerHeading");
 
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             }
             ResetElementClass();
 

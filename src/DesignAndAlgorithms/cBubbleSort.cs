@@ -105,7 +105,7 @@ namespace DesignAndAlgorithms
             MathWebsiteDll.NewTableMatrix.CMatrixNewDesign.sClassName[0, 0] = "NumberSorted";
             Matrixstring += cMatrixDesign.GenerateText("Final Sorted Answer " , arr.Length, "FinalAnswerHeading");
             Matrixstring += MathWebsiteDll.NewTableMatrix.CMatrixNewDesign.CreateMatrix2(arr, 1, arrLen, 2);
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             // When fullsolution is true, the comma-terminated list is returned instead of the
             // HTML.
             if (fullsolution) return sFinalString;

@@ -144,7 +144,7 @@ namespace DesignAndAlgorithms
 
             matrixString += cMatrixDesign.GenerateText("Bucket After Sorting are given below  ", GreaterOfColumnCount: 6, sClass: "FinalAnswerHeading");
 
-            matrixString += "</ table >";
+            matrixString += "</table>";
             string tempRes = "";
             for (int i = 0; i < sBucketArray.Length; i++)
             {
@@ -161,7 +161,7 @@ namespace DesignAndAlgorithms
 
             matrixString += BucketInfo(sBucketRangle, sBucketArray, 4, bAfterSorting: true);
 
-            matrixString += "</ table >";
+            matrixString += "</table>";
 
             int[] SortedBucket = new int[iUnSortedArray.Length];
             for (int j = 0; j < SortedBucket.Length; j++)
@@ -180,7 +180,7 @@ namespace DesignAndAlgorithms
             matrixString += cMatrixDesign.GenerateNumRow(SortedBucket, 0, -1, -1, "ArrayIndex", "ArrayIndex");
             matrixString += cMatrixDesign.GenerateNumRow(iUnSortedArray, 0, -1, -1, "FinalAnswer", "FinalAnswer");
 
-            matrixString += "</ table >";
+            matrixString += "</table>";
             tempRes = "";
             for (int i = 0; i < iUnSortedArray.Length; i++)
             {

@@ -117,7 +117,7 @@ namespace DesignAndAlgorithms
             }
             else
             {
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
                 return Matrixstring;
             }
 

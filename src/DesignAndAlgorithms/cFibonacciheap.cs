@@ -126,7 +126,7 @@ public static class cFibonacciheap
             Matrixstring = Matrixstring + cMatrixDesign.GenerateText ("Given string has total size " + iArraySize.ToString() + " items as follow", iArraySize, "INFO4");
             Matrixstring = Matrixstring + cMatrixDesign.GenerateNumRow<int>(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex");
             Matrixstring = Matrixstring + cMatrixDesign.GenerateNumRow<int>(ArrFibonacciheap, 0, -1, -1, "FinalAnswer", "FinalAnswer");
-            Matrixstring = Matrixstring + "</ table >";
+            Matrixstring = Matrixstring + "</table>";
 
             sFibonacciDToB = "";
             
@@ -152,7 +152,7 @@ public static class cFibonacciheap
             Matrixstring = Matrixstring + cMatrixDesign.GenerateNumRow<int>(ArrTemp, 0, -1, -1, "FinalAnswer", "FinalAnswer");
             Matrixstring = Matrixstring + cMatrixDesign.GenerateNumRow<string>(ArrsCalculation, 0, -1, -1, "FinalAnswer", "FinalAnswer");
             Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Sum all the value above values which is equal to total element count <b>" + iArraySize.ToString() + "</b>", ArrTempHeap.Length, "INFO3");
-            Matrixstring = Matrixstring + "</ table >";
+            Matrixstring = Matrixstring + "</table>";
         }
         /// <summary>
         /// Lays out the trees from startPoint onward: all of them on the first build, and only the
@@ -243,7 +243,7 @@ public static class cFibonacciheap
                 Matrixstring = Matrixstring + "<table class=\"SolutionTable\">";
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("There will be Total  <b>" + iTemp2.ToString() + "</b> Fibonacci Tree." + sDesc, iArraySize, "INFO2");
                
-                Matrixstring = Matrixstring + "</ table >";
+                Matrixstring = Matrixstring + "</table>";
                 for (int z = 0; z < iFibonacciheapCount; z++)
                 {
                     iTemp = MyFibonacciheap[z].iHeapType;
@@ -292,7 +292,7 @@ public static class cFibonacciheap
                     Matrixstring = "<table class=\"SolutionTable\">";
                     Matrixstring = Matrixstring + cMatrixDesign.GenerateText("There will be Total  <b>" + iTemp2.ToString() + "</b> Fibonacci Tree." + sDesc, iArraySize, "INFO2");
                     Matrixstring = Matrixstring + cMatrixDesign.GenerateText("<a  href = \"CFibonacciHeap.aspx?HeapSolution=" + sFibonacciHeap + "\" target =\"_blank\" > FullSolution </a>", iArraySize, "INFO3");
-                    Matrixstring = Matrixstring + "</ table >";
+                    Matrixstring = Matrixstring + "</table>";
                 }
             }
             int iWidthTotal = 0;
@@ -656,7 +656,7 @@ public static class cFibonacciheap
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Whole heap below  root node will divide into Fibonacci Trees. ", iArraySize,cMatrixDesign.sHeadingColor[2]);
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("There will be Total  <b>" + SBinomialHeapInfo.Length.ToString() + "</b> Fibonacci Tree. Marked Pink",iArraySize,cMatrixDesign.sHeadingColor[4]);
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("After this again we will perform Merge operation ",iArraySize,cMatrixDesign.sHeadingColor[4]);
-                Matrixstring = Matrixstring + "</ table >";
+                Matrixstring = Matrixstring + "</table>";
                 // Only the newly added trees need a layout. The earlier trees keep their stored
                 // positions.
                 UpdateGraphLine(iFibonacciheapCount - SBinomialHeapInfo.Length);
@@ -671,7 +671,7 @@ public static class cFibonacciheap
                 MyFibonacciheap[iPosition].bIsDone = true;
                 Matrixstring = Matrixstring + "<table class=\"SolutionTable\">";
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("This is B<sub>0</sub> Tree simply remove it.", iArraySize,"INFO2");
-                Matrixstring = Matrixstring + "</ table >";
+                Matrixstring = Matrixstring + "</table>";
             }
 
             return Matrixstring;
@@ -773,7 +773,7 @@ public static class cFibonacciheap
             {
                 Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Final Fibonacci Heap  ", iArraySize,"FinalAnswerHeading");
             }
-            Matrixstring = Matrixstring + "</ table >";
+            Matrixstring = Matrixstring + "</table>";
 
             bIsUpdatingelement = true;
             FibonacciHeap("");

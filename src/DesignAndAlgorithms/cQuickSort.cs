@@ -39,7 +39,7 @@ namespace DesignAndAlgorithms
             Matrixstring = "";
             // Passing true marks the outermost call, so only it prints "Final Sorted Answer".
             string Answer = Sort_Array(sUnSortedArray, true);
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             if (FullSolution)
                 return Answer;
             return Matrixstring;
@@ -51,7 +51,7 @@ namespace DesignAndAlgorithms
         static string Sort_Array(string sUnSortedArray, bool bisMainstring = false)
         {
             if (Matrixstring != "")
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
             Matrixstring += "<table class=\"SolutionTable\">";
             string sTemp = "";
             // double.Parse uses the current culture, so a decimal comma in some locales would
@@ -316,7 +316,7 @@ namespace DesignAndAlgorithms
                     {
                         Temp1 = Temp1 + iUnSortedArray[i].ToString() + ",";
                     }
-                    Matrixstring += "</ table >";
+                    Matrixstring += "</table>";
                     Matrixstring += "<table class=\"SolutionTable\">";
                     Matrixstring += cMatrixDesign.GenerateText("String with left substring and  right sub string", iUnSortedArray.Length, "INFO5");
                     Matrixstring += cMatrixDesign.GenerateNumRow(RowHeading, 0, -1, -1, "ArrayIndex", "ArrayIndex");
@@ -336,7 +336,7 @@ namespace DesignAndAlgorithms
                     Temp1 = Temp1.Remove(Temp1.Length-1, 1);
                     eStringType = eStringType_.eRightSubstring;
                     sTemp = sTemp + Sort_Array(Temp1);
-                    Matrixstring += "</ table >";
+                    Matrixstring += "</table>";
                     Matrixstring += "<table class=\"SolutionTable\">";
                     cMaths.RemoveLastChar(ref sTemp);
                     // The array is rebuilt from the concatenated sorted pieces, so the loop below

@@ -94,7 +94,7 @@ namespace DesignAndAlgorithms
             }
             Matrixstring += cMatrixDesign.GenerateText("Final Sorted Answer ", iUnSortedArray.Length, "FinalAnswerHeading");
             Matrixstring += CMatrixNewDesign.CreateMatrix2(iUnSortedArray, 1, l, 2);
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             string tempS = "";
             for (int j = 0; j < l; j++)
             {

@@ -93,7 +93,7 @@ namespace DesignAndAlgorithms
             {
                 sFinalString += $"{arr[z].ToString()},";
             }
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             // The plain list is returned instead of the HTML walkthrough when only the answer is
             // wanted.
             if (OnlyFinalSolution) return sFinalString;

@@ -317,7 +317,7 @@ namespace FenvaLix
 
             }
 
-            sHTML += "</ table >";
+            sHTML += "</table>";
 
             return sHTML;
         }

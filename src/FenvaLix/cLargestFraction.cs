@@ -202,7 +202,7 @@ namespace FenvaLix
             sHTML += "<th colspan=" + iTotalNumber.ToString() + " class = \"SOLUTION\"> Largest Fraction Number :" + sFractionString[IlargePos] + "  and Smallest Fraction is :" + sFractionString[ISmallPos] +  " </th>";
             sHTML += "</tr>";
 
-            sHTML += "</ table >";
+            sHTML += "</table>";
 
             return sHTML;
 

@@ -984,7 +984,7 @@ namespace MathAlgoLibrary
                     Matrixstring += "</tr>";
                 }
             }
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             return Matrixstring;
         }
         /// <summary>
@@ -1056,7 +1056,7 @@ namespace MathAlgoLibrary
                     Matrixstring += "</tr>";
                 }
             }
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             return Matrixstring;
         }
         public static void WriteFile()

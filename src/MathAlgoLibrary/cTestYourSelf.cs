@@ -1667,7 +1667,7 @@ namespace MathAlgoLibrary
                 }
             }
 
-            sHTML += "</ table >";
+            sHTML += "</table>";
 
             return sHTML;
         }

@@ -256,7 +256,7 @@ namespace MathForEight
                 str = str + "<td class = \"FactorAnswer\"> " + CFactorisationClass8.sExpressionFactors[index] + " </td>";
                 str += "</tr>";
             }
-            str += "</ table >";
+            str += "</table>";
             return str;
         }
 
@@ -368,7 +368,7 @@ namespace MathForEight
             str3 = str2 == "" ? "" : (CFactorisationClass8.sCommonFactor + "*");
             str1 = str1 + "<td class = \"FactorAnswer\"> " + str3 + CFactorisationClass8.sCommonVariable + " = " + str2 + CFactorisationClass8.sCommonVariableJoined + " </td>";
             str1 += "</tr>";
-            str1 += "</ table >";
+            str1 += "</table>";
             return str1;
         }
 

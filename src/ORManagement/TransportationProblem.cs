@@ -186,7 +186,7 @@ namespace ORManagement
                 }
                 MyMatrix[myStringMatrix - 1] += "</tr>";
             }
-            MyMatrix[myStringMatrix - 1] += "</ table >";
+            MyMatrix[myStringMatrix - 1] += "</table>";
         }
         /// <summary>
         /// Parses the input and sizes the working arrays. Each string is expected to end with ':'.
@@ -1366,7 +1366,7 @@ namespace ORManagement
                 MyMatrix[myStringMatrix - 1] = "</tr>";
             }
             UpdateStringArray();
-            MyMatrix[myStringMatrix - 1] = "</ table >";
+            MyMatrix[myStringMatrix - 1] = "</table>";
         }
         public string[] My_Matrix()
         {

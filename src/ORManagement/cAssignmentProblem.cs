@@ -253,7 +253,7 @@ namespace ORManagement
                 string sTempHtml = "<table class=\"SolutionTable\">";
                 sTempHtml = sTempHtml +  //no of cols
                     "<th  colspan=" + (iTotalJobs + 1).ToString() + "  class = \"FailedToAllocation\">Failed To Make All Allocations</th>";
-                sTempHtml += "</ table >";
+                sTempHtml += "</table>";
                 sHTML = sHTML + sTempHtml;
             }
             else
@@ -511,7 +511,7 @@ namespace ORManagement
                         + objLineCrossing[i].sLineCrossing + "</th></tr>";
                 }
             }
-            sHTML += "</ table >";
+            sHTML += "</table>";
             return sHTML;
         }
         #endregion
@@ -656,7 +656,7 @@ namespace ORManagement
             string sHTML = "<table class=\"SolutionTable\">";
             sHTML = sHTML +  //no of cols
                 "<th  colspan=" + (iTotalJobs + 1).ToString() + "  class = \"ShowMessage\">" + sMessage + "</th>";
-            sHTML += "</ table >";
+            sHTML += "</table>";
             return sHTML;
         }
         /// <summary>
@@ -764,7 +764,7 @@ namespace ORManagement
 
                        + sMessage + "</th></tr>";
             }
-            sHTML += "</ table >";
+            sHTML += "</table>";
             return sHTML;
         }
         /// <summary>
@@ -817,7 +817,7 @@ namespace ORManagement
                 }
                 sHTML += "</tr>";
             }
-            sHTML += "</ table >";
+            sHTML += "</table>";
             return sHTML;
         }
         /// <summary>
@@ -863,7 +863,7 @@ namespace ORManagement
                 }
                 sHTML += "</tr>";
             }
-            sHTML += "</ table >";
+            sHTML += "</table>";
             return sHTML;
         }
         /// <summary>
@@ -974,7 +974,7 @@ namespace ORManagement
 
                 }
             }
-            sHTML += "</ table >";
+            sHTML += "</table>";
 
             return sHTML;
         }

@@ -157,7 +157,7 @@ namespace AlgoDesign.Cormen
                 cAddString.AddString("So,we choose path :" + Mypaths[MaxFlowFromAllPathNum].Paths, EColorName.EAqua_);
                 sReturn += cAddString.AddStringToFinalStringOneLine(1);
                 sReturn += cMatrixDesign.GenerateText("Now we will draw a residual graph", 1, "TextInfo");
-                sReturn += @"</ table >";
+                sReturn += @"</table>";
                 // The residual step must run after the path table is written, because it changes
                 // the FlowRate values that table was built from.
                 ResidualGraph(Mypaths[MaxFlowFromAllPathNum].Paths, MaxFlowFromAllPath);
@@ -165,7 +165,7 @@ namespace AlgoDesign.Cormen
                 // The graph dump is wrapped in "***" so the client can cut it out of the
                 // surrounding HTML and draw it.
                 sReturn += "***" + GetGraphInfo(cGraph.MyGraphs, cGraph.MyLineInFo) + "***";
-                sReturn += @"</ table >";
+                sReturn += @"</table>";
                 if (MaxFlowFromAllPath > 0)
                 {
                     bRun = true;

@@ -288,12 +288,12 @@ namespace AlgoDesign.Cormen
                 }
 
                 Matrixstring += cAddString.AddStringToFinalString(1, "OneLiner");
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
                 Matrixstring += "<table class=\"SolutionTable\">";
                 // The "***" markers wrap the graph snapshot so the client can separate drawing
                 // data from the HTML steps.
                 Matrixstring += "***" + GetGraphInfo(cGraph.MyGraphs, cGraph.MyLineInFo, true) + "***";
-                Matrixstring += "</ table >";
+                Matrixstring += "</table>";
                 iEdges += 1;
                 if (iEdges == iMaxEdges)
                 {
@@ -322,7 +322,7 @@ namespace AlgoDesign.Cormen
             }
             cAddString.AddString(Edges, EColorName.EAqua_);
             Matrixstring += cAddString.AddStringToFinalStringOneLine(1, "OneLiner");
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
 
         }
 
@@ -369,10 +369,10 @@ namespace AlgoDesign.Cormen
             Matrixstring += "<table class=\"SolutionTable\">";
             cAddString.AddString("Assign  all node infinity value  ", EColorName.EOrange_);
             Matrixstring += cAddString.AddStringToFinalStringOneLine(1, "OneLiner");
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             Matrixstring += "<table class=\"SolutionTable\">";
             Matrixstring += "***" + GetGraphInfo(cGraph.MyGraphs, cGraph.MyLineInFo, true) + "***";
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
 
         }
 
@@ -391,10 +391,10 @@ namespace AlgoDesign.Cormen
             UpdateSourceConnectingodes(SourcePos);
             cAddString.AddString(GetConnectingodes(SourcePos), EColorName.Echartreuse);
             Matrixstring += cAddString.AddStringToFinalStringOneLine(1, "OneLiner");
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             Matrixstring += "<table class=\"SolutionTable\">";
             Matrixstring += "***" + GetGraphInfo(cGraph.MyGraphs, cGraph.MyLineInFo, true) + "***";
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             bool bRun = true;
             while (bRun)
             {
@@ -408,7 +408,7 @@ namespace AlgoDesign.Cormen
                     string strPosition = dijkstraValues[iSelectedValue].cPos.ToString();
                     cAddString.AddString("Minimum node is " + strPosition + " with value " + iValue.ToString(), EColorName.Echartreuse);
                     Matrixstring += cAddString.AddStringToFinalStringOneLine(1, "OneLiner");
-                    Matrixstring += "</ table >";
+                    Matrixstring += "</table>";
                     UpdateConnectingNode(iSelectedValue);
                     bRun = true;
                 }
@@ -514,10 +514,10 @@ namespace AlgoDesign.Cormen
 
             }
             Matrixstring += cAddString.AddStringToFinalString(1, "OneLiner");
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
             Matrixstring += "<table class=\"SolutionTable\">";
             Matrixstring += "***" + GetGraphInfo(cGraph.MyGraphs, cGraph.MyLineInFo, true) + "***";
-            Matrixstring += "</ table >";
+            Matrixstring += "</table>";
 
         }
         #endregion

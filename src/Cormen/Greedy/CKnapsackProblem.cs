@@ -73,7 +73,7 @@ namespace Cormen.Greedy
                 }
 
             }
-            string sHtml1 = "<table class=\"SolutionTable\">" + cMatrixDesign.GenerateNumRow(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex") + "</ table >";
+            string sHtml1 = "<table class=\"SolutionTable\">" + cMatrixDesign.GenerateNumRow(ArrayPos, 0, -1, -1, "ArrayIndex", "ArrayIndex") + "</table>";
             string sHtml2 = GenrateRowAndText();
             return sHtml1 + sHtml2;
         }
@@ -110,7 +110,7 @@ namespace Cormen.Greedy
 
             sHtml += "<td><input type = \"text\" id = txtMaxWeight class = \"AMatrixvalue\"/></td>";
             sHtml += "</tr>";
-            sHtml += "</ table >";
+            sHtml += "</table>";
             return sHtml;
 
         }

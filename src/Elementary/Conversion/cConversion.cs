@@ -64,7 +64,7 @@ namespace Elementary.Conversion
 					MathAlgoLibrary.EColorName.Echartreuse, "", ""
 				);
 				OutputLine += MathAlgoLibrary.cAddString.AddStringToFinalStringNoheading(1, "ValueNoWrap");
-				OutputLine += "</ table >";
+				OutputLine += "</table>";
 				List<MathWebsiteCommon.MatriX.cMatrix.cDivisionRow> MyDivisionRow = new List<MathWebsiteCommon.MatriX.cMatrix.cDivisionRow>();
 				MathWebsiteCommon.MatriX.cMatrix.cNumDeno MyNumDeno = new MathWebsiteCommon.MatriX.cMatrix.cNumDeno();
 				MyNumDeno.BracketType.Add(MathWebsiteCommon.MatriX.cMatrix.BracketType_.eNone_);
@@ -142,7 +142,7 @@ namespace Elementary.Conversion
 				OutputLine += MathAlgoLibrary.cAddString.AddStringToFinalStringOneLine(1, "ValueNoWrap");
 			}
 
-			OutputLine += "</ table >";
+			OutputLine += "</table>";
 			return OutputLine;
 		}
 	}

@@ -1064,7 +1064,7 @@ namespace NumericalAnalysis.CurveFittingMethods
                 }
                 sTable += "</tr>";
             }
-            sTable += "</ table >";
+            sTable += "</table>";
             return sTable;
         }
 

@@ -57,7 +57,7 @@ namespace NumericalAnalysis.DifferentiationAndIntegration
             {
                 InfoMatrix = "<table class=\"SolutionTable\">";
                 InfoMatrix += DesignAndAlgorithms.cMatrixDesign.GenerateText("Value of X should be equally spaced like (1,4,7,10..) all are at interval of 3", 1, "ErrorElement");
-                InfoMatrix += "</ table >";
+                InfoMatrix += "</table>";
             }
 
             return bIsEqualspaced;
@@ -102,7 +102,7 @@ namespace NumericalAnalysis.DifferentiationAndIntegration
             System.Collections.Generic.Dictionary<int, string> Breackup = new System.Collections.Generic.Dictionary<int, string>();
             double dAnswer = 0;
             if ((TotalColumn - 1) % 3 != 0)
-                return "<table class=\"SolutionTable\">" + DesignAndAlgorithms.cMatrixDesign.GenerateText("Number of intervals should be a multiple of 3 for simpson's 3/8 rule", 1, "ErrorElement") + "</ table >";
+                return "<table class=\"SolutionTable\">" + DesignAndAlgorithms.cMatrixDesign.GenerateText("Number of intervals should be a multiple of 3 for simpson's 3/8 rule", 1, "ErrorElement") + "</table>";
             for (int i = 0; i < TotalColumn - 1; i = i + 3)
             {
                 for (int j = i; j < i + 4; j++)
@@ -221,7 +221,7 @@ namespace NumericalAnalysis.DifferentiationAndIntegration
             string SolutionTable = "<table class=\"SolutionTable\">";
             cAddString.AddString("with h=" + HDifference + ", applying the simpson's 3/8 rule shown below", EColorName.EWhite_);
             SolutionTable = SolutionTable + cAddString.AddStringToFinalString(1, "AnswerTable");
-            SolutionTable += "</ table >";
+            SolutionTable += "</table>";
             var DivisionElementRows = new System.Collections.Generic.List<cMatrix.cDivisionRow>();
             DivisionElementRows.Add(new cMatrix.cDivisionRow(cMatrix.GenerateSymbol("∫ydx", "x=n", "x=0", EColorName.Echartreuse), 1));
             DivisionElementRows.Add(new cMatrix.cDivisionRow(cMatrix.GenerateDenoNum("=", EColorName.EPink_, "", cMatrix.BracketType_.eNone_), 1));
@@ -311,7 +311,7 @@ namespace NumericalAnalysis.DifferentiationAndIntegration
 
             double dAnswer = 0;
             if ((TotalColumn - 1) % 2 != 0)
-                return "<table class=\"SolutionTable\">" + DesignAndAlgorithms.cMatrixDesign.GenerateText("Number of intervals should be even for simpson's 1/3 rule", 1, "ErrorElement") + "</ table >";
+                return "<table class=\"SolutionTable\">" + DesignAndAlgorithms.cMatrixDesign.GenerateText("Number of intervals should be even for simpson's 1/3 rule", 1, "ErrorElement") + "</table>";
             for(int i =0; i <TotalColumn;i++)
             {
                 if (i == 0)

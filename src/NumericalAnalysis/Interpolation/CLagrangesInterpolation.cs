@@ -37,7 +37,7 @@ namespace NumericalAnalysis.Interpolation
             cAddString.AddString("Put the values of X<sub>i</sub> and  Y<sub>i</sub> in above equation",EColorName.EYellow_);
             // solveValue has to run before FinalAnswer on the next line, because it is what fills
             // FinalSolution.
-            final = final + cAddString.AddStringToFinalStringNoheading(1) + "</ table >"+ SubstituteValues()+ CalculateEachexpression()+ solveValue()+ "<table class=\"SolutionTable\">";
+            final = final + cAddString.AddStringToFinalStringNoheading(1) + "</table>"+ SubstituteValues()+ CalculateEachexpression()+ solveValue()+ "<table class=\"SolutionTable\">";
             cAddString.AddString("Y(" + ValueTofind + ")=" + FinalAnswer(), EColorName.EYellow_);
             return final+ cAddString.AddStringToFinalStringNoheading(1);
 

@@ -130,7 +130,7 @@ namespace NumericalAnalysis.Interpolation
             if( IsSame == false)
             {
                 FinalWorkingStr = "<table class=\"SolutionTable\">" + DesignAndAlgorithms.cMatrixDesign.GenerateText("Value of X should be equally spaced like (1,4,7,10..) all are at interval of 3", 1, "ErrorElement");
-                return FinalWorkingStr + "</ table >";
+                return FinalWorkingStr + "</table>";
             }
             ValueTofind = float.Parse(valuTofind_);
             // "#@#" separates the difference table from the working text that follows.
@@ -183,7 +183,7 @@ namespace NumericalAnalysis.Interpolation
             // sHeader is set by FillNewtonMatrix, which has already run above.
             MathAlgoLibrary.cAddString.AddString("Formula for "+sHeader, MathAlgoLibrary.EColorName.EChocolate_);
             FinalWorkingStr += MathAlgoLibrary.cAddString.AddStringToFinalStringNoheading(1, "AnswerTable");
-            FinalWorkingStr += "</ table >";
+            FinalWorkingStr += "</table>";
             FinalWorkingStr += MakeFormulaExpression();
             return FinalWorkingStr;
         }
@@ -201,7 +201,7 @@ namespace NumericalAnalysis.Interpolation
             MathAlgoLibrary.cAddString.AddString("Substitute the values in above equation",
                           MathAlgoLibrary.EColorName.Echartreuse);
             FinalWorkingStr += MathAlgoLibrary.cAddString.AddStringToFinalStringNoheading(1, "AnswerTable");
-            FinalWorkingStr += "</ table >";
+            FinalWorkingStr += "</table>";
             FinalWorkingStr += FindSolution();
             FinalWorkingStr += FindSolutionValue();
             return FinalWorkingStr;
@@ -669,7 +669,7 @@ namespace NumericalAnalysis.Interpolation
                 }
                 FinalMatrix += "</tr>";
             }
-            FinalMatrix += "</ table >";
+            FinalMatrix += "</table>";
             return FinalMatrix;
         }
     }

@@ -19,7 +19,7 @@ namespace MathWebsiteDll.PrimaryClass.ClsFour
             string Value = "\"txtCaption\"";
 
             Matrix += ("<tr>" + "<td  class = \"Headerlabel\"/>Header Title</td>" + "<td colspan=2>" + "<input type = \"text\" id = " + Value + " class = \"HeaderCaption\"/>" + "</td>" + "</tr>" + "<tr>");
-            Matrix += ("</ table >");
+            Matrix += ("</table>");
 
             // Three columns, matching the three header labels above.
             Matrix += cMatrix.GenerateEmptyMatrixWithIndex(Length, 3, "INPUT VALUE MATRIX", Header);
