@@ -672,7 +672,7 @@ namespace DesignAndAlgorithms
 
                         Matrixstring += "<table class=\"SolutionTable\">";
 
-                        Matrixstring += ClsDrawTreeGraph.DrawTreeGraphC(MYTempGraphInfo, MyTempLineInfo, sRect, sTextInfo, 800, iMaxHeight);
+                        Matrixstring += ClsDrawTreeGraph.DrawTreeGraphC(MYTempGraphInfo, MyTempLineInfo, sRect, sTextInfo, MaxWidth, iMaxHeight);
                         Matrixstring += "</table >";
 
                         iStarterFrom = iEndFrom + 1;
