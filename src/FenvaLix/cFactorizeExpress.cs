@@ -225,7 +225,6 @@ namespace FenvaLix
             foreach (char ChValue in Sfactorization)
             {
                 bool bConvert = int.TryParse(ChValue.ToString(), out int iValue);
-                var tttt = ChValue.ToString().Trim();
                 if (bConvert)
                 {
                     // A digit right after '^' inside a variable is an exponent. It is added to the
@@ -251,7 +250,7 @@ namespace FenvaLix
                             IsDecimalCounter++;
                     }
                 }
-                else if (tttt == ".")
+                else if (ChValue == '.')
                 {
                     IsDecimal = true;
                 }
