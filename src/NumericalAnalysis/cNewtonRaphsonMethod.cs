@@ -42,9 +42,9 @@ namespace NumericalAnalysis
             {
 
                 FxValue = Evaluate(MyExpression);
-                double dxyu = Evaluate(MyDerivative);
+                double dSlope = Evaluate(MyDerivative);
                 // Newton step: x - f(x)/f'(x). Example: f = 2 and f' = 4 at x = 1 give 0.5.
-                dValue = dValue - (FxValue / dxyu);
+                dValue = dValue - (FxValue / dSlope);
             }
         }
         /// <summary>
