@@ -53,7 +53,7 @@ namespace DesignAndAlgorithms
 
                 #region for Count Sort Hyperlink
                 cAddString.AddString("Elements at ", EColorName.Echartreuse);
-                cAddString.AddString(cMatrixDesign.sDigitPosPlace[int.Parse(i.ToString())], EColorName.EOrange_);
+                cAddString.AddString(cMatrixDesign.sDigitPosPlace[i], EColorName.EOrange_);
                 cAddString.AddString(" place are ", EColorName.Echartreuse);
                 cAddString.AddString(temp, EColorName.EChocolate_);
                 if (dLoopIteration != 0)
