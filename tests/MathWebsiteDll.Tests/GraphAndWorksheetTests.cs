@@ -156,6 +156,8 @@ namespace MathWebsiteDll.Tests
             Assert.Contains("Solution is: Quotient 3 and Remainder is  1", new Division_().GenerateMatrix("2", "7", true));
             Assert.Contains("Solution is: 3.5<", new Division_().GenerateMatrix("2", "7", false));
             Assert.Equal("0.3333", new Division_().GenerateMatrix("3", "1", false, 0, "", true));
+            // A divisor of 0 is refused instead of searching for a multiple without end.
+            Assert.Throws<ArgumentOutOfRangeException>(() => new Division_().GenerateMatrix("0", "7", true));
             var division = new Division_();
             division.GenerateMatrix("4", "98", true);
             Assert.Equal(24m, division.FinalSolution().Quotient);
