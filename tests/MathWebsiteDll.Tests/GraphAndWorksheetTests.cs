@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using AlgoDesign.Cormen;
 using AlgoDesign.Cormen.NPCompleteness;
 using Cormen.Greedy;
@@ -269,7 +268,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(4, shown.Distinct().Count());
             Assert.All(shown, n => Assert.InRange(n, 10, 30));
             // More numbers than the range holds repeat some, and the sheet still comes back.
-            Assert.True(Task.Run(() => new cNumericToNumber().GenerateMatrixForRandom(10, 1, 5)).Wait(5000));
+            numbers = new cNumericToNumber();
+            numbers.GenerateMatrixForRandom(10, 1, 5);
+            Assert.All(numbers.GetCountingAnswer(), n => Assert.InRange(n, 1, 4));
 
             var table = new cWriteTable();
             table.GenerateMatrixForTable(7, 1, 10);
