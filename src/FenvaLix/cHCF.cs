@@ -36,7 +36,7 @@ namespace FenvaLix
             sPROCUCT_OF_NUMBERS += sHCFFACTORS[sHCFFACTORS.Length - 1].Number.ToString();
         }
 
-        private void FindHCFUSINGLCM(string HCFStr)
+        private void FindHCFUSINGLCM()
         {
             cLCM lcm_ = new cLCM();
             sLCMOFNUMBERS = lcm_.FindLCM(sHCFFACTORS[0].Number + "," + sHCFFACTORS[1].Number, 0, true, false);
@@ -76,7 +76,7 @@ namespace FenvaLix
             // three or more.
             if (sHCFFACTORS.Length == 2)
             {
-                FindHCFUSINGLCM(HCFStr);
+                FindHCFUSINGLCM();
             }
 
             return GenerateMatrix(sHCFFACTORS.Length, 2, "HCF CALCULATOR", "GetAddSubTextsInput(this.id);");
