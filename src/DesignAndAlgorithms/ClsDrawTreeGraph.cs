@@ -279,7 +279,7 @@ namespace DesignAndAlgorithms
                             
                             if (iStep % 10 == 0)
                             {
-                                string sClassName = Graph[Id].ClassName == "" || Graph[Id].ClassName == null ? "SVGCircleColor" : Graph[Id].ClassName;
+                                string sClassName = Graph?[MyLine_[Id].FirstElement].ClassName == "" || Graph?[MyLine_[Id].FirstElement].ClassName == null ? "SVGCircleColor" : Graph[MyLine_[Id].FirstElement].ClassName;
 
                                 sReturnValue += "<circle cx  =\" " + x + "\" cy =\" " + y + "\"r  =\" " + 2 + "\" class=\"" + sClassName + "\"/>";
                             }

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using AlgoDesign.Cormen;
 using AlgoDesign.Cormen.NPCompleteness;
 using Cormen.Greedy;
+using DesignAndAlgorithms;
 using Elementary;
 using Elementary.Conversion;
 using Xunit;
@@ -63,6 +64,9 @@ namespace MathWebsiteDll.Tests
             int[][] clrs = { new[] { 0, 1, 16 }, new[] { 0, 2, 13 }, new[] { 1, 3, 12 }, new[] { 2, 1, 4 }, new[] { 2, 4, 14 },
                 new[] { 3, 2, 9 }, new[] { 3, 5, 20 }, new[] { 4, 3, 7 }, new[] { 4, 5, 4 } };
             Assert.Equal(23, MaxFlow(6, clrs, 5));
+            // Nine edges among six nodes: ten dots per edge, one circle per node; no nodes gives the dots alone.
+            Assert.Equal(9 * 10 + 6, Regex.Matches(ClsDrawTreeGraph.DrawGraphMaxFlowNetwork(cGraph.MyGraphs, cGraph.MyLineInFo), "<circle").Count);
+            Assert.Equal(9 * 10, Regex.Matches(ClsDrawTreeGraph.DrawGraphMaxFlowNetwork(null, cGraph.MyLineInFo), "<circle").Count);
             // 10 needs a path 0-1-2-... that sends back flow already sent on 2-1.
             int[][] reroute = { new[] { 0, 1, 7 }, new[] { 0, 2, 4 }, new[] { 1, 3, 5 }, new[] { 2, 1, 3 }, new[] { 2, 3, 2 },
                 new[] { 1, 4, 3 }, new[] { 3, 4, 8 } };
