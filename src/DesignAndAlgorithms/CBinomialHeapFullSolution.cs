@@ -527,12 +527,14 @@ namespace DesignAndAlgorithms
 
 
                     // A row is closed when the running width passes 800 or the last live tree is
-                    // reached. When it overflows, the current tree is left for the next row.
+                    // reached. When it overflows, the current tree is left for the next row and
+                    // counted when it is visited again, unless it starts the row and takes it alone.
                     if (iCurrentWidth > MaxWidth || iCounter == (iMaxCounter - 1))
                     {
-                        if (iCounter != (iMaxCounter - 1) || iCurrentWidth > MaxWidth)
+                        if ((iCounter != (iMaxCounter - 1) || iCurrentWidth > MaxWidth) && iLoc != iStarterFrom)
                         {
                             iEndFrom = iLoc - 1;
+                            iCounter--;
                         }
                         else
                         {
@@ -675,7 +677,7 @@ namespace DesignAndAlgorithms
                         Matrixstring += ClsDrawTreeGraph.DrawTreeGraphC(MYTempGraphInfo, MyTempLineInfo, sRect, sTextInfo, MaxWidth, iMaxHeight);
                         Matrixstring += "</table >";
 
-                        iStarterFrom = iEndFrom + 1;
+                        bStarter = true;
 
                         iCurrentWidth = 0;
                         iMaxHeight = 0;

@@ -166,6 +166,13 @@ namespace MathWebsiteDll.Tests
             CBinomialHeapMerge.BinomialHeapMerge("2,8,5", 0);
             CBinomialHeapMerge.BinomialHeapMerge("1", 1, true);
             Assert.Equal("1{5{8},2}", Forest(CBinomialHeapMerge.BinomialHeapMerge("", 2, true), "Final Binomial Heap"));
+            // A tree wider than 800 takes a row alone; the trees before and after it are drawn too.
+            CBinomialHeapMerge.BinomialHeapMerge(string.Join(",", Enumerable.Range(1, 32)), 0);
+            CBinomialHeapMerge.BinomialHeapMerge("33", 1);
+            Assert.StartsWith("33 1{", Forest(CBinomialHeapMerge.BinomialHeapMerge("", 2), "Final Binomial Heap"));
+            CBinomialHeapMerge.BinomialHeapMerge(string.Join(",", Enumerable.Range(1, 96)), 0);
+            CBinomialHeapMerge.BinomialHeapMerge(string.Join(",", Enumerable.Range(97, 32)), 1);
+            Assert.Equal(4 * 128, Regex.Matches(CBinomialHeapMerge.BinomialHeapMerge("", 2), "<circle").Count);
         }
 
         [Fact]
