@@ -493,7 +493,7 @@ namespace DesignAndAlgorithms
                         Matrixstring += ClsDrawTreeGraph.DrawTreeGraphC(MYTempGraphInfo, MyTempLineInfo, sRect, sTextInfo, MaxWidth, iTotalHeight);
                         Matrixstring += "</table >";
 
-                        iLastItem = iLastItem1 + 1;
+                        bFirst = true;
                         iTotalWidth = 0;// Width of splitted window
                         iTotalHeight = 0;
                         I = iLastItem1;

@@ -196,6 +196,12 @@ namespace MathWebsiteDll.Tests
             string forest = Forest(cFibonacciheap.FibonacciHeap(string.Join(",", Enumerable.Range(1, 33)), true, true));
             Assert.StartsWith("1 2{", forest);
             Assert.Equal(Enumerable.Range(1, 33), Regex.Matches(forest, "\\d+").Cast<Match>().Select(m => int.Parse(m.Value)).OrderBy(v => v));
+            // Merging 96 and 32 items: each of the 4 pictures draws the 128 live nodes, none of a merged-away tree.
+            cFibonacciheap.FibonacciHeap(string.Join(",", Enumerable.Range(1, 96)), true, false);
+            sHeapInfo_[] big = cFibonacciheap.GetFibonacciHeap();
+            cFibonacciheap.FibonacciHeap(string.Join(",", Enumerable.Range(97, 32)), true, false);
+            CFibonacciFullSolution.InitalMergeHeap(new[] { big[0], cFibonacciheap.GetFibonacciHeap()[0], big[1] });
+            Assert.Equal(4 * 128, Regex.Matches(CFibonacciFullSolution.BinomialHeap("", true), "<circle").Count);
         }
 
         [Fact]
