@@ -584,8 +584,9 @@ namespace DesignAndAlgorithms
             }
         }
         /// <summary>
-        /// Searches the trees in order and stops at the first node whose ivalue matches. Position
-        /// stays -1 if nothing matches. With duplicate values, only the first match is found.
+        /// Searches the trees not marked done, in order, and stops at the first node whose ivalue
+        /// matches. Position stays -1 if nothing matches. With duplicate values, only the first
+        /// match is found.
         /// </summary>
         private static sBinomialHeapInfo_ FindElement(int value,out int Position)
         {
@@ -598,7 +599,7 @@ namespace DesignAndAlgorithms
                 {
                     break;
                 }
-                MyHeap = FindElement(MyBinomialHeap[i].MyHeap, value);
+                MyHeap = MyBinomialHeap[i].bIsDone ? null : FindElement(MyBinomialHeap[i].MyHeap, value);
                 if (bIsElementFound==true)
                 {
                     Position = i;
@@ -679,7 +680,7 @@ namespace DesignAndAlgorithms
                 {
                     break;
                 }
-                Helement = FindElement(MyBinomialHeap[i].MyHeap, OldValue);
+                Helement = MyBinomialHeap[i].bIsDone ? null : FindElement(MyBinomialHeap[i].MyHeap, OldValue);
                 if (bIsElementFound == true)
                 {
                     HeapPos = i;

@@ -600,8 +600,9 @@ public static class cFibonacciheap
             }
         }
         /// <summary>
-        /// Searches the trees in array order and stops at the first match. Position stays -1 when
-        /// nothing is found. With duplicate values, only the first match is returned.
+        /// Searches the trees not marked done, in array order, and stops at the first match.
+        /// Position stays -1 when nothing is found. With duplicate values, only the first match is
+        /// returned.
         /// </summary>
         private static sBinomialHeapInfo_ FindElement(int value,out int Position)
         {
@@ -615,7 +616,7 @@ public static class cFibonacciheap
                 {
                     break;
                 }
-                MyHeap = FindElement(MyFibonacciheap[i].MyHeap, value);
+                MyHeap = MyFibonacciheap[i].bIsDone ? null : FindElement(MyFibonacciheap[i].MyHeap, value);
                 if(bIsElementFound == true)
                 {
                     Position = i;
@@ -694,7 +695,7 @@ public static class cFibonacciheap
                 {
                     break;
                 }
-                Helement = FindElement(MyFibonacciheap[i].MyHeap, OldValue);
+                Helement = MyFibonacciheap[i].bIsDone ? null : FindElement(MyFibonacciheap[i].MyHeap, OldValue);
                 if (bIsElementFound == true)
                 {
                     iPosition = i;

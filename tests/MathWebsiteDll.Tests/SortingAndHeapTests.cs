@@ -138,6 +138,11 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2{3{9},8}", Forest(CBinomialHeapA.ModifiyElement(1, 8), "Final Binomial Heap"));
             Assert.Equal("3{9} 8", Forest(CBinomialHeapA.DeleteElemet(2)));
             Assert.Contains("Element 99 not found", CBinomialHeapA.ModifiyElement(99, 1));
+            // Values under a deleted root are changed and deleted in their own trees, not in the deleted one.
+            CBinomialHeapA.BinomialHeap("4,6,1,2,9,3");
+            CBinomialHeapA.DeleteElemet(1);
+            Assert.Equal("4{6} 0{3} 2", Forest(CBinomialHeapA.ModifiyElement(9, 0), "Final Binomial Heap"));
+            Assert.Equal("4{6} 2 3", Forest(CBinomialHeapA.DeleteElemet(0)));
             // With 33 items the 32-node tree, wider than 800, starts a row and takes it alone.
             string forest = Forest(CBinomialHeapA.BinomialHeap(string.Join(",", Enumerable.Range(1, 33))));
             Assert.StartsWith("1 2{", forest);
@@ -183,6 +188,10 @@ namespace MathWebsiteDll.Tests
             cFibonacciheap.FibonacciHeap("1,9,3,4", true, true);
             Assert.Equal("3{9,4{8}}", Forest(cFibonacciheap.ModifiyElement(1, 8), "Final Fibonacci Heap"));
             Assert.Contains("Element 99 not found", cFibonacciheap.ModifiyElement(99, 1));
+            cFibonacciheap.FibonacciHeap("4,6,1,2,9,3", true, true);
+            cFibonacciheap.DeleteElemet(1);
+            Assert.Equal("4{6} 2 0{3}", Forest(cFibonacciheap.ModifiyElement(9, 0), "Final Fibonacci Heap"));
+            Assert.Equal("4{6} 2 3", Forest(cFibonacciheap.DeleteElemet(0)));
             // A tree split off by a delete is drawn whole, grandchildren included.
             cFibonacciheap.FibonacciHeap(string.Join(",", Enumerable.Range(1, 12)), true, true);
             Assert.Equal("1{2,3{4}} 6 7{8} 9{10,11{12}}", Forest(cFibonacciheap.DeleteElemet(5)));
