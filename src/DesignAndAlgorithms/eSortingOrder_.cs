@@ -16,6 +16,7 @@ namespace DesignAndAlgorithms
     /// <summary>
     /// Holds two end points as doubles plus two integer positions kept apart from the coordinates.
     /// </summary>
+    [Serializable]
     public  struct sLineInfo_
     {
         public double FirstX;
@@ -25,6 +26,7 @@ namespace DesignAndAlgorithms
         public int POSONE;
         public int POSTWO;
     }
+    [Serializable]
     public struct GraphInfo_
     {
         public int PosX;

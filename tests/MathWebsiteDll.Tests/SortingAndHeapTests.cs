@@ -132,6 +132,15 @@ namespace MathWebsiteDll.Tests
         public void BinomialHeapBuildModifyAndDelete()
         {
             Assert.Equal("12 7{15{28},25} 1{2{6{10},8},33{41},9}", Forest(CBinomialHeapA.BinomialHeap("12,7,25,15,28,33,41,1,9,8,2,6,10")));
+            // The trees, with their drawn nodes and lines, serialize and read back.
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (var ms = new MemoryStream())
+            {
+                formatter.Serialize(ms, CBinomialHeapA.GetBinomialHeap());
+                ms.Position = 0;
+                sHeapInfo_ b3 = ((sHeapInfo_[])formatter.Deserialize(ms))[2];
+                Assert.Equal(new[] { 8, 7, 1 }, new[] { b3.GraphInfo.Length, b3.MyLineInfo.Length, b3.MyHeap.ivalue });
+            }
             CBinomialHeapA.BinomialHeap("10,4,7,1");
             Assert.Equal("0{4{10},1}", Forest(CBinomialHeapA.ModifiyElement(7, 0), "Final Binomial Heap"));
             CBinomialHeapA.BinomialHeap("1,2,9,3");
