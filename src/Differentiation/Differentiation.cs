@@ -544,7 +544,7 @@ namespace Differentiation
         /// the power, as in sin^2*sin^2 giving sin^4. Otherwise the signed coefficients are added,
         /// for example 3 and -1 giving 2.
         /// </summary>
-        private static bool Concatenate(cTokenValue First, cTokenValue Second)
+        private static bool Concatenate(cTokenValue First, cTokenValue Second, char sign)
         {
             if (IsTrigoTypes(First) && IsTrigoTypes(Second))
             {
@@ -557,7 +557,7 @@ namespace Differentiation
                     }
                     else
                     {
-                        int iCoeff = First.Coefficient * ((First.Sign == '+') ? 1 : -1) + Second.Coefficient * ((Second.Sign == '+') ? 1 : -1);
+                        int iCoeff = First.Coefficient + Second.Coefficient * ((sign == '-') ? -1 : 1);
                         First.Coefficient = iCoeff;
                     }
                     return true;
@@ -569,7 +569,7 @@ namespace Differentiation
         {
             // When merged, the second token is hidden and its trailing operator moves to the
             // first, so the chain to the next term still holds.
-            bool CombinationHappen = Concatenate(TokensA, TokensB);
+            bool CombinationHappen = Concatenate(TokensA, TokensB, sign);
             if (CombinationHappen)
             {
                 TokensB.SkipIt = true;

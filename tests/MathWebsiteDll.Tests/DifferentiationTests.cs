@@ -25,6 +25,9 @@ namespace MathWebsiteDll.Tests
             // A table result with a minus, and a leading minus on the first term.
             Assert.Equal("-sinx^2", cSimplify.Simplify("cos(x)^2-1"));
             Assert.Equal("-sinx^2", cSimplify.Simplify("-sin(x)^2"));
+            // Like terms: the second coefficient takes the operator before it.
+            Assert.Equal("2sinx", cSimplify.Simplify("3sin(x)-sin(x)"));
+            Assert.Equal("3cosx", cSimplify.Simplify("5cos(x)-2cos(x)"));
         }
 
         [Fact]
