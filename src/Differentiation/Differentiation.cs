@@ -554,6 +554,7 @@ namespace Differentiation
                     {
                         First.Sign = Second.Sign;
                         First.Power = First.Power * 2;
+                        First.Coefficient = First.Coefficient * Second.Coefficient;
                     }
                     else
                     {

@@ -28,6 +28,8 @@ namespace MathWebsiteDll.Tests
             // Like terms: the second coefficient takes the operator before it.
             Assert.Equal("2sinx", cSimplify.Simplify("3sin(x)-sin(x)"));
             Assert.Equal("3cosx", cSimplify.Simplify("5cos(x)-2cos(x)"));
+            // Like factors: the powers add and the coefficients multiply.
+            Assert.Equal("6sinx^2", cSimplify.Simplify("2sin(x)3sin(x)"));
         }
 
         [Fact]
