@@ -9,8 +9,8 @@ namespace FenvaLix
     /// <summary>
     /// Works out one algebra question per call and builds the worked steps as HTML table rows.
     /// Parsing state such as sExpressNew and iExpressCountNew is kept between calls, so each public
-    /// entry point parses into whatever earlier calls left behind. The static fields are shared by
-    /// every instance.
+    /// entry point other than SolveForFactorization parses into whatever earlier calls left
+    /// behind. The static fields are shared by every instance.
     /// </summary>
     public class cFactorizeExpress
     {
@@ -188,6 +188,12 @@ namespace FenvaLix
             // question.
             sGroupingLine = "";
             sFinalSolutionOnly = "";
+            // The terms, identity and factors of an earlier question on this instance are dropped
+            // before parsing.
+            sExpressNew = null;
+            iExpressCountNew = 0;
+            objFactorIdentity4 = new sFactorIdentity4();
+            sFactorSolution = new SFactorSolution();
             cAddString.ResetString();
             SolveExpression(sFactExpression.Trim().ToUpper());
             // Static flag. It lets only the first matching grouping arrangement set the short

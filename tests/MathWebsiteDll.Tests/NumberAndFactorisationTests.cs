@@ -156,6 +156,10 @@ namespace MathWebsiteDll.Tests
             cFactorizeExpress square = new cFactorizeExpress();
             Assert.EndsWith("(X+3) (X+3)", Text(square.SolveForFactorization("x^2+6x+9")));
             Assert.Equal("(X+3)(X+3)", square.GetFinalSolution());
+            // The same instance takes further questions, by identities and by common factor.
+            Assert.Equal("(2X+3)(2X-3)", square.SolveForFactorization("4x^2-9", true, true));
+            square.SolveForFactorization("6x^2+9x", false, true);
+            Assert.Equal("2X(2X+3)", square.SolveForFactorization("4x^2+6x", false, true));
             Assert.Equal("(x+3)(x+2)", new cFactorizeExpress().SolveForFactorization("x^2+5x+6", true, true));
             Assert.Equal("(2X+3)(2X-3)", new cFactorizeExpress().SolveForFactorization("4x^2-9", true, true));
             Assert.Equal("2(X+3)(X+3)", new cFactorizeExpress().SolveForFactorization("2x^2+12x+18", true, true));
