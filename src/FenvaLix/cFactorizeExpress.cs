@@ -8,9 +8,8 @@ namespace FenvaLix
 {
     /// <summary>
     /// Works out one algebra question per call and builds the worked steps as HTML table rows.
-    /// Parsing state such as sExpressNew and iExpressCountNew is kept between calls, so each public
-    /// entry point other than SolveForFactorization parses into whatever earlier calls left
-    /// behind. The static fields are shared by every instance.
+    /// Each public entry point drops the terms that an earlier call parsed into sExpressNew and
+    /// iExpressCountNew. The static fields are shared by every instance.
     /// </summary>
     public class cFactorizeExpress
     {
@@ -67,8 +66,7 @@ namespace FenvaLix
         {
 
             string Matrixstring = "<tr>";
-            // The header counts iExpressCountNew, so it reports every distinct term parsed so far,
-            // not just those of the current question.
+            // The header counts iExpressCountNew, the distinct terms of the current question.
             Matrixstring += "<th colspan=" + 2.ToString() + " class = \"FactorHeader\"> Common Factors of the given " + iExpressCountNew.ToString() + " terms are as follows </th>";
             Matrixstring += "</tr>";
 
@@ -108,6 +106,8 @@ namespace FenvaLix
         /// </summary>
         public string FindTermandFactorsExpression(string sFactExpression, bool bOnlySolution = false)
         {
+            sExpressNew = null;
+            iExpressCountNew = 0;
             SolveExpression(sFactExpression.Trim().ToUpper());
             string[] strArray = new string[iExpressCountNew];
             for (int i = 0; i < iExpressCountNew; i++)
@@ -131,6 +131,9 @@ namespace FenvaLix
         public string SolveAlgebraicExDivision(string sNumerator, string sDenominator)
 
         {
+            sExpressNew = null;
+            iExpressCountNew = 0;
+            Matrixstring = "";
             SolveExpression(sNumerator.Trim().ToUpper());
             iNumeratorCount = iExpressCountNew;
             sNewExpress_[] sNumeratorTerms = sExpressNew;

@@ -192,6 +192,10 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2:3X^2Y:3,x,x,y:-6XY:-6,x,y", new cFactorizeExpress().FindTermandFactorsExpression("3x^2y-6xy", true));
             Assert.Equal("2:2AB:2,a,b:4A^2:4,a,a", new cFactorizeExpress().FindTermandFactorsExpression("2ab+4a^2", true));
             Assert.Equal("3:X^2:x,x:2X:2,x::1", new cFactorizeExpress().FindTermandFactorsExpression("x^2+2x+1", true));
+            // A second question on the same instance lists only its own terms.
+            cFactorizeExpress terms = new cFactorizeExpress();
+            terms.FindTermandFactorsExpression("3x^2y-6xy", true);
+            Assert.Equal("2:2AB:2,a,b:4A^2:4,a,a", terms.FindTermandFactorsExpression("2ab+4a^2", true));
         }
 
         [Fact]
@@ -216,6 +220,10 @@ namespace MathWebsiteDll.Tests
             // A negative term, and a denominator with the numerator's letters and powers.
             Assert.EndsWith("Quotient is -3x^2", Text(new cFactorizeExpress().SolveAlgebraicExDivision("-12x^3y", "4xy")));
             Assert.EndsWith("Quotient is 3", Text(new cFactorizeExpress().SolveAlgebraicExDivision("12ab", "4ab")));
+            // A second division on the same instance.
+            cFactorizeExpress division = new cFactorizeExpress();
+            division.SolveAlgebraicExDivision("6x^2y", "3xy");
+            Assert.EndsWith("Quotient is 3", Text(division.SolveAlgebraicExDivision("12ab", "4ab")));
         }
     }
 }
