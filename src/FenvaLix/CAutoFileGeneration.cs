@@ -465,6 +465,7 @@ namespace FenvaLix
             string[] Eq = TextValue.Split(',');
             double[] AD = new double[2];
             TR = FirstTermAndCommonDifference(Eq[0], ';', ref AD);
+            sAandD = "a=" + AD[0].ToString() + ",d=" + AD[1].ToString();
             string sfindValue = Eq[1].Split('=')[1];
             // Rearranges a + (n-1)d = x into n = (x + d - a)/d. For example, a=2, d=3, x=20 gives
             // n=7. x=21 gives 19/3, which is not whole, so 21 is not a term.

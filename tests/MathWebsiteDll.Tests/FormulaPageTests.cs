@@ -24,6 +24,12 @@ namespace MathWebsiteDll.Tests
                 Assert.Contains("Input Cannot be empty", new CAutoFileGeneration().GetSubmitAnswerA("_5_0"));
                 // A named formula first, then a formula that reads it; a negative value closes "X2-X1".
                 Assert.Equal("D=4,Answer is =>Slope:2", new CAutoFileGeneration().GetSubmitAnswerA("-1_2_3_10_1"));
+                // Whether a value is a term of an AP: n = (x+d-a)/d with the series' own a and d.
+                File.WriteAllText("AP.csv", "SubHeading,FormulaText,FormulaCountEqual,FormulaCount,InputCount,FunctionName,OtherValue\n" +
+                    "Term,Is x a term,0,0,2,1,FirstTermAndCommonDifferenceAndCheckNumberIsInSeries,Series,A,Value,X\n");
+                new CAutoFileGeneration().Initalize("Data", "AP.csv", "AP", "Submit(this.id)", 1);
+                Assert.EndsWith(";n = 7", new CAutoFileGeneration().GetSubmitAnswerA("2;5;8_20_0"));
+                Assert.EndsWith("So,21 is not a term of the given list of numbers", new CAutoFileGeneration().GetSubmitAnswerA("2;5;8_21_0"));
             });
         }
 
