@@ -86,7 +86,8 @@ namespace MathAlgoLibrary
         }
         /// <summary>
         /// Reads the solved values in the variable order set by sOrder and joins them with commas.
-        /// Names are upper-cased before they are compared.
+        /// Names are upper-cased before they are compared, and an sOrder name that the equations
+        /// lack is skipped.
         /// </summary>
         public string GetFinalSolutionForTesting()
         {
@@ -99,10 +100,10 @@ namespace MathAlgoLibrary
                     if (FinalVariableName[i].ToUpper() == sOrder[Count])
                     {
                         sFinal += dFinalSolution[i].ToString() + ",";
-                        Count++;
                         break;
                     }
                 }
+                Count++;
             }
             while (Count < 2);
             CommonClass.RemoveLastChar(ref sFinal);

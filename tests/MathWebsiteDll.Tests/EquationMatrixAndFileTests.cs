@@ -69,6 +69,10 @@ namespace MathWebsiteDll.Tests
             var testing = new EquationInTwoVariable();
             testing.Solver("2xza+3yza=8", "xza+yza=3", 1, true);
             Assert.Equal("2,1", testing.GetFinalSolutionForTesting());
+            // Names outside the testing order give no values and return at once.
+            var plain = new EquationInTwoVariable();
+            plain.Solver("2x+3y=8", "x+y=3", 1, true);
+            Assert.Equal("", plain.GetFinalSolutionForTesting());
             Assert.Equal("(X:Y=2:1)", new EquationInTwoVariable().FindRatio("3x-6y=0"));
             Assert.Equal("ERROR", new EquationInTwoVariable().FindRatio("3x+6y=0"));
             var tooMany = new EquationInTwoVariable();
