@@ -124,6 +124,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2(4+2\u221A3) 4", Trigo("2(SIN30+COS30)^2"));
             // A power after a plain number raises that number alone.
             Assert.Equal("1 8", Trigo("COS60/2^2"));
+            // A bracket repeated in every denominator or every numerator is taken once.
+            Assert.EndsWith("(20-10\u221A3)", Trigo("2/(1+COS30)+3/(1+COS30)"));
+            Assert.EndsWith("= 3(2+\u221A3)", Trigo("2(1+COS30)+4(1+COS30)"));
         }
 
         [Fact]

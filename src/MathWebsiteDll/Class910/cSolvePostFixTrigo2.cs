@@ -4297,8 +4297,9 @@ namespace MathWebsiteDll.Class910
             Expression.Insert(0, Holder);
         }
         /// <summary>
-        /// Expands two bracketed groups term by term when both have more than one term. Otherwise
-        /// both are kept side by side as separate factors.
+        /// Expands two bracketed groups term by term when both have more than one term, and
+        /// multiplies two single terms into one. Otherwise both are kept side by side as separate
+        /// factors.
         /// </summary>
         private bool MultiplyExpression(ref List<cIndiVidualExpression> TFirst, List<cIndiVidualExpression> TSecond)
         {
@@ -4324,7 +4325,7 @@ namespace MathWebsiteDll.Class910
                             {
                                 if (Expression2.Expression != null)
                                 {
-                                    if (Expression.Expression.Count > 1 && Expression2.Expression.Count > 1)
+                                    if (Expression.Expression.Count > 1 == Expression2.Expression.Count > 1)
                                     {
                                         foreach (cNumDenoSpecial tValue2 in Expression2.Expression)
                                         {
@@ -4817,8 +4818,8 @@ namespace MathWebsiteDll.Class910
         }
 
         /// <summary>
-        /// True only when every term of TFirst matches every term of TSecond. An empty TSecond with
-        /// a non-empty TFirst returns false.
+        /// True only when every term of TFirst matches a term of TSecond with the same sign. An
+        /// empty TSecond with a non-empty TFirst returns false.
         /// </summary>
         private bool IsSame(List<cNumDenoSpecial> TFirst, List<cNumDenoSpecial> TSecond)
         {
@@ -4827,8 +4828,8 @@ namespace MathWebsiteDll.Class910
                 bool Found = false;
                 foreach (cNumDenoSpecial CompareB in TSecond)
                 {
-                    Found = this.IsSame(CompareA, CompareB);
-                    if (!Found)
+                    Found = this.IsSame(CompareA, CompareB) && CompareA.FrontSign == CompareB.FrontSign;
+                    if (Found)
                     {
                         break;
                     }
