@@ -53,6 +53,8 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("root of equations are: 2,3", Text(new cGraeffeMethod().Solver("x^2-5x+6")));
             // A bare -x is read as -1x, and a negative root keeps its sign.
             Assert.EndsWith("root of equations are: -2,3", Text(new cGraeffeMethod().Solver("x^2-x-6")));
+            // A last term with a power keeps its own coefficient, so x^3-5x^2 has the root 5.
+            Assert.Contains("root of equations are: 5,", Text(new cGraeffeMethod().Solver("x^3-5x^2")));
         }
 
         [Fact]

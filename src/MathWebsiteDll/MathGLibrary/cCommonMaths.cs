@@ -350,7 +350,6 @@ namespace MathWebsiteDll.MathGLibrary
             if (ExpType == "^")
             {
                 iMaxPowwr = Math.Max(iMaxPowwr, int.Parse(strCLla));
-                dCoffecient = iSign * double.Parse(strCLla);
                 Expression.Add(AddExpression(int.Parse(strCLla), dCoffecient));
             }
             else
