@@ -168,6 +168,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(1f, new ClsSolveExpression().Solve("SECX", 0));
             Assert.Equal(1.18840, new ClsSolveExpression().Solve("COSECX", 1), 4);
             Assert.Equal(2.71828, new ClsSolveExpression().Solve("E^X", 1), 4);
+            // A function written with its bracket.
+            Assert.Equal(-0.75680, new ClsSolveExpression().Solve("SIN(X+1)", 3), 4);
         }
 
         [Fact]

@@ -372,6 +372,10 @@ namespace MathWebsiteDll.MathGLibrary
                     default:
                         break;
                 }
+                // A name taken as a function leaves no variable pending, so "SIN(X)" opens its
+                // bracket without an implied "*".
+                if (Entry == "")
+                    isVariable = false;
             }
             // Flushes the last token and then folds all remaining operators. The final operand on
             // the stack is the answer.
