@@ -108,6 +108,11 @@ namespace MathWebsiteDll.Tests
             // The chord A-C leads to the dead end A,C,B, from which the search backtracks.
             Assert.Equal(new[] { "A,B,C,D,E,A", "A,E,D,C,B,A" },
                 Cycles(5, new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 4 }, new[] { 4, 0 }, new[] { 0, 2 }));
+            // Nine vertices joined unless their letters are 3 or 6 apart take about 15000 search
+            // steps, which the search runs without nesting a call for each step.
+            string[] dense = Cycles(9, Enumerable.Range(0, 9).SelectMany(i => Enumerable.Range(i + 1, 8 - i).Where(j => (j - i) % 3 != 0).Select(j => new[] { i, j })).ToArray());
+            Assert.Equal(3168, dense.Length);
+            Assert.Equal("A,B,C,D,E,F,G,H,I,A", dense[0]);
             // With B deleted, the live vertices C, D, E sit at other places than their graph indexes.
             CHamiltonianCycle.ResetGraph();
             Draw(CHamiltonianCycle.AddGraph, 5, new int[0][]);

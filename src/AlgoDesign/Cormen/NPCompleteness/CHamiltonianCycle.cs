@@ -33,6 +33,11 @@ namespace AlgoDesign.Cormen.NPCompleteness
 
         private static int iCounter = -1;
         private static int iFinalSolution;
+        /// <summary>
+        /// Slot from which the search goes on after a backtrack has placed a new vertex; 0 when
+        /// none is left.
+        /// </summary>
+        private static int iNextSolve = 0;
         private const int cRadius = 15;
 
         private struct sSolution_
@@ -287,8 +292,16 @@ namespace AlgoDesign.Cormen.NPCompleteness
                 }
                 sAnsString += "</tr>";
 
-                // The search starts at slot 1 because slot 0 is fixed to the start vertex.
-                HamiltonianSolver(1);
+                // The search starts at slot 1 because slot 0 is fixed to the start vertex, and goes
+                // on from each slot that a backtrack leaves in iNextSolve, so the calls do not nest
+                // deeper with every step.
+                iNextSolve = 1;
+                while (iNextSolve > 0)
+                {
+                    int iSolveFrom = iNextSolve;
+                    iNextSolve = 0;
+                    HamiltonianSolver(iSolveFrom);
+                }
 
                 for (i = 0; i < iFinalSolution; i++)
                 {
@@ -339,8 +352,9 @@ namespace AlgoDesign.Cormen.NPCompleteness
         }
         /// <summary>
         /// Moves back to slot posA and tries the next neighbour with a higher index than the one
-        /// tried there. When no neighbour is left, it clears the slot and goes back one more.
-        /// Reaching slot 0 marks the whole search as finished.
+        /// tried there, and leaves the slot after it in iNextSolve for the search to go on from.
+        /// When no neighbour is left, it clears the slot and goes back one more. Reaching slot 0
+        /// marks the whole search as finished.
         /// </summary>
         public static void BackTrackingAlgo(int posA)
         {
@@ -367,7 +381,8 @@ namespace AlgoDesign.Cormen.NPCompleteness
                         MyVertices[posA].ivertex = MyVerticesInfo[i].ivertex;
                         MyVertices[posA].svertex = MyVerticesInfo[i].svertex;
                         AddSolutionNextPrev();
-                        HamiltonianSolver(posA + 1);
+                        iNextSolve = posA + 1;
+                        isModified = true;
                         break;
                     }
 
@@ -385,7 +400,7 @@ namespace AlgoDesign.Cormen.NPCompleteness
         /// <summary>
         /// Fills slots posA onward, each with the lowest-index neighbour not used yet. A full path
         /// that links back to the start is stored, and then the search backtracks to find the next
-        /// cycle.
+        /// cycle; it stops once the backtrack has left a slot in iNextSolve.
         /// </summary>
         public static void HamiltonianSolver(int posA)
         {
@@ -395,7 +410,7 @@ namespace AlgoDesign.Cormen.NPCompleteness
 
             for (int k = posA; k < MyVertices.Length - 1; k++)
             {
-                if (bSolved)
+                if (bSolved || iNextSolve > 0)
                     break;
 
 
