@@ -71,6 +71,13 @@ namespace MathWebsiteDll.Tests
             int[][] reroute = { new[] { 0, 1, 7 }, new[] { 0, 2, 4 }, new[] { 1, 3, 5 }, new[] { 2, 1, 3 }, new[] { 2, 3, 2 },
                 new[] { 1, 4, 3 }, new[] { 3, 4, 8 } };
             Assert.Equal(10, MaxFlow(5, reroute, 4));
+            // Deleting the line 1-2 after its rate was set leaves the line 0-1 with its rate.
+            cMaxFlowFordFulkerson.ResetGraph();
+            Draw(cMaxFlowFordFulkerson.AddGraph, 3, new[] { new[] { 0, 1 }, new[] { 1, 2 } });
+            cMaxFlowFordFulkerson.AddFlowRate(0, 1, 5);
+            cMaxFlowFordFulkerson.AddFlowRate(1, 2, 3);
+            cMaxFlowFordFulkerson.AddGraph(150, 150, 5);
+            Assert.Matches(@"@@@65:50:135:150:rgb\(\d+,\d+,\d+\):0:0:5-5-0$", cMaxFlowFordFulkerson.AddGraph(250, 50, 5));
         }
 
         [Fact]
@@ -99,6 +106,13 @@ namespace MathWebsiteDll.Tests
             const string sample = "AB4,AC1,CB2,BD1,CE5,DF3,EF1";
             Assert.Equal("B3,C1,D4,E6,F7", ShortestPaths(sample, 6, false));
             Assert.Equal("B3,C1,D4,E6,F7", ShortestPaths(sample, 6, true));
+            // Deleting the line B-C after its weight was set leaves the line A-B with its weight.
+            cDijkstraAndBellmanFord.ResetGraph();
+            Draw(cDijkstraAndBellmanFord.AddGraph, 3, new[] { new[] { 0, 1 }, new[] { 1, 2 } });
+            cDijkstraAndBellmanFord.AddFlowRate('A', 'B', 5);
+            cDijkstraAndBellmanFord.AddFlowRate('B', 'C', 3);
+            cDijkstraAndBellmanFord.AddGraph(150, 150, 5);
+            Assert.Matches(@"@@@65:50:135:150:rgb\(\d+,\d+,\d+\):0:0:5$", cDijkstraAndBellmanFord.AddGraph(250, 50, 5));
         }
 
         [Fact]
@@ -120,6 +134,12 @@ namespace MathWebsiteDll.Tests
             Draw(CHamiltonianCycle.AddGraph, 0, new[] { new[] { 0, 2 }, new[] { 2, 3 }, new[] { 3, 4 }, new[] { 4, 0 } });
             Assert.Equal(new[] { "A,C,D,E,A", "A,E,D,C,A" },
                 Regex.Matches(CHamiltonianCycle.GenerateAdjacencyMatrix(), @"[A-Z](,[A-Z])+").Cast<Match>().Select(m => m.Value));
+            // Deleting the line A-B after its weight was set leaves the line B-C drawn.
+            CHamiltonianCycle.ResetGraph();
+            Draw(CHamiltonianCycle.AddGraph, 3, new[] { new[] { 0, 1 }, new[] { 1, 2 } });
+            CHamiltonianCycle.AddFlowRate('A', 'B', 5);
+            CHamiltonianCycle.AddGraph(50, 50, 5);
+            Assert.Matches(@"@@@165:150:235:50:rgb\(\d+,\d+,\d+\):0:0:$", CHamiltonianCycle.AddGraph(150, 150, 5));
             CHamiltonianCycle.ResetGraph();
             Assert.Equal("", CHamiltonianCycle.GenerateAdjacencyMatrix());
         }

@@ -330,9 +330,13 @@ namespace AlgoDesign.Cormen
                             // FlowInfo is "max-remaining-used". For example, capacity 10 with 4
                             // left gives "10-4-6".
                             string sFlowInfo = Graph[i].CNodes[j].MaxFlowRate.ToString() + "-" + Graph[i].CNodes[j].FlowRate.ToString() + "-" + (Graph[i].CNodes[j].MaxFlowRate - Graph[i].CNodes[j].FlowRate).ToString();
-                            // This expects a live line for every adjacency entry. GetlineID
-                            // returns -1 when none matches.
-                            MyLine_[cGraph.GetlineID(i, x)].FlowInfo = sFlowInfo;
+                            // GetlineID returns -1 for an edge whose line was deleted or never
+                            // drawn, and such an edge has no line to show its FlowInfo.
+                            int iLine = cGraph.GetlineID(i, x);
+                            if (iLine != -1)
+                            {
+                                MyLine_[iLine].FlowInfo = sFlowInfo;
+                            }
                         }
                     }
                 }

@@ -190,12 +190,17 @@ namespace AlgoDesign.Cormen
                         }
                         sRetString += (Graph[nn].XPos - mn1).ToString() + ":" + (Graph[nn].Ypos + 3).ToString() + ":" + SCircle + ":";
                         // Side effect: each line's FlowInfo is rewritten from its edge weight, so
-                        // the line section below shows current weights.
+                        // the line section below shows current weights. An edge whose line was
+                        // deleted or never drawn has no line, and GetlineID returns -1 for it.
                         for (int nLen = 0; nLen < Graph[nn].NCount; nLen++)
                         {
                             int iPos = Graph[nn].CNodes[nLen].NodeId;
-                            MyLine_[cGraph.GetlineID(nn, iPos)].FlowInfo
-                                = Graph[nn].CNodes[nLen].MaxFlowRate.ToString();
+                            int iLine = cGraph.GetlineID(nn, iPos);
+                            if (iLine != -1)
+                            {
+                                MyLine_[iLine].FlowInfo
+                                    = Graph[nn].CNodes[nLen].MaxFlowRate.ToString();
+                            }
                         }
                     }
                 }

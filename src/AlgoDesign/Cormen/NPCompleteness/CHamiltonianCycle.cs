@@ -560,8 +560,11 @@ namespace AlgoDesign.Cormen.NPCompleteness
                         {
                             int a = Graph[i].CNodes[j].NodeId;
                             // Copies each node's flow rate onto its matching line, which is then
-                            // written out below.
-                            MyLine_[cGraph.GetlineID(i, a)].FlowInfo = Graph[i].CNodes[j].MaxFlowRate.ToString();
+                            // written out below. GetlineID returns -1 when the line was deleted or
+                            // never drawn.
+                            int iLine = cGraph.GetlineID(i, a);
+                            if (iLine != -1)
+                                MyLine_[iLine].FlowInfo = Graph[i].CNodes[j].MaxFlowRate.ToString();
                         }
                     }
 
