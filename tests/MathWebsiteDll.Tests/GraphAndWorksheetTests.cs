@@ -162,6 +162,10 @@ namespace MathWebsiteDll.Tests
             Assert.Contains("Max Profit is 220", CKnapsackProblem.FillMatrixValues(16));
             Assert.Contains("Remaining profit is 100", CKnapsackProblem.FillMatrixValues(1));
             Assert.Contains("Remaining profit is 0", CKnapsackProblem.FillMatrixValues(1));
+            // Next after the last step answers empty, as Previous before the first does, and
+            // Previous then goes back one step.
+            Assert.Equal("", CKnapsackProblem.FillMatrixValues(1));
+            Assert.Contains("Remaining profit is 100", CKnapsackProblem.FillMatrixValues(-1));
             CKnapsackProblem.GenerateArrayMatrix(2);
             CKnapsackProblem.Solver("10:1:5:5:", 5, 0);
             Assert.Contains("Max Profit is 10", CKnapsackProblem.FillMatrixValues(11));

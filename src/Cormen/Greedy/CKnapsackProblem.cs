@@ -550,7 +550,7 @@ namespace Cormen.Greedy
 
 
             }
-            else if (MyCurrentId > iArraySize * iMaxWeight)
+            else if (MyCurrentId > iArraySize * iMaxWeight && MyCurrentId - iArraySize * iMaxWeight <= sZeroOneFinalSolution.Length)
             {
                 sHtml1 = sZeroOneFinalSolution[(MyCurrentId - (iArraySize * Convert.ToInt32(iMaxWeight))) - 1]
                          + "@@@" + 1.ToString() + ":" + 1.ToString() + "::" + 1.ToString() + ":" + 1.ToString() + ":";
