@@ -141,10 +141,10 @@ namespace Elementary
             }
             
 
-            // Digit range of the operands: 3 digits gives 100 to 999. Convert.ToInt16 overflows
-            // from 5 digits upward.
-            iMinRange = Convert.ToInt16(Math.Pow(10, iDigits - 1));
-            iMaxRange = Convert.ToInt16(Math.Pow(10, iDigits)) - 1;
+            // Digit range of the operands: 3 digits gives 100 to 999. Convert.ToInt32 overflows
+            // from 10 digits upward.
+            iMinRange = Convert.ToInt32(Math.Pow(10, iDigits - 1));
+            iMaxRange = Convert.ToInt32(Math.Pow(10, iDigits)) - 1;
 
              RmNumber = new Random();
 
@@ -408,11 +408,11 @@ namespace Elementary
             
                         if( k == 0 )
                         {
-                            NumberForCarry = iSum * Convert.ToInt16(Math.Pow(10, iCounter));
+                            NumberForCarry = iSum * Convert.ToInt32(Math.Pow(10, iCounter));
                         }
                         else
                         {
-                            NumberForCarry = (iSum % 10) * Convert.ToInt16(Math.Pow(10, iCounter));
+                            NumberForCarry = (iSum % 10) * Convert.ToInt32(Math.Pow(10, iCounter));
                         }
                         
                         sQuestionInfo[QuestionNumber].iFullNumberTest += NumberForCarry;

@@ -215,11 +215,11 @@ namespace MathWebsiteDll.Tests
         public void AdditionAndSubtractionAnswersMatchTheirQuestions()
         {
             // 200 four-digit subtractions without borrow almost surely draw a first number with two
-            // zeros, such as 3005.
-            foreach (var (sign, carry, operands, count) in new[] { ("+", 1, 3, 8), ("+", 0, 2, 8), ("-", 0, 2, 200), ("-", 1, 2, 8) })
+            // zeros, such as 3005. Operands of 5 and 6 digits are drawn as well.
+            foreach (var (sign, carry, operands, count, digits) in new[] { ("+", 1, 3, 8, 4), ("+", 0, 2, 8, 4), ("-", 0, 2, 200, 4), ("-", 1, 2, 8, 4), ("+", 1, 2, 8, 5), ("-", 1, 2, 8, 6) })
             {
                 var sheet = new cAdditionSubtraction();
-                string html = sheet.GenerateMatrix(count, operands, 4, carry, sign);
+                string html = sheet.GenerateMatrix(count, operands, digits, carry, sign);
                 var rows = Rows(html, "DigitCell", false);
                 string[] answers = sheet.GetAnswers().Split('#')[0].TrimEnd(':').Split(':');
                 for (int q = 1; q <= count; q++)
