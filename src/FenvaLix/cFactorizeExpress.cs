@@ -8,8 +8,8 @@ namespace FenvaLix
 {
     /// <summary>
     /// Works out one algebra question per call and builds the worked steps as HTML table rows.
-    /// Each public entry point drops the terms that an earlier call parsed into sExpressNew and
-    /// iExpressCountNew. The static fields are shared by every instance.
+    /// Each parse drops the terms that an earlier one left in sExpressNew and iExpressCountNew.
+    /// The static fields are shared by every instance.
     /// </summary>
     public class cFactorizeExpress
     {
@@ -106,8 +106,6 @@ namespace FenvaLix
         /// </summary>
         public string FindTermandFactorsExpression(string sFactExpression, bool bOnlySolution = false)
         {
-            sExpressNew = null;
-            iExpressCountNew = 0;
             SolveExpression(sFactExpression.Trim().ToUpper());
             string[] strArray = new string[iExpressCountNew];
             for (int i = 0; i < iExpressCountNew; i++)
@@ -131,14 +129,10 @@ namespace FenvaLix
         public string SolveAlgebraicExDivision(string sNumerator, string sDenominator)
 
         {
-            sExpressNew = null;
-            iExpressCountNew = 0;
             Matrixstring = "";
             SolveExpression(sNumerator.Trim().ToUpper());
             iNumeratorCount = iExpressCountNew;
             sNewExpress_[] sNumeratorTerms = sExpressNew;
-            sExpressNew = null;
-            iExpressCountNew = 0;
             SolveExpression(sDenominator.Trim().ToUpper());
             iDenominatorCount = iExpressCountNew;
             sExpressNew = sNumeratorTerms.Concat(sExpressNew).ToArray();
@@ -191,10 +185,7 @@ namespace FenvaLix
             // question.
             sGroupingLine = "";
             sFinalSolutionOnly = "";
-            // The terms, identity and factors of an earlier question on this instance are dropped
-            // before parsing.
-            sExpressNew = null;
-            iExpressCountNew = 0;
+            // The identity and factors of an earlier question on this instance are dropped.
             objFactorIdentity4 = new sFactorIdentity4();
             sFactorSolution = new SFactorSolution();
             cAddString.ResetString();
@@ -229,6 +220,9 @@ namespace FenvaLix
         /// </summary>
         private void SolveExpression(string Sfactorization)
         {
+            // Each parse starts with no terms, so an earlier question's terms are not merged in.
+            sExpressNew = null;
+            iExpressCountNew = 0;
             // '@' is only a sentinel meaning that no character has been read yet.
             char dPrevChar = '@';
             foreach (char ChValue in Sfactorization)
