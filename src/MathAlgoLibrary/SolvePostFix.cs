@@ -275,7 +275,11 @@ namespace MathAlgoLibrary
 
             while (iExpressionCount > 0)
             {
-                SolveExpression();
+                // A bracket still open at the end of the text is closed there, so "2*(3+4" gives 14.
+                if (sExpressions[iExpressionCount - 1] == "(")
+                    SolveBracket();
+                else
+                    SolveExpression();
             }
 
         }

@@ -534,7 +534,11 @@ namespace MathAlgoLibrary
 
             while (iOperatorCount > 0)
             {
-                CheckOperatorPrecedence();
+                // A bracket still open at the end is closed there, so "2*(3+4" gives 14.
+                if (sOperator[iOperatorCount - 1] == EOperatorPrecedence.EOpenBracket)
+                    CheckOperatorPrecedence(EOperatorPrecedence.ECloseBracket);
+                else
+                    CheckOperatorPrecedence();
             }
 
             cAddString.AddString("<h1>Answer is : " + Math.Round(Expression[0], 4).ToString() + "</h1>", EColorName.EAqua_, "", "");

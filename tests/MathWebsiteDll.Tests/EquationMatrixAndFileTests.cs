@@ -196,6 +196,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(-5, new cSolvePostFix().SolvePostFix("-(3+2)", "", 1));
             Assert.Equal(4, new cSolvePostFix().SolvePostFix("X2-X1", "X1=-1,X2=3", 1));
             Assert.Equal(1, new cSolvePostFix().SolvePostFix("-B/(2*A)", "A=2,B=-4", 1));
+            // A bracket left open is closed at the end of the text.
+            Assert.Equal(14, new cSolvePostFix().SolvePostFix("2*(3+4", "", 1));
             Assert.Equal("<h4>3*4=12</h4><h4>2+12=14</h4>", new cSolvePostFix().SolvePostFixS("2+3*4", "", 1));
         }
 
@@ -208,6 +210,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("1", answer("sin(30)*2"));
             // A bracketed function leaves the pending '+' to wait for the '*' after it.
             Assert.Equal("3", answer("1+sin(30)*4"));
+            Assert.Equal("14", answer("2*(3+4"));
         }
 
         // The practice sheets: each answer key is checked against the questions shown on the sheet.
