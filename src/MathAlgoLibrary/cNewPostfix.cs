@@ -502,8 +502,13 @@ namespace MathAlgoLibrary
                         case '-':
                             AddExpression();
 
-                            // '+' and '-' are always binary. A leading '-' has no left operand, so
-                            // reducing it reads below the start of the number stack.
+                            // A '-' at the start or after '(' has no left operand, so it is
+                            // taken from 0: "-3" reads as 0-3 and "(-3)" as (0-3).
+                            if (Value == '-' && (myStringStack.Count == 0 || myStringStack.Peek().ToString() == "("))
+                            {
+                                IsNumeric = true;
+                                AddExpression();
+                            }
                             AddOperator(Value.ToString(), EOperatorPrecedence.EAddSub_);
 
                             break;

@@ -211,6 +211,9 @@ namespace MathWebsiteDll.Tests
             // A bracketed function leaves the pending '+' to wait for the '*' after it.
             Assert.Equal("3", answer("1+sin(30)*4"));
             Assert.Equal("14", answer("2*(3+4"));
+            // A leading minus, and a minus just after '(', are taken from 0.
+            Assert.Equal("-2", answer("-5+3"));
+            Assert.Equal("-6", answer("2*(-3)"));
         }
 
         // The practice sheets: each answer key is checked against the questions shown on the sheet.
