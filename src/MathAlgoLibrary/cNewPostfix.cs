@@ -84,10 +84,9 @@ namespace MathAlgoLibrary
         }
 
         /// <summary>
-        /// Performs at most one reduction of the top operator, except that a trig reduction
-        /// recurses. It returns true when something was reduced, so AddOperator keeps looping until
-        /// precedence stops it. With ECloseBracket it reduces back to the matching '(' and removes
-        /// it.
+        /// Performs at most one reduction of the top operator. It returns true when something was
+        /// reduced, so AddOperator keeps looping until precedence stops it. With ECloseBracket it
+        /// reduces back to the matching '(' and removes it.
         /// </summary>
         bool CheckOperatorPrecedence(EOperatorPrecedence EValue = EOperatorPrecedence.ENone_)
         {
