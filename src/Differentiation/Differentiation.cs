@@ -713,13 +713,12 @@ namespace Differentiation
                         //Change the sign of first token based on formula
                         if (IsTrigoFormula)
                         {
-                            // Two trig terms are rewritten only when their arguments match, but
-                            // the second is hidden in either case.
+                            // Two trig terms are rewritten, and the second hidden, only when their arguments match.
                             if (Token1.BracketValue == Token2.BracketValue)
                             {
                                 Values[Pos1] = FormulaAnswer(Formulas[key], Token1.BracketValue, Token2.Sign);
+                                combined = true;
                             }
-                            combined = true;
                         }
                         else
                         {

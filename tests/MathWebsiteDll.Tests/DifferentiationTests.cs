@@ -30,6 +30,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("3cosx", cSimplify.Simplify("5cos(x)-2cos(x)"));
             // Like factors: the powers add and the coefficients multiply.
             Assert.Equal("6sinx^2", cSimplify.Simplify("2sin(x)3sin(x)"));
+            // An identity pair with different arguments is left as written.
+            Assert.Equal("sinx^2+cos(2x)^2", cSimplify.Simplify("sin(x)^2+cos(2x)^2"));
         }
 
         [Fact]
