@@ -736,8 +736,8 @@ namespace Differentiation
                 int xProduct = Token1.Coefficient * Token2.Coefficient;
                
                 //if cos(x) * sin(x) take 2 to 1/2cos(x)*sin(x),result stored ofin first token
-                //if even value then only take 2 is possible
-                if (xProduct % 2 == 0)
+                //if even value then only take 2 is possible, and only for one argument
+                if (xProduct % 2 == 0 && Token1.BracketValue == Token2.BracketValue)
                 {
                     //2sin(x)*cos(x)
                     string key = "2," + Token1.Token + "," + Token2.Token;

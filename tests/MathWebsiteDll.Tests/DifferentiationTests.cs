@@ -32,6 +32,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("6sinx^2", cSimplify.Simplify("2sin(x)3sin(x)"));
             // An identity pair with different arguments is left as written.
             Assert.Equal("sinx^2+cos(2x)^2", cSimplify.Simplify("sin(x)^2+cos(2x)^2"));
+            Assert.Equal("2sinxcos(2x)", cSimplify.Simplify("2sin(x)cos(2x)"));
         }
 
         [Fact]
