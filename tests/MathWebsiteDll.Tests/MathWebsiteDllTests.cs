@@ -156,6 +156,19 @@ namespace MathWebsiteDll.Tests
         }
 
         [Fact]
+        public void PolynomialReaderTakesEachTermsPowerAndCoefficient()
+        {
+            int maxPower;
+            string variable;
+            // A constant before another term is a term of power 0.
+            var terms = cCommonMaths.Tokenize("6-5x+x^2", out maxPower, out variable);
+            Assert.Equal(new[] { "0:6", "1:-5", "2:1" }, terms.Select(t => t.Power + ":" + t.Coefficient));
+            terms = cCommonMaths.Tokenize("x^2-6+x^3", out maxPower, out variable);
+            Assert.Equal(new[] { "2:1", "0:-6", "3:1" }, terms.Select(t => t.Power + ":" + t.Coefficient));
+            Assert.Equal(3, maxPower);
+        }
+
+        [Fact]
         public void SolveExpressionAtAValue()
         {
             Assert.Equal(7f, new ClsSolveExpression().Solve("2X+1", 3));

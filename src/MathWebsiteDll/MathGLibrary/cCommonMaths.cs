@@ -266,8 +266,14 @@ namespace MathWebsiteDll.MathGLibrary
                 {
                     if (IsACo)
                     {
-                        iMaxPowwr = Math.Max(iMaxPowwr, int.Parse(strCLla));
-                        Expression.Add(AddExpression(int.Parse(strCLla), dCoffecient));
+                        // Digits with no '^' before them are a constant term.
+                        if (ExpType == "")
+                            Expression.Add(AddExpression(0, iSign * double.Parse(strCLla)));
+                        else
+                        {
+                            iMaxPowwr = Math.Max(iMaxPowwr, int.Parse(strCLla));
+                            Expression.Add(AddExpression(int.Parse(strCLla), dCoffecient));
+                        }
                         strCLla = "";
                         ExpType = "";
                         IsACo = false;
@@ -300,11 +306,12 @@ namespace MathWebsiteDll.MathGLibrary
                     if (IsACo)
                     {
                         if (ExpType == "")
+                            Expression.Add(AddExpression(0, iSign * double.Parse(strCLla)));
+                        else
                         {
-                            strCLla = "1";
+                            iMaxPowwr = Math.Max(iMaxPowwr, int.Parse(strCLla));
+                            Expression.Add(AddExpression(int.Parse(strCLla), dCoffecient));
                         }
-                        iMaxPowwr = Math.Max(iMaxPowwr, int.Parse(strCLla));
-                        Expression.Add(AddExpression(int.Parse(strCLla), dCoffecient));
                         strCLla = "";
                         ExpType = "";
                         IsACo = false;
