@@ -166,6 +166,9 @@ namespace MathWebsiteDll.Tests
             terms = cCommonMaths.Tokenize("x^2-6+x^3", out maxPower, out variable);
             Assert.Equal(new[] { "2:1", "0:-6", "3:1" }, terms.Select(t => t.Power + ":" + t.Coefficient));
             Assert.Equal(3, maxPower);
+            // A last term of power 1 keeps the coefficient read before its variable.
+            terms = cCommonMaths.Tokenize("x^2-5x", out maxPower, out variable);
+            Assert.Equal(new[] { "2:1", "1:-5" }, terms.Select(t => t.Power + ":" + t.Coefficient));
         }
 
         [Fact]

@@ -361,7 +361,6 @@ namespace MathWebsiteDll.MathGLibrary
             }
             else
             {
-                dCoffecient = iSign * double.Parse(strCLla);
                 if (IsANum)
                 {
                     Expression.Add(AddExpression(1, dCoffecient));
@@ -369,7 +368,7 @@ namespace MathWebsiteDll.MathGLibrary
                 }
                 else
                 {
-                    Expression.Add(AddExpression(0, dCoffecient));
+                    Expression.Add(AddExpression(0, iSign * double.Parse(strCLla)));
                     iMaxPowwr = Math.Max(iMaxPowwr, 0);
                 }
             }
