@@ -67,6 +67,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(-2.0882, Last(new cRamanujanMethod().Solver("x^2-x-6")));
             // A positive constant below 1 keeps every sign; as a decimal it is not reduced.
             Assert.Equal(0.4995, Last(new cRamanujanMethod().Solver("x^2-1.5x+0.5")));
+            // A constant written first is read as the constant term.
+            Assert.Equal(1.9824, Last(new cRamanujanMethod().Solver("6-5x+x^2")));
         }
 
         [Fact]
