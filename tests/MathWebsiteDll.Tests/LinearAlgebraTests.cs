@@ -78,6 +78,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2", new cRankOfMatrix().GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 6 }, { 1, 1, 1 } }, 3, 3, false));
             // The pivot of row 2 shifts past two zero columns into the last one.
             Assert.Equal("2", new cRankOfMatrix().GenerateRankMatrix(new double[,] { { 1, 2, 3, 4 }, { 2, 4, 6, 9 }, { 3, 6, 9, 14 } }, 3, 4, false));
+            // An augmented call on the same instance gives no rank table of the matrix before.
+            Assert.DoesNotContain("Rank of matrix =", r.GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 7 }, { 1, 1, 2 } }, 3, 3, true, true, true));
             r = new cRankOfMatrix();
             r.GenerateRankMatrix(new double[,] { { 1, 2, 3 }, { 2, 4, 7 }, { 1, 1, 2 } }, 3, 3, true, true, true);
             Assert.Equal(2, r.GetRank());

@@ -108,6 +108,7 @@ namespace NumericalAnalysis.LinearAlgebra
             // Pivot and swap tables are drawn MaxColumn wide, so it is the matrix's own width.
             MaxColumn = Col;
             sMaxstring = "";
+            Solution = "";
             FindRankMethod = false;
             // The reduction must run first, because the row counting assumes zero rows already
             // exist in upper form.
