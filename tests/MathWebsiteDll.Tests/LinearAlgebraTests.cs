@@ -207,6 +207,9 @@ namespace MathWebsiteDll.Tests
             Near(new double[] { 1, 1 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 3, 9 }, 2, new double[,] { { 3, 0 }, { 4, 5 } }, 2, 2)), 2);
             // The eigenvalue -1 of A turns a row of U against A·v, so that row is flipped.
             Near(new double[] { 2, 1 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 4, 5 }, 2, new double[,] { { 1, 2 }, { 2, 1 } }, 2, 2)), 2);
+            // Non-square A: S* is columns by rows, giving least squares for 3×2 and the shortest x for 2×3.
+            Near(new double[] { 0.67, 0.5 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 1, 2, 2 }, 3, new double[,] { { 1, 1 }, { 1, 2 }, { 1, 3 } }, 3, 2)), 2);
+            Near(new double[] { 0, 1, 1 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 1, 2 }, 2, new double[,] { { 1, 0, 1 }, { 0, 1, 1 } }, 2, 3)), 2);
         }
     }
 }

@@ -326,11 +326,11 @@ namespace NumericalAnalysis.LinearAlgebra
             }
 
 
-            T[,] MatrixSigmaPrimeSigma = new T[Leng, Leng];
+            T[,] MatrixSigmaPrimeSigma = new T[Column, Row];
 
             // Only nonzero singular values are inverted. Zeros stay at default(T), which avoids
             // division by zero. For example, σ = 2 gives 0.5.
-            for (int j= 0; j < Leng; j++)
+            for (int j= 0; j < Math.Min(Row, Column); j++)
             {
                 if (MatrixSigma[j] != 0)
                 {
@@ -353,15 +353,15 @@ namespace NumericalAnalysis.LinearAlgebra
 
             // First V·D, then that product times U. The result is ColA×RowA, the shape of the
             // pseudo-inverse.
-            T[,] MatrixATT = MathWebsiteDll.MathGLibrary.cCommonMaths.MultiplyMatrix(ColA, ColA, RowD, RowD, V, D);
+            T[,] MatrixATT = MathWebsiteDll.MathGLibrary.cCommonMaths.MultiplyMatrix(ColA, ColA, ColA, RowA, V, D);
 
-            MatrixATT = MathWebsiteDll.MathGLibrary.cCommonMaths.MultiplyMatrix(ColA, RowD, RowA, RowA, MatrixATT, U);
+            MatrixATT = MathWebsiteDll.MathGLibrary.cCommonMaths.MultiplyMatrix(ColA, RowA, RowA, RowA, MatrixATT, U);
 
 
             List<CombineMatrix> cList = new List<CombineMatrix>();
             cList.Add(new CombineMatrix((dynamic)V, ColA, ColA, ""));
 
-            cList.Add(new CombineMatrix((dynamic)D, RowD, RowD, ""));
+            cList.Add(new CombineMatrix((dynamic)D, ColA, RowA, ""));
             cList.Add(new CombineMatrix((dynamic)U, RowA, RowA, ""));
             cList.Add(new CombineMatrix((dynamic)MatrixATT, ColA, RowA, "="));
 
