@@ -34,6 +34,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(1.413793, Last(new cFalsePosition().Solver("x^2-2", "1", "2")));
             // A root at the lower end: the bracket still runs from 2 to 3.
             Assert.Equal(2.015625, Last(new clsBisectionMethod().Solver("x^2-4", "2", "3")));
+            // f is positive at both ends, so no root is bracketed and none is given.
+            Assert.EndsWith("root does not lie between 1 and 2", Text(new clsBisectionMethod().Solver("x^2+1", "1", "2")));
+            Assert.EndsWith("root does not lie between 1 and 2", Text(new cFalsePosition().Solver("x^2+1", "1", "2")));
         }
 
         [Fact]

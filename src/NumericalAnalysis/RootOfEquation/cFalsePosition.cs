@@ -57,6 +57,13 @@ namespace NumericalAnalysis.RootOfEquation
                 Xp = (FirstValue * F__b - SecondValue * F_a) / (F__b - F_a);
                 Equation = "Since f(" + FirstValue.ToString() + ") is " + (F_a < 0 ? "Negative" : "Positive") + " with Value" + F_a.ToString();
                 Equation = Equation + ",and f(" + SecondValue.ToString() + ") is " + (F__b < 0 ? "Negative" : "Positive") + " with Value " + F__b.ToString();
+                if (F_a * F__b > 0)
+                {
+                    tableString = tableString + "<tr>";
+                    tableString = tableString + "<td colspan=" + 3.ToString() + " class = TextInfo>" + Equation + ", ∴ root does not lie between " + FirstValue.ToString() + " and " + SecondValue.ToString() + "</td>";
+                    tableString = tableString + "</tr>";
+                    return "::" + tableString + "</table >";
+                }
                 Equation = Equation + ", ∴ root lies between " + FirstValue.ToString() + " and " + SecondValue.ToString();
 
                 tableString = tableString + "<tr>";

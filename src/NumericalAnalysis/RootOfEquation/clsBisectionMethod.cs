@@ -19,7 +19,8 @@ namespace NumericalAnalysis.RootOfEquation
 
         /// <summary>
         /// Output is eight '@'-separated fields, then "::", then the table; callers that split it
-        /// depend on this field order. float.Parse throws on text that is not a number.
+        /// depend on this field order. Bounds where f has the same sign give no fields, only "::"
+        /// and the table. float.Parse throws on text that is not a number.
         /// </summary>
         public string Solver(string sEquation, string FirstV, string SecondV)
         {
@@ -54,6 +55,13 @@ namespace NumericalAnalysis.RootOfEquation
                 strh = "Since f(" + FirstValue.ToString() + ") is " + (f1 < 0 ? "Negative" : "Positive") + " with Value" + f1.ToString();
                 strh = strh + ",and f(" + SecondValue.ToString() + ") is "
                     + (p < 0 ? "Negative" : "Positive") + " with Value " + p.ToString();
+                if (f1 * p > 0)
+                {
+                    ss = ss + "<tr>";
+                    ss = ss + "<td colspan=" + 3.ToString() + " class = TextInfo>" + strh + ", ∴ root does not lie between " + FirstValue.ToString() + " and " + SecondValue.ToString() + "</td>";
+                    ss = ss + "</tr>";
+                    return "::" + ss + "</table >";
+                }
 
                 strh = strh + ", ∴ root lies between " + FirstValue.ToString() + " and " + SecondValue.ToString();
 
