@@ -186,6 +186,8 @@ namespace MathWebsiteDll.Tests
             Near(new double[] { 1, 2, 3, -1 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, -1 } }, 2, 1)));
             // Two steps down: A^-2 takes A^-1 from its own equation, whose A^-1 coefficient is -2.
             Near(new double[] { 5.5, -2.5, -3.75, 1.75 }, LastMatrix(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, 4 } }, 2, -2)));
+            // The shown substitution takes A^-1 as the right side of (2) over its coefficient -2.
+            Assert.Contains("-2A-2=-I-2.5(-A+5I)", Text(new cCayleyHamilton().SolveCalyeHamilton(new double[,] { { 1, 2 }, { 3, 4 } }, 2, -2)));
         }
 
         [Fact]

@@ -275,12 +275,13 @@ namespace NumericalAnalysis.LinearAlgebra
                     Second += val;
                     // sEquations keeps the right side already derived for each earlier power, so a
                     // power solved in an earlier step is shown replaced by its bracketed expansion
-                    // instead of the bare power.
+                    // instead of the bare power. That right side equals the power times its own
+                    // coefficient in that equation, so the coefficient is divided by it.
                     if (sEquations.ContainsKey(T.Power))
                     {
                         EquationToreplace += VariableName + "<sup>" + T.Power + "</sup>,";
                         Final = "(" + sEquations[T.Power] + ")";
-                        var Coef = T.Coefficient * (-1) / First_;
+                        var Coef = T.Coefficient * (-1) / First_ / MyCValueExpress.Find(m => m.Power == T.Power).MyPowerEpress.Find(m => m.Power == T.Power).Coefficient;
                         SecondHalf += Generatesingle(Coef, T.Power, Final, b);
                         HasReplace = true;
                     }
