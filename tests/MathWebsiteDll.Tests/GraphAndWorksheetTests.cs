@@ -78,6 +78,14 @@ namespace MathWebsiteDll.Tests
             cMaxFlowFordFulkerson.AddFlowRate(1, 2, 3);
             cMaxFlowFordFulkerson.AddGraph(150, 150, 5);
             Assert.Matches(@"@@@65:50:135:150:rgb\(\d+,\d+,\d+\):0:0:5-5-0$", cMaxFlowFordFulkerson.AddGraph(250, 50, 5));
+            // A node picked before a reset is not kept as the first end of the next line.
+            cMaxFlowFordFulkerson.ResetGraph();
+            Draw(cMaxFlowFordFulkerson.AddGraph, 5, new int[0][]);
+            cMaxFlowFordFulkerson.AddGraph(450, 50, 4);
+            cMaxFlowFordFulkerson.ResetGraph();
+            Draw(cMaxFlowFordFulkerson.AddGraph, 2, new[] { new[] { 1, 0 } });
+            Assert.Single(cGraph.MyLineInFo);
+            Assert.Equal(1, cGraph.MyLineInFo[0].FirstElement);
         }
 
         [Fact]

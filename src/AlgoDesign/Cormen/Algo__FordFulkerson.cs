@@ -856,6 +856,8 @@ namespace AlgoDesign.Cormen
             ClsDrawTreeGraph.iSource = -1;
             iDeletedElementC = 0;
             iDeletedLineC = 0;
+            iLineOneElement = -1;
+            iLineTwoElement = -1;
         }
     }
     #endregion
