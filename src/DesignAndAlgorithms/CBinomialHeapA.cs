@@ -615,9 +615,15 @@ namespace DesignAndAlgorithms
         {
             Matrixstring = "";
             int Position;
-            // Position indexes MyBinomialHeap directly, so a value that is not present gives -1
-            // and the next line throws.
+            // Position is -1 for a value that is not present, which is answered as ModifiyElement does.
             FindElement(NewValue, out Position);
+            if (Position == -1)
+            {
+                Matrixstring = Matrixstring + "<table class=\"SolutionTable\">";
+                Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Element " + NewValue.ToString() + " not found", iArraySize, "ErrorElement");
+                Matrixstring = Matrixstring + "</table >";
+                return (Matrixstring);
+            }
             // Done trees stay in the array but are skipped when packing rows.
             MyBinomialHeap[Position].bIsDone = true;
             if (MyBinomialHeap[Position].MyHeap.iChildCount!=0)

@@ -634,6 +634,13 @@ public static class cFibonacciheap
             Matrixstring = "";
             int iPosition = -1;
             FindElement(NewValue, out iPosition);
+            if (iPosition == -1)
+            {
+                Matrixstring = Matrixstring + "<table class=\"SolutionTable\">";
+                Matrixstring = Matrixstring + cMatrixDesign.GenerateText("Element " + NewValue.ToString() + " not found",iArraySize,"ErrorElement");
+                Matrixstring = Matrixstring + "</table >";
+                return Matrixstring;
+            }
             MyFibonacciheap[iPosition].bIsDone = true;
             if (MyFibonacciheap[iPosition].MyHeap.iChildCount != 0)
             {

@@ -147,6 +147,7 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("2{3{9},8}", Forest(CBinomialHeapA.ModifiyElement(1, 8), "Final Binomial Heap"));
             Assert.Equal("3{9} 8", Forest(CBinomialHeapA.DeleteElemet(2)));
             Assert.Contains("Element 99 not found", CBinomialHeapA.ModifiyElement(99, 1));
+            Assert.Contains("Element 99 not found", CBinomialHeapA.DeleteElemet(99));
             // Values under a deleted root are changed and deleted in their own trees, not in the deleted one.
             CBinomialHeapA.BinomialHeap("4,6,1,2,9,3");
             CBinomialHeapA.DeleteElemet(1);
@@ -197,6 +198,7 @@ namespace MathWebsiteDll.Tests
             cFibonacciheap.FibonacciHeap("1,9,3,4", true, true);
             Assert.Equal("3{9,4{8}}", Forest(cFibonacciheap.ModifiyElement(1, 8), "Final Fibonacci Heap"));
             Assert.Contains("Element 99 not found", cFibonacciheap.ModifiyElement(99, 1));
+            Assert.Contains("Element 99 not found", cFibonacciheap.DeleteElemet(99));
             cFibonacciheap.FibonacciHeap("4,6,1,2,9,3", true, true);
             cFibonacciheap.DeleteElemet(1);
             Assert.Equal("4{6} 2 0{3}", Forest(cFibonacciheap.ModifiyElement(9, 0), "Final Fibonacci Heap"));
