@@ -209,11 +209,11 @@ namespace DesignAndAlgorithms
             int Msizekey = 0;
             string SDetails = "";
 
-            sHeapArray = sBinomialHeap;
             // The update path relies on MyBinomialHeap and its layouts from an earlier full call.
-            // The sBinomialHeap argument is then ignored, except for being stored in sHeapArray.
+            // The sBinomialHeap argument is then ignored, and sHeapArray keeps that call's list.
             if (!bIsUpdatingelement)
             {
+                sHeapArray = sBinomialHeap;
                 Initalize(sBinomialHeap);
 
 

@@ -208,9 +208,9 @@ public static class cFibonacciheap
             int iTemp = 0;
             int iTemp2 = 0;
             string sDesc = "";
-            sHeapArray = sFibonacciHeap;
             if (!bIsUpdatingelement)
             {
+                sHeapArray = sFibonacciHeap;
                 Initalize(sFibonacciHeap);
                 // Orders ascend, so input items fill the smallest tree first. With 6 items, B1
                 // takes the first 2 and B2 takes the next 4.

@@ -143,6 +143,7 @@ namespace MathWebsiteDll.Tests
             }
             CBinomialHeapA.BinomialHeap("10,4,7,1");
             Assert.Equal("0{4{10},1}", Forest(CBinomialHeapA.ModifiyElement(7, 0), "Final Binomial Heap"));
+            Assert.Equal("10,4,7,1", CBinomialHeapA.GetBinomialArray());
             CBinomialHeapA.BinomialHeap("1,2,9,3");
             Assert.Equal("2{3{9},8}", Forest(CBinomialHeapA.ModifiyElement(1, 8), "Final Binomial Heap"));
             Assert.Equal("3{9} 8", Forest(CBinomialHeapA.DeleteElemet(2)));
@@ -199,6 +200,8 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("3{9,4{8}}", Forest(cFibonacciheap.ModifiyElement(1, 8), "Final Fibonacci Heap"));
             Assert.Contains("Element 99 not found", cFibonacciheap.ModifiyElement(99, 1));
             Assert.Contains("Element 99 not found", cFibonacciheap.DeleteElemet(99));
+            Assert.Contains("HeapModifyElement=1,9,3,4_9_0", cFibonacciheap.ModifiyElement(9, 0, true));
+            Assert.Equal("1,9,3,4", cFibonacciheap.GetFibonacciArray());
             cFibonacciheap.FibonacciHeap("4,6,1,2,9,3", true, true);
             cFibonacciheap.DeleteElemet(1);
             Assert.Equal("4{6} 2 0{3}", Forest(cFibonacciheap.ModifiyElement(9, 0), "Final Fibonacci Heap"));
