@@ -146,6 +146,9 @@ namespace MathWebsiteDll.Tests
                 Assert.EndsWith("PT=5", Text(parts[2]));
                 parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. PA=4.").Split(new[] { "###" }, StringSplitOptions.None);
                 Assert.Equal("Input not sufficient please give more input", Text(parts[2]));
+                // The value of a spaced "=" is not also given to the line before it.
+                parts = new cCircleSecantTangent().FindValue("PAB is a secant. PT is a tangent and PA = 4 and PB = 9.").Split(new[] { "###" }, StringSplitOptions.None);
+                Assert.EndsWith("PT=6", Text(parts[2]));
             }
             finally
             {

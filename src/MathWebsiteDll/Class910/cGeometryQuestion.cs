@@ -432,8 +432,9 @@ namespace MathWebsiteDll.Class910
                     if (float.TryParse(item, out result))
                     {
                         // A bare number is assigned to the most recent line in the same sentence.
-                        // Numbers before any line are dropped.
-                        if (SectionLineInfos.Count > 0)
+                        // Numbers before any line are dropped, and so is the value of a spaced
+                        // "AB = 5" or "AB= 5", which the "=" token before it has already read.
+                        if (SectionLineInfos.Count > 0 && !(ID > 0 && tokenvalue[ID - 1].EndsWith("=")))
                         {
                             VarandValue.Add(new cVariableAndValue(SectionLineInfos[SectionLineInfos.Count - 1].name, result));
                                 SectionLineInfos[SectionLineInfos.Count - 1].value = result;
