@@ -149,6 +149,13 @@ namespace MathWebsiteDll.Tests
                 // The value of a spaced "=" is not also given to the line before it.
                 parts = new cCircleSecantTangent().FindValue("PAB is a secant. PT is a tangent and PA = 4 and PB = 9.").Split(new[] { "###" }, StringSplitOptions.None);
                 Assert.EndsWith("PT=6", Text(parts[2]));
+                // The external point comes from the secant, not from a centre stated after it.
+                var centre = new cEnglishRules { NumberofValues = 1, LineorPontType = "center", ConditionCount = 3 };
+                centre.Values.Add(0);
+                centre.Conditions.AddRange(new[] { "#", "is", "center" });
+                sEnglishRules.englishRules.Add(centre);
+                parts = new cCircleSecantTangent().FindValue("PT is a tangent. PAB is a secant. O is the center. PA=4. PB=9.").Split(new[] { "###" }, StringSplitOptions.None);
+                Assert.EndsWith("PT=6", Text(parts[2]));
             }
             finally
             {

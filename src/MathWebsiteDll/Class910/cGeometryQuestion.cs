@@ -305,7 +305,7 @@ namespace MathWebsiteDll.Class910
                 bool VarFound = false;
                 foreach (var item in cLineinfos)
                 {
-                    if (current == eLineType.eSecant)
+                    if (current == eLineType.eSecant && item.linetype == eLineType.eSecant)
                         VarName2 = item.PointA;
                         for (int i = 1; i <= MaxSegmentCounts[VarLineCount]; i++)
                     {
