@@ -4294,7 +4294,10 @@ namespace MathWebsiteDll.Class910
             }
 
 
-            Expression.Insert(0, Holder);
+            if (Found)
+            {
+                Expression.Insert(0, Holder);
+            }
         }
         /// <summary>
         /// Expands two bracketed groups term by term when both have more than one term, and
