@@ -127,6 +127,8 @@ namespace MathWebsiteDll.Tests
             // A bracket repeated in every denominator or every numerator is taken once.
             Assert.EndsWith("(20-10\u221A3)", Trigo("2/(1+COS30)+3/(1+COS30)"));
             Assert.EndsWith("= 3(2+\u221A3)", Trigo("2(1+COS30)+4(1+COS30)"));
+            // A common factor folded into a numerator of two factors is kept.
+            Assert.Equal("(8-4\u221A3)(7+4\u221A3)", Trigo("2(2+2SIN60)^2/(1+COS30)"));
         }
 
         [Fact]

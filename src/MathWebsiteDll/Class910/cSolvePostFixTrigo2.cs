@@ -3656,11 +3656,17 @@ namespace MathWebsiteDll.Class910
                             switch (Type)
                             {
                                 case eIndvidualPos.enumerator:
-                                    this.MultiplyExpression(ref Final.NumValue, nCommVal);
+                                    if (!this.MultiplyExpression(ref Final.NumValue, nCommVal))
+                                    {
+                                        Final.NumValue.AddRange(nCommVal);
+                                    }
                                     Final.NCommonValue = new List<cIndiVidualExpression>();
                                     break;
                                 case eIndvidualPos.edenominator:
-                                    this.MultiplyExpression(ref Final.DenoValue, nCommVal);
+                                    if (!this.MultiplyExpression(ref Final.DenoValue, nCommVal))
+                                    {
+                                        Final.DenoValue.AddRange(nCommVal);
+                                    }
                                     Final.DCommonValue = new List<cIndiVidualExpression>();
                                     break;
                             }
