@@ -129,6 +129,9 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("= 3(2+\u221A3)", Trigo("2(1+COS30)+4(1+COS30)"));
             // A common factor folded into a numerator of two factors is kept.
             Assert.Equal("(8-4\u221A3)(7+4\u221A3)", Trigo("2(2+2SIN60)^2/(1+COS30)"));
+            // A factor before a bracket that the other operands lack stays in the sum.
+            Assert.EndsWith("= (6+2\u221A3) 2", Trigo("1+2(1+COS30)"));
+            Assert.EndsWith("= 17 2", Trigo("SIN30+2(1+TAN45)^2"));
         }
 
         [Fact]

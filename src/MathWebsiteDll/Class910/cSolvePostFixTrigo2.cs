@@ -3927,6 +3927,15 @@ namespace MathWebsiteDll.Class910
 
             List<cIndiVidualExpression> nLeftExp = this.FindCommonExpression(ref Express, eIndvidualPos.enumerator);
             List<cIndiVidualExpression> nRightExp = this.FindCommonExpression(ref Express, eIndvidualPos.edenominator);
+            // A numerator factor that not every operand shares multiplies its own operand's
+            // numerator, as the sum below is built from the numerators alone.
+            foreach (ExpressInfo_ k in Express)
+            {
+                foreach (cIndiVidualExpression i2 in k.NCommonValue)
+                {
+                    this.MultiplyExpression(ref k.NumValue[0].Expression, i2.Expression);
+                }
+            }
 
             List<List<cNumDenoSpecial>> N_Special = new List<List<cNumDenoSpecial>>();
             List<List<cNumDenoSpecial>> D_Special = new List<List<cNumDenoSpecial>>();
