@@ -653,8 +653,8 @@ namespace DesignAndAlgorithms
             Matrixstring = Matrixstring + "</table>";
                 UpdateGraphLine(iBinomialHeapCount - BinomialHeapA.Length);
                 bIsUpdatingelement = true;
-                // The re-render replaces Matrixstring completely, so the explanation tables built
-                // just above are lost.
+                // The re-render appends its drawings to Matrixstring, after the explanation tables
+                // built just above.
                 Matrixstring = BinomialHeap("", true, true);
                 bIsUpdatingelement = false;
             }
