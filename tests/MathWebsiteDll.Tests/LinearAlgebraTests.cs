@@ -19,11 +19,11 @@ namespace MathWebsiteDll.Tests
             return Regex.Matches(text, name + @"\d+\s*=\s*(-?[\d.E+-]+)").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value)).ToArray();
         }
 
-        // The cells of the last matrix drawn, row by row.
-        static double[] LastMatrix(string html)
+        // The cells of the last matrix drawn (or of the one drawn back places before it), row by row.
+        static double[] LastMatrix(string html, int back = 0)
         {
             var tables = Regex.Matches(html, "<mtable.*?</mtable>", RegexOptions.Singleline);
-            return Regex.Matches(tables[tables.Count - 1].Value, @"<mi[^>]*>\s*([^<]*)</mi>").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value)).ToArray();
+            return Regex.Matches(tables[tables.Count - 1 - back].Value, @"<mi[^>]*>\s*([^<]*)</mi>").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value)).ToArray();
         }
 
         static double[] Roots(string html) =>
@@ -206,6 +206,8 @@ namespace MathWebsiteDll.Tests
             var s = new cSVDecomposition();
             s.CalculateSVD(new double[,] { { 3, 0 }, { 4, 5 } }, 2, 2);
             Near(new[] { Math.Sqrt(45), Math.Sqrt(5) }, s.Eigen_values);
+            // Rank 1: U is 2×1, so D is 1×2 to meet the 2×2 Vᵀ in A = U D Vᵀ.
+            Near(new double[] { 2, 0 }, LastMatrix(new cSVDecomposition().CalculateSVD(new double[,] { { 1, 1 }, { 1, 1 } }, 2, 2), 1), 2);
             Near(new double[] { 1, 1 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 3, 9 }, 2, new double[,] { { 3, 0 }, { 4, 5 } }, 2, 2)), 2);
             // The eigenvalue -1 of A turns a row of U against A·v, so that row is flipped.
             Near(new double[] { 2, 1 }, LastMatrix(new cSVDecomposition().CalculateSVDEqation(new double[] { 4, 5 }, 2, new double[,] { { 1, 2 }, { 2, 1 } }, 2, 2)), 2);

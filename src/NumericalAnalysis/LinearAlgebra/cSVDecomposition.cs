@@ -54,8 +54,8 @@ namespace NumericalAnalysis.LinearAlgebra
             }
 
             // Only nonzero eigenvalues give a U column and a diagonal entry, so this count sets
-            // the width of U and the size of D. For example, eigenvalues 9 and 0 give a 3×1 U and
-            // a 1×1 D.
+            // the width of U and the rows of D. For example, eigenvalues 9 and 0 give a 3×1 U and
+            // a 1×2 D.
             int count = 0;
 
             for (int i = 0; i < Column; i++)
@@ -138,9 +138,9 @@ namespace NumericalAnalysis.LinearAlgebra
 
 
 
-            // D is square with one entry per nonzero eigenvalue. Off-diagonal cells keep
-            // default(T).
-            T[,] MatrixSigma = new T[count, count];
+            // D has one row per nonzero eigenvalue and one column per row of Vᵀ, so U D Vᵀ is
+            // conformable. Off-diagonal cells keep default(T).
+            T[,] MatrixSigma = new T[count, Column];
             // Reset so the diagonal entries line up with the U columns in the same order.
             count = 0;
             for (int j = 0; j < Column; j++)
@@ -160,7 +160,7 @@ namespace NumericalAnalysis.LinearAlgebra
                 cAddString.AddString("Create diaganol Matrix with square root eigen value in diaganol ", MathAlgoLibrary.EColorName.EChocolate_);
                 strFinalString += cAddString.AddStringToFinalStringNoheading();
                 strFinalString += "</table>";
-                strFinalString += MathWebsiteDll.NewTableMatrix.CMatrixNewDesign.GenerateMatrix2(MatrixSigma, count, count, "D", "MatrixName",eDataType_.eDouble_,2);
+                strFinalString += MathWebsiteDll.NewTableMatrix.CMatrixNewDesign.GenerateMatrix2(MatrixSigma, count, Column, "D", "MatrixName",eDataType_.eDouble_,2);
 
             }
 
@@ -211,7 +211,7 @@ namespace NumericalAnalysis.LinearAlgebra
             List<CombineMatrix> cList = new List<CombineMatrix>();
             cList.Add(new CombineMatrix((dynamic)SVDInputMatrix, Row, Column, "=" ));
             cList.Add(new CombineMatrix((dynamic)MatrixUi, Row, count, "="));
-            cList.Add(new CombineMatrix((dynamic)MatrixSigma, count, count, ""));
+            cList.Add(new CombineMatrix((dynamic)MatrixSigma, count, Column, ""));
             cList.Add(new CombineMatrix((dynamic)MatrixViT, Column, Column, ""));
 
             strFinalString += CMatrixNewDesign.GenerateMatrixList(cList, "A", "MatrixName",4);
