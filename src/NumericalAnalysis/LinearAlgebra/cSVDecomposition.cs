@@ -378,7 +378,7 @@ namespace NumericalAnalysis.LinearAlgebra
 
 
             cList.Add(new CombineMatrix((dynamic)MatrixB, RowB, 1, ""));
-            cList.Add(new CombineMatrix((dynamic)MatrixX, RowB, 1, "="));
+            cList.Add(new CombineMatrix((dynamic)MatrixX, ColA, 1, "="));
 
 
 
