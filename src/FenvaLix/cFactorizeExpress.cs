@@ -870,7 +870,7 @@ namespace FenvaLix
                         {
                             pos1 = i;
                         }
-                        if (iSum % 2 == 0 && pos1 != -1 || iSum == 0)
+                        else if (iSum % 2 == 0 && pos1 != -1 || iSum == 0)
                             pos3 = i;
                     }
                     bool bDone = false;

@@ -182,6 +182,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+5", true, true)));
             // Two squares of different signs are no perfect square.
             Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^2-6x-9", true, true)));
+            // Only one term of even power: no x^2+(a+b)x+ab shape.
+            Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+2y", true, true)));
+            Assert.Equal("Please Check the Question", Text(new cFactorizeExpress().SolveForFactorization("x+2y+x^2", true, true)));
             Assert.Equal("Please Re-Check the Question again. Question should be of Regrouping Type.",
                 Text(new cFactorizeExpress().SolveForFactorization("x^2+3x+2", false)));
         }
