@@ -503,7 +503,7 @@ namespace FenvaLix
             double R2 = -(b + Result) / (2 * a);
             // The sign in each bracket is the opposite of the root's sign, so a root of 3 prints
             // as "(x-3)".
-            sol.Add(Expression(Var, R1 > 0 ? "-" : "+", R1.ToString()) + Expression(Var, R2 > 0 ? "-" : "+", R2.ToString()) + "=0");
+            sol.Add(Expression(Var, R1 > 0 ? "-" : "+", Math.Abs(R1).ToString()) + Expression(Var, R2 > 0 ? "-" : "+", Math.Abs(R2).ToString()) + "=0");
             sol.Add(Var + "=" + R1.ToString() + "," + Var + "=" + R2.ToString());
             sol.Add(Var + "=" + R1.ToString() + "," + R2.ToString());
             return Math.Max(R1, R2);

@@ -30,6 +30,11 @@ namespace MathWebsiteDll.Tests
                 new CAutoFileGeneration().Initalize("Data", "AP.csv", "AP", "Submit(this.id)", 1);
                 Assert.EndsWith(";n = 7", new CAutoFileGeneration().GetSubmitAnswerA("2;5;8_20_0"));
                 Assert.EndsWith("So,21 is not a term of the given list of numbers", new CAutoFileGeneration().GetSubmitAnswerA("2;5;8_21_0"));
+                // A quadratic step: a negative root is written as a plus and its size.
+                File.WriteAllText("Quad.csv", "SubHeading,FormulaText,FormulaCount,StepCount,InputCount,OtherValue\n" +
+                    "Roots,ax^2+bx+c=0,0,1,3,A,A,B,B,C,C,Q:0:A:B:C:X:R\n");
+                new CAutoFileGeneration().Initalize("Data", "Quad.csv", "Quadratic", "Submit(this.id)", 1);
+                Assert.Contains("(X-3)(X+2)=0", new CAutoFileGeneration().GetSubmitAnswerA("1_-1_-6_0"));
             });
         }
 
