@@ -882,7 +882,7 @@ namespace FenvaLix
                         objFactorIdentity4.dFirstPos = pos1;
                         objFactorIdentity4.dSecPos = pos2;
                         objFactorIdentity4.dThirdPos = pos3;
-                        bDone = s[pos2] == s[pos1] + s[pos3] || s[pos2] == s[pos1] + s[pos3];
+                        bDone = s[pos2] == s[pos1] + s[pos3] || s[pos2] == s[pos3] + s[pos1];
                     }
                     objFactorIdentity4.bIsTypeFour = bDone;
                 }

@@ -161,6 +161,8 @@ namespace MathWebsiteDll.Tests
             square.SolveForFactorization("6x^2+9x", false, true);
             Assert.Equal("2X(2X+3)", square.SolveForFactorization("4x^2+6x", false, true));
             Assert.Equal("(x+3)(x+2)", new cFactorizeExpress().SolveForFactorization("x^2+5x+6", true, true));
+            // The middle term's letters in the other order from the first and third terms.
+            Assert.Equal("(b+3a)(b+2a)", new cFactorizeExpress().SolveForFactorization("b^2+5ab+6a^2", true, true));
             Assert.Equal("(2X+3)(2X-3)", new cFactorizeExpress().SolveForFactorization("4x^2-9", true, true));
             Assert.Equal("2(X+3)(X+3)", new cFactorizeExpress().SolveForFactorization("2x^2+12x+18", true, true));
             // The last term's letters all go into the common factor, leaving a bare 1.
