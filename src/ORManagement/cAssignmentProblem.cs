@@ -96,7 +96,7 @@ namespace ORManagement
             bUnableToProceedZeroState = new bool[iTotalJobs * iTotalJobs];
             iMinimumValue = new int[iTotalJobs];
             System.Array.Resize(ref iRowValueIsZero, iTotalJobs);
-            System.Array.Resize(ref iColValueIsZero, iTotalJobs);
+            iColValueIsZero = new bool[iTotalJobs];
             string sHTML = "";
             int Cnt;
             int Iterations;

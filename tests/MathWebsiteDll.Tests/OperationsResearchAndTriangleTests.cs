@@ -51,6 +51,12 @@ namespace MathWebsiteDll.Tests
             Assert.DoesNotContain("Failed To Make All Allocations", html);
             var cells = Regex.Matches(html.Substring(html.LastIndexOf("<table")), "ZerotxtCost_(\\d)(\\d)\" class=\"FinalSolution\">(\\d+)<");
             Assert.Equal(allocation, string.Join(" ", cells.Cast<Match>().Select(m => "R" + m.Groups[2].Value + "C" + m.Groups[1].Value + ":" + m.Groups[3].Value)));
+
+            // An instance that solved another problem first reduces the same columns.
+            var reused = new cAssignmentProblem();
+            reused.Solver(3, "9:2:7:6:4:3:5:8:1:", 1);
+            Func<string, string> columns = h => string.Join(" ", Regex.Matches(h, "Minimum Value for Column[^<]*").Cast<Match>().Select(m => m.Value));
+            Assert.Equal(columns(html), columns(reused.Solver(jobs, costs, type)));
         }
 
         private static string Ratios(string html)
