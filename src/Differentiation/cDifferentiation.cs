@@ -356,23 +356,20 @@ namespace Differentiation
                     if (cValue.Sign == '*' )
                     {
                         var Temp = MultiplyDerivative(x, cValue, Tokens[x + 1], Join);
+                        string Prod = cSimplify.GetExpression(cValue, ' ') + cSimplify.GetExpression(Tokens[x + 1], ' ');
                         Tokens[x+1].SkipIt = true;
                         // Simplify takes a leading '-' but not a leading '+', which is put back below.
                         Temp = cSimplify.Simplify(Temp.TrimStart('+'));
-                        bool move = false;
-                        // A chain of "*" joins is differentiated again on the combined product.
-                        // Tokens[x + 1] must exist, so a trailing "*" throws.
+                        // Each further "*" factor h takes the product rule with the product P so far,
+                        // (P)'h + Ph'. Tokens[x + 1] must exist, so a trailing "*" throws.
                         while (Tokens[x + 1].Sign == '*' )
                         {
-                            move = true;
                             ++x;
-                            string temp = Solver(Temp);
-                            Solution += (temp + GetExpression(0, Tokens[x + 1]) + Single(x + 1, Tokens[x + 1]) + Temp);
+                            var h = Tokens[x + 1];
+                            Temp = "(" + Temp + ")" + cSimplify.GetExpression(h, ' ') + (h.differentationValue.GetISign() * Join == 1 ? "+" : "-") + (h.differentationValue.ChildDiff == "1" ? "" : h.differentationValue.ChildDiff) + Prod + h.differentationValue.sValue.Replace("*", h.differentationValue.Expression);
+                            Prod += cSimplify.GetExpression(h, ' ');
                         }
-                        if ( !move )
-                        {
-                            Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp;
-                        }
+                        Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp;
                         ++x; 
                     }
                     else if (cValue.Sign == '/')

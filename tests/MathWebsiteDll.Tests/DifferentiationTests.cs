@@ -97,6 +97,9 @@ namespace MathWebsiteDll.Tests
             // A product after the first term, joined by '+' and by '-'.
             Assert.Equal("2x+sinx+xcosx", Derive("x^2+xsin(x)"));
             Assert.Equal("2x-sinx-xcosx", Derive("x^2-xsin(x)"));
+            // A third factor takes the product rule with the product of the first two.
+            Assert.Equal("(sinx+xcosx)e^x+xsinxe^x", Derive("xsin(x)e^x"));
+            Assert.Equal("2x+(-sinx-xcosx)e^x-xsinxe^x", Derive("x^2-xsin(x)e^x"));
             // Quotient rule: both halves, a constant numerator, and a power before the '/'.
             Assert.Equal("(xcosx-sinx)/(x)^2", Derive("sin(x)/x"));
             Assert.Equal("-6x/(x^2)^2", Derive("3/x^2"));
