@@ -247,8 +247,9 @@ namespace MathAlgoLibrary
                     strVariableInfo[i].Side = ESide_.Eleft_;
                     strVariableInfo[i].Coefficeint *= -1;
                 }
-                // A coefficient of exactly 1 is shown as the bare name, so 1x prints as x.
-                Temp += strVariableInfo[i].Coefficeint != 1 ? strVariableInfo[i].Coefficeint.ToString() : "";
+                // A coefficient of exactly 1 is shown as the bare name, so 1x prints as x. A term
+                // after the first that has no '-' of its own is joined with '+'.
+                Temp += (i > 0 && strVariableInfo[i].Coefficeint >= 0 ? "+" : "") + (strVariableInfo[i].Coefficeint != 1 ? strVariableInfo[i].Coefficeint.ToString() : "");
                 Temp += strVariableInfo[i].VariableName;
             }
             Temp += "=";
@@ -269,7 +270,7 @@ namespace MathAlgoLibrary
                     strconstants[i].Side = ESide_.ERight_;
                     strconstants[i].constants = strconstants[i].constants * (-1);
                 }
-                Temp += strconstants[i].constants.ToString();
+                Temp += (i > 0 && strconstants[i].constants >= 0 ? "+" : "") + strconstants[i].constants.ToString();
             }
 
             TestString += Temp + "</h2></div>";

@@ -35,6 +35,8 @@ namespace MathWebsiteDll.Tests
             // Denominators whose term ends at a space and at the end of the text.
             Assert.Equal(4, Linear("x/4 + 1 = x/2").GetFinalSolution());
             Assert.Equal(-2, Linear("2*-x=4").GetFinalSolution());
+            // The rearranged terms are joined by their signs.
+            Assert.Contains(">2X+3X=-4-5+20<", Linear("2x+3x+4+5=20").GetTestString());
         }
 
         [Fact]
