@@ -423,6 +423,10 @@ namespace MathAlgoLibrary
         public string SolveGenericExpression(string sExpression)
         {
             cAddString.ResetString();
+            // Each call starts with no numbers, display tokens or end-of-text state of a call before.
+            iExpressionCount = 0;
+            myStringStack.Clear();
+            CheckAtEnd = false;
 
             //"x1+x3*(sin(x1)-x2)-1"
             for (int i = 0; i < sExpression.Length; i++)

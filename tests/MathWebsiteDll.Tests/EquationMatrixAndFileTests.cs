@@ -216,6 +216,10 @@ namespace MathWebsiteDll.Tests
             // A leading minus, and a minus just after '(', are taken from 0.
             Assert.Equal("-2", answer("-5+3"));
             Assert.Equal("-6", answer("2*(-3)"));
+            // A second call on the same instance starts afresh.
+            var again = new cNewPostfix();
+            again.SolveGenericExpression("2+3*4");
+            Assert.Contains("Answer is : 7<", again.SolveGenericExpression("1+2*3"));
         }
 
         // The practice sheets: each answer key is checked against the questions shown on the sheet.
