@@ -306,9 +306,19 @@ namespace Differentiation
             var sValue = "";
             // A bracket's chain factor of 1 is not written before the other factor.
             string FirstChild = First.differentationValue.ChildDiff == "1" ? "" : First.differentationValue.ChildDiff, SecondChild = Second.differentationValue.ChildDiff == "1" ? "" : Second.differentationValue.ChildDiff;
-            sValue = First.differentationValue.GetSign(Pos) + FirstChild + First.differentationValue.sValue.Replace("*", First.differentationValue.Expression) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
-            sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + SecondChild + GetExpression(First, ' ') + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
+            sValue = First.differentationValue.GetSign(Pos) + Chain(FirstChild, First.differentationValue.sValue.Replace("*", First.differentationValue.Expression)) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
+            sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Chain(SecondChild, GetExpression(First, ' ')) + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
             return sValue;
+        }
+        /// <summary>
+        /// Writes a chain factor c before a factor h. A whole-number c before an h that starts with
+        /// a number is multiplied into that number, so 2 before 3x gives 6x and not 23x.
+        /// </summary>
+        private static string Chain(string c, string h)
+        {
+            string ch = new string(h.TakeWhile(Char.IsDigit).ToArray());
+            int n;
+            return int.TryParse(c, out n) && ch != "" ? (n * int.Parse(ch)).ToString() + h.Substring(ch.Length) : c + h;
         }
         /// <summary>
         /// A token has a derivative when its own part is not empty, and a bracket always has one.
@@ -366,7 +376,7 @@ namespace Differentiation
                         {
                             ++x;
                             var h = Tokens[x + 1];
-                            Temp = "(" + Temp + ")" + cSimplify.GetExpression(h, ' ') + (h.differentationValue.GetISign() * Join == 1 ? "+" : "-") + (h.differentationValue.ChildDiff == "1" ? "" : h.differentationValue.ChildDiff) + Prod + h.differentationValue.sValue.Replace("*", h.differentationValue.Expression);
+                            Temp = "(" + Temp + ")" + cSimplify.GetExpression(h, ' ') + (h.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Chain(h.differentationValue.ChildDiff == "1" ? "" : h.differentationValue.ChildDiff, Prod) + h.differentationValue.sValue.Replace("*", h.differentationValue.Expression);
                             Prod += cSimplify.GetExpression(h, ' ');
                         }
                         Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp;
