@@ -659,7 +659,7 @@ namespace Differentiation
                 {
                     if (IsPower(t.eTokenType))
                         token += (t.Power * t.Coefficient * Coefficient) ;
-                    else if ( t.Sign != '*')
+                    else
                         token += t.Coefficient * Coefficient == 1?  "" : (t.Coefficient * Coefficient).ToString();
                 }
                 if (IsPower(t.eTokenType) )

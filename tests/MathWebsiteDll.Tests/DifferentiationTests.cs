@@ -97,6 +97,9 @@ namespace MathWebsiteDll.Tests
             // A product after the first term, joined by '+' and by '-'.
             Assert.Equal("2x+sinx+xcosx", Derive("x^2+xsin(x)"));
             Assert.Equal("2x-sinx-xcosx", Derive("x^2-xsin(x)"));
+            // A function's coefficient stays in its own derivative when it is the first factor.
+            Assert.Equal("3cosxe^x+3sinxe^x", Derive("3sin(x)e^x"));
+            Assert.Equal("2cosx^2-2sinx^2", Derive("2sin(x)cos(x)"));
             // A whole-number chain factor multiplies the number of the factor it stands before.
             Assert.Equal("3sin(2x)+6xcos(2x)", Derive("3xsin(2x)"));
             Assert.Equal("4(2x+1)e^x+(2x+1)^2e^x", Derive("(2x+1)^2e^x"));
