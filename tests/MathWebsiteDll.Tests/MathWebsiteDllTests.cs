@@ -201,6 +201,9 @@ namespace MathWebsiteDll.Tests
             Assert.Equal(2.71828, new ClsSolveExpression().Solve("E^X", 1), 4);
             // A function written with its bracket.
             Assert.Equal(-0.75680, new ClsSolveExpression().Solve("SIN(X+1)", 3), 4);
+            // A leading minus, and a minus just after "(", are taken from 0.
+            Assert.Equal(-5f, new ClsSolveExpression().Solve("-X^2+4", 3));
+            Assert.Equal(-6f, new ClsSolveExpression().Solve("2*(-X)", 3));
         }
 
         [Fact]

@@ -259,6 +259,10 @@ namespace MathWebsiteDll.MathGLibrary
                     }
                     else
                     {
+                        // A "-" at the start or just after "(" has no left operand, so it is taken
+                        // from 0: "-X" reads as 0-X.
+                        if (i == 0 || SExpression[i - 1] == '(')
+                            MyExpression.Push(0f);
                         while (Operator.Count > 0 && OperatorPrecednce[Current.ToString().Trim()] <= OperatorPrecednce[(string)Operator.Peek()])
                         {
                             SolveExpressions();
