@@ -166,6 +166,10 @@ namespace MathWebsiteDll.Tests
             Near(new double[] { 3, 1 }, e.Eigen_values);
             Assert.Equal(1, Math.Abs(e.EigenVectors[0][0] + e.EigenVectors[0][1]) / Math.Sqrt(2), 4);
             Assert.Equal(1, Math.Abs(e.EigenVectors[1][0] - e.EigenVectors[1][1]) / Math.Sqrt(2), 4);
+            // A - 2I has a zero first column, so a pivot falls in the last column.
+            e = new cEigenValue();
+            e.FindEigenValues(new double[,] { { 2, 0, 1 }, { 0, 3, 1 }, { 0, 0, 4 } }, 3);
+            Near(new double[] { 1, 0, 0 }, e.EigenVectors[2]);
         }
 
         [Fact]

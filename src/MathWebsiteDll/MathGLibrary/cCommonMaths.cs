@@ -503,9 +503,10 @@ namespace MathWebsiteDll.MathGLibrary
             int iRowMax = Row;
             for (int iRow = 0; iRow < iRowMax; iRow++)
             {
-                // Stops taking pivots once cCol reaches the last column or the row count, so the
-                // last column is never used as a pivot column.
-                if (cCol < Col - 1 && cCol < iRowMax)
+                // Stops taking pivots once cCol passes the last column or reaches the row count.
+                // MatrixB is kept apart, so the last column is a column of the matrix and may hold
+                // a pivot; only a pivot before it moves right.
+                if (cCol < Col && cCol < iRowMax)
                 {// To avoid having a bigger pivot index more than the number of required columns
                     if (WithPivoting)
                     {
@@ -514,7 +515,7 @@ namespace MathWebsiteDll.MathGLibrary
                     // UpdatePivot returns true only when every entry in column cCol, from row
                     // cCol+1 downward, is zero. In that case no row below can supply a pivot, so
                     // the search moves to the next column.
-                    if ((dynamic)Matrix[iRow, cCol] == 0 && UpdatePivot(Matrix, cCol, Row, Col, ELowerUpper_.EUpperType))
+                    if ((dynamic)Matrix[iRow, cCol] == 0 && cCol < Col - 1 && UpdatePivot(Matrix, cCol, Row, Col, ELowerUpper_.EUpperType))
                     {// if we have a zero index Matrix[iRow, cCol] check the next column
                         cCol++;
                     }
