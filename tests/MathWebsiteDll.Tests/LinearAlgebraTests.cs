@@ -170,6 +170,11 @@ namespace MathWebsiteDll.Tests
             e = new cEigenValue();
             e.FindEigenValues(new double[,] { { 2, 0, 1 }, { 0, 3, 1 }, { 0, 0, 4 } }, 3);
             Near(new double[] { 1, 0, 0 }, e.EigenVectors[2]);
+            // In A - I the pivot moves past the zero first column onto a zero entry with nonzero
+            // entries below it.
+            e = new cEigenValue();
+            e.FindEigenValues(new double[,] { { 1, 1, 1 }, { 0, 1, 1 }, { 0, -2, 4 } }, 3);
+            Near(new double[] { 1, 0, 0 }, e.EigenVectors[2]);
         }
 
         [Fact]

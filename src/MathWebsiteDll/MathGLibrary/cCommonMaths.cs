@@ -518,6 +518,10 @@ namespace MathWebsiteDll.MathGLibrary
                     if ((dynamic)Matrix[iRow, cCol] == 0 && cCol < Col - 1 && UpdatePivot(Matrix, cCol, Row, Col, ELowerUpper_.EUpperType))
                     {// if we have a zero index Matrix[iRow, cCol] check the next column
                         cCol++;
+                        if (WithPivoting)
+                        {
+                            DoPivoting(ref Matrix, iRow, cCol, Row, Col);
+                        }
                     }
                     if ((dynamic)Matrix[iRow, cCol] != 0)
                     {// we can start performing row operation when we have a column index with non-zero
