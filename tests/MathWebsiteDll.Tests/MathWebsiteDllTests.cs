@@ -132,6 +132,9 @@ namespace MathWebsiteDll.Tests
             // A factor before a bracket that the other operands lack stays in the sum.
             Assert.EndsWith("= (6+2\u221A3) 2", Trigo("1+2(1+COS30)"));
             Assert.EndsWith("= 17 2", Trigo("SIN30+2(1+TAN45)^2"));
+            // A denominator of several trig factors scales the other numerators by what they lack, not its own numerator.
+            Assert.EndsWith("= (1+sin20cos20) sin20cos20", Trigo("1/(SIN20*COS20)+1"));
+            Assert.EndsWith("= (2tan20+3sin20cos20) sin20cos20tan20", Trigo("2/(SIN20*COS20)+3/TAN20"));
         }
 
         [Fact]

@@ -4645,7 +4645,8 @@ namespace MathWebsiteDll.Class910
                                     KK.Add(new CTrigoInfo(i.Name, i.Value, JJ));
                                 }
                             }
-                            else
+                            // A key the term lacks is added once, with the first of its factors.
+                            else if (i == j[0] && !j.Exists(t => t.Name + ":" + t.Value.ToString() == k))
                             {
                                 if (FinalKeysCount.ContainsKey(k))
                                 {
