@@ -135,6 +135,8 @@ namespace MathWebsiteDll.Tests
             // A denominator of several trig factors scales the other numerators by what they lack, not its own numerator.
             Assert.EndsWith("= (1+sin20cos20) sin20cos20", Trigo("1/(SIN20*COS20)+1"));
             Assert.EndsWith("= (2tan20+3sin20cos20) sin20cos20tan20", Trigo("2/(SIN20*COS20)+3/TAN20"));
+            // A trig factor a term lacks is taken as often as the common denominator holds it.
+            Assert.EndsWith("= (3+2cos 2 20) cos 2 20", Trigo("3/(COS20*COS20)+2"));
         }
 
         [Fact]

@@ -3244,9 +3244,9 @@ namespace MathWebsiteDll.Class910
                         {
                             if (FirstRun)
                             {
-                                XX.AddTrigoName(i.Name, i.Value);
+                                XX.AddTrigoName(i.Name, i.Value, i.Count);
                             }
-                            Comm.AddTrigoName(i.Name, i.Value);
+                            Comm.AddTrigoName(i.Name, i.Value, i.Count);
                         }
                     }
                     FirstRun = false;
