@@ -122,6 +122,8 @@ namespace MathWebsiteDll.Tests
             Assert.EndsWith("Y = 1 + 0x + 1x 2", Text(clsLeastSquareMethod.SolveCurveFitting("1:2:3:4:2:5:10:17:")));
             clsLeastSquareMethod.GenerateInputMatrix("4", "2", "2", "on");
             Assert.EndsWith("Y = 1 + 0x + 1x 2", Text(clsLeastSquareMethod.SolveCurveFitting("1:2:3:4:2:5:10:17:1:2:1:2:")));
+            // The quadratic-only solve reads no weight column, even after a weighted fit.
+            Assert.Equal(new double[] { 1, 0, 1 }, Array.ConvertAll(clsLeastSquareMethod.SolveCurveFittingOnlySolution("1:2:3:4:2:5:10:17:", 4), v => Math.Round(v, 3)));
             clsLeastSquareMethod.GenerateInputMatrix("4", "3", "3", "on");
             Assert.EndsWith("Z = 1 + 2X + 3Y", Text(clsLeastSquareMethod.SolveCurveFitting("0:1:0:1:0:0:1:1:1:3:4:6:")));
         }

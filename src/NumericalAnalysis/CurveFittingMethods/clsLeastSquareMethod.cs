@@ -624,6 +624,7 @@ namespace NumericalAnalysis.CurveFittingMethods
             MethodType = 2;
             MaxVariable = 2;
             PolynomialType = 2;
+            WithWeight = false;
             if (initalizeV)
             {
                 InitalizeValue(sValues);
