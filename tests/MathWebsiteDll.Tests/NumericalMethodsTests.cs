@@ -37,6 +37,8 @@ namespace MathWebsiteDll.Tests
             // f is positive at both ends, so no root is bracketed and none is given.
             Assert.EndsWith("root does not lie between 1 and 2", Text(new clsBisectionMethod().Solver("x^2+1", "1", "2")));
             Assert.EndsWith("root does not lie between 1 and 2", Text(new cFalsePosition().Solver("x^2+1", "1", "2")));
+            // A root at 0 keeps the relative change large, so false position ends its steps at X100.
+            Assert.Matches(@"X 100 =[^X]*$", Text(new cFalsePosition().Solver("x^3+x", "-1", "2")));
         }
 
         [Fact]

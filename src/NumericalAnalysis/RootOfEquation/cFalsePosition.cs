@@ -142,9 +142,10 @@ namespace NumericalAnalysis.RootOfEquation
                 if (sxValue != 2147483647)
                 {
                     bContinue = false;
-                    // Stops once the relative change between estimates is 2% or less. Xp equal to
-                    // 0 divides by zero here.
-                    if ((float)Math.Abs((Xp - sxValue) * 100 / (float)Xp) > 2)
+                    // Stops once the relative change between estimates is 2% or less, or at X100,
+                    // since near a root at 0 that change stays large. Xp equal to 0 divides by
+                    // zero here.
+                    if ((float)Math.Abs((Xp - sxValue) * 100 / (float)Xp) > 2 && Iteration < 100)
                     {
                         bContinue = true;
                     }
