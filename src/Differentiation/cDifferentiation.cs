@@ -304,18 +304,19 @@ namespace Differentiation
         private string MultiplyDerivative(int Pos, cTokenValue First, cTokenValue Second, int Join)
         {
             var sValue = "";
-            // A bracket's chain factor of 1 is not written before the other factor.
-            string FirstChild = First.differentationValue.ChildDiff == "1" ? "" : First.differentationValue.ChildDiff, SecondChild = Second.differentationValue.ChildDiff == "1" ? "" : Second.differentationValue.ChildDiff;
-            sValue = First.differentationValue.GetSign(Pos) + Chain(FirstChild, First.differentationValue.sValue.Replace("*", First.differentationValue.Expression)) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
-            sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Chain(SecondChild, GetExpression(First, ' ')) + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
+            sValue = First.differentationValue.GetSign(Pos) + Chain(First.differentationValue.ChildDiff, First.differentationValue.sValue.Replace("*", First.differentationValue.Expression)) + GetExpression(Second, ' ') + (Second.eTokenType == TokenType.ePower ? "" : Second.differentationValue.Expression);
+            sValue += (Second.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Chain(Second.differentationValue.ChildDiff, GetExpression(First, ' ')) + (First.eTokenType == TokenType.ePower ? "" : First.differentationValue.Expression) + Second.differentationValue.sValue.Replace("*", Second.differentationValue.Expression);
             return sValue;
         }
         /// <summary>
-        /// Writes a chain factor c before a factor h. A whole-number c before an h that starts with
-        /// a number is multiplied into that number, so 2 before 3x gives 6x and not 23x.
+        /// Writes a chain factor c before a factor h. A bracket's chain factor of 1 is not written,
+        /// and a whole-number c before an h that starts with a number is multiplied into that
+        /// number, so 2 before 3x gives 6x and not 23x.
         /// </summary>
         private static string Chain(string c, string h)
         {
+            if (c == "1")
+                return h;
             string ch = new string(h.TakeWhile(Char.IsDigit).ToArray());
             int n;
             return int.TryParse(c, out n) && ch != "" ? (n * int.Parse(ch)).ToString() + h.Substring(ch.Length) : c + h;
@@ -376,7 +377,7 @@ namespace Differentiation
                         {
                             ++x;
                             var h = Tokens[x + 1];
-                            Temp = "(" + Temp + ")" + cSimplify.GetExpression(h, ' ') + (h.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Chain(h.differentationValue.ChildDiff == "1" ? "" : h.differentationValue.ChildDiff, Prod) + h.differentationValue.sValue.Replace("*", h.differentationValue.Expression);
+                            Temp = "(" + Temp + ")" + cSimplify.GetExpression(h, ' ') + (h.differentationValue.GetISign() * Join == 1 ? "+" : "-") + Chain(h.differentationValue.ChildDiff, Prod) + h.differentationValue.sValue.Replace("*", h.differentationValue.Expression);
                             Prod += cSimplify.GetExpression(h, ' ');
                         }
                         Solution += (Solution == "" || Temp.StartsWith("-") ? "" : "+") + Temp;
